@@ -1,0 +1,483 @@
+using System;
+using ZedGraph;
+using System.Drawing;
+using System.Collections.Generic;
+
+namespace VectorDiagramsV2
+{
+    /// <summary>
+    /// Computes the points of a crank and slotted yoke and plots the position, velocity,
+    /// acceleration and static force diagrams on four ZedGraph controls. It also keeps the slider
+    /// speeds and accelerations for display.
+    /// </summary>
+    public class ScotchYoke
+    {
+        /// <summary>
+        /// The defaults are a 40 unit crank at 60 degrees, omega -5.5 and alpha -1. The three
+        /// forces act at 120, 90 and 0 degrees.
+        /// </summary>
+        public ScotchYoke(ZedGraphControl _zgPosition, ZedGraphControl _zgVelocity, ZedGraphControl _zgAccel, ZedGraphControl _zgSFA)
+        {
+            length1 = 40;
+            th1 = Math.PI / 3;
+            omega = -5.5;
+            alpha = -1;
+            zgPosition = _zgPosition;
+            zgAccel = _zgAccel;
+            zgVelocity = _zgVelocity;
+            zgSFA = _zgSFA;
+
+            fth1 = 2 * Math.PI / 3;
+            fth2 = Math.PI * 0.5;
+            fth3 = 0;
+            force1 = 55;
+            force2 = 60;
+            force3 = 50;
+            distance1 = 15;
+
+            try
+            {
+                UpdateMechanism();
+            }
+            catch
+            {
+                // The caught exception is not passed on as the inner exception, so its type and
+                // stack trace do not reach the caller.
+                throw new ApplicationException("Something went wrong! Its better to close and open again");
+            }
+     
+        }
+
+        private double length1;
+
+        public double Length1
+        {
+            get { return length1; }
+            set { length1 = value; }
+        }
+        private double th1;
+
+        public double Th1
+        {
+            get { return th1; }
+            set { th1 = value; }
+        }
+        private double velSliderA;
+
+        public double VelSliderA
+        {
+            get { return velSliderA; }
+            set { velSliderA = value; }
+        }
+        private double accelSliderA;
+
+        public double AccelSliderA
+        {
+            get { return accelSliderA; }
+            set { accelSliderA = value; }
+        }
+        private double velSliderB;
+
+        public double VelSliderB
+        {
+            get { return velSliderB; }
+            set { velSliderB = value; }
+        }
+        private double accelSliderB;
+
+        public double AccelSliderB
+        {
+            get { return accelSliderB; }
+            set { accelSliderB = value; }
+        }
+        private double omega;
+
+        public double Omega
+        {
+            get { return omega; }
+            set { omega = value; }
+        }
+        private double alpha;
+
+        public double Alpha
+        {
+            get { return alpha; }
+            set { alpha = value; }
+        }
+
+        public int check;
+
+        public List<LineSegment> lineSeg;
+        public List<LineSegment> LineSeg
+        {
+            get { return lineSeg; }
+            set { lineSeg = value; }
+        }
+        public List<Arrow> arrow1;
+        public List<Arrow> Arrow1
+        {
+            get { return arrow1; }
+            set { arrow1 = value; }
+        }
+        public List<LineSegment> lineSeg1;
+        public List<LineSegment> LineSeg1
+        {
+            get { return lineSeg1; }
+            set { lineSeg1 = value; }
+        }
+        public List<LineSegment> lineSeg2; 
+        public List<LineSegment> LineSeg2
+        {
+            get { return lineSeg2; }
+            set { lineSeg2 = value; }
+        }
+        public List<Arrow> arrow2;
+        public List<Arrow> Arrow2
+        {
+            get { return arrow2; }
+            set { arrow2 = value; }
+        }
+
+        public double k;
+        public int i = 0;
+        public double pi = Math.PI;
+
+        public Vector vectorA;
+        public Vector vectorB;
+        public Vector vectorC;
+        public Vector vectorN1;
+        public Vector vectorN2;
+        public Vector vectorD;
+        public Vector vector_B;
+        public Vector vector_A;
+        public Vector vectorE;
+        public Vector vectorF;
+        public Vector vectorG;
+        public Vector vector_E;
+        public Vector vector_F;
+        public Vector vector_G;
+
+        private TextObj[] txtPosition = new TextObj[5];
+        public TextObj[] txtVel = new TextObj[3];
+        public TextObj[] txtAccel = new TextObj[4];
+        private Color[] color = new Color[3];
+
+        public Graph Position;
+        public Graph Velocity;
+        public Graph Acceleration;
+        public Graph Arrow;
+        public Arrow Pos;
+        public Arrow Vel;
+        public Arrow Accel;
+
+        public ZedGraphControl zgPosition;
+        public ZedGraphControl zgVelocity;
+        public ZedGraphControl zgAccel;
+        public ZedGraphControl zgSFA;
+
+        private TextObj[] txtPositionSFA;
+        private TextObj[] txtForce;
+        private TextObj[] SFAtxtPosition;
+
+        public bool clearPane = false;
+
+        public double fth1;
+        public double fth2;
+        public double fth3;
+
+        public double distance1;
+        public double force1;
+        public double force2;
+        public double force3;
+        public double torque;
+
+        private StaticForceVectors Triangle1;
+        private StaticForceVectors Triangle2;
+        private StaticForceVectors[] FBDLink;
+        
+        /// <summary>
+        /// A sits at the origin and B at the crank end. C is B dropped onto the x axis, and D lies
+        /// one crank length to the right of C. With length1 40 and th1 60 degrees this gives B (20,
+        /// 34.64), C (20, 0) and D (60, 0).
+        /// </summary>
+        public void UpdateMechanism()
+        {
+
+            vectorA = new Vector(0, 0);
+            vectorB = new Vector(length1 * Math.Cos(th1), length1 * Math.Sin(th1));
+            vectorC = new Vector(length1 * Math.Cos(th1), 0);
+            vectorD = new Vector(length1 + length1 * Math.Cos(th1), 0);
+
+            List<Vector> mechanismPoints = new List<Vector>();
+            mechanismPoints.Add(vectorA);
+            mechanismPoints.Add(vectorB);
+            mechanismPoints.Add(vectorD);
+
+            string[] text = { "A", "B,C", "D" };
+
+            txtPositionSFA = new TextObj[mechanismPoints.Count];
+            // The loop counter is the public field i, which is left equal to the point count
+            // afterwards.
+            for (i = 0; i < mechanismPoints.Count; i++)
+            {
+                // A TextObj takes the default font size when it is constructed, so the size is set
+                // before each one. Position labels get 15 and static force labels get 10, and the
+                // default is left at 10 afterwards.
+                TextObj.Default.FontSize = 15;
+                txtPosition[i] = new TextObj(text[i], mechanismPoints[i].X, mechanismPoints[i].Y);
+                TextObj.Default.FontSize = 10;
+                txtPositionSFA[i] = new TextObj(text[i], mechanismPoints[i].X, mechanismPoints[i].Y);
+
+            }
+
+            List<LineSegment> lineSegment = new List<LineSegment>();
+            lineSegment.Add(new LineSegment(vectorB, vectorA));
+            lineSegment.Add(new LineSegment(vectorC, vectorB));
+            lineSegment.Add(new LineSegment(vectorD, vectorC));
+
+            bool clrPane = true;
+            Position = new Graph(lineSegment, zgPosition, txtPosition, clrPane);
+            SFAGraph positonSFA = new SFAGraph(lineSegment, zgSFA, txtPositionSFA, clearPane);
+            clearPane = false;
+        }
+        public void UpdateDiagrams()
+        {
+            
+            CalculateVelocityVectors();
+            CalculateAccelerationVectors();
+        }
+
+        /// <summary>
+        /// The velocity of B is length1·omega along the crank turned by 270 degrees, so it is
+        /// perpendicular to AB. C is where the horizontal through a meets the vertical through b,
+        /// so CB and CA split b into its vertical and horizontal parts. With length1 40, omega -5.5
+        /// and 60 degrees, b is (-190.5, 110), which gives velSliderA 110 and velSliderB 190.5.
+        /// </summary>
+        public void CalculateVelocityVectors()
+        {
+            // This overwrites the position points held in the shared fields. CalculateSFAVectors
+            // reads vectorB and vectorD, so UpdateMechanism has to run again after these diagrams
+            // before the force view is drawn.
+            vectorA = new Vector(0, 0);
+            vectorD = new Vector(0, 0);
+            vectorB = new Vector(length1 * omega * Math.Cos(1.5*pi + th1), length1 * omega * Math.Sin(1.5*pi + th1));
+            
+            vectorN1 = new Vector(1, 0);
+            vectorN2 = new Vector(0, 1);
+
+            Line line1 = new Line(vectorA, vectorN1);
+            Line line2 = new Line(vectorB, vectorN2);
+
+            vectorC = Line.Intersection(line1, line2);
+
+            LineSegment LineBA = new LineSegment(vectorB, vectorA);
+            LineSegment LineCB = new LineSegment(vectorC, vectorB);
+            LineSegment LineCA = new LineSegment(vectorC, vectorA);
+
+            // The slider values come from segment lengths, not from the signed coordinates of b.
+            velSliderA = LineCB.length;
+            velSliderB = LineCA.length;
+
+            lineSeg = new List<LineSegment>();
+            lineSeg.Add(LineBA);
+            lineSeg.Add(LineCB);
+            lineSeg.Add(LineCA);
+
+            List<Vector> mechanismPoints = new List<Vector>();
+            mechanismPoints.Add(vectorA);
+            mechanismPoints.Add(vectorB);
+            mechanismPoints.Add(vectorC);
+
+            // txtVel has exactly three slots, one for each point.
+            string[] text = { "a,d", "b", "c" };
+
+            for (i = 0; i < mechanismPoints.Count; i++)
+            {
+                TextObj.Default.FontSize = 20;
+                txtVel[i] = new TextObj(text[i], mechanismPoints[i].X, mechanismPoints[i].Y);
+            }
+
+            bool clrPane = false;
+            Velocity = new Graph(lineSeg, zgVelocity, txtVel, clrPane);
+
+            arrow1 = new List<Arrow>();
+            arrow1.Add(new Arrow(vectorA, vectorB, LineBA.length, th1));
+            arrow1.Add(new Arrow(vectorC, vectorB, LineCB.length, pi));
+            arrow1.Add(new Arrow(vectorD, vectorC, LineCA.length, 0.5 * pi));
+
+            // This local variable hides the clearPane field.
+            bool clearPane = true;
+            Arrow = new Graph(arrow1, zgVelocity, clearPane);
+
+          
+
+        }
+        /// <summary>
+        /// The acceleration of B has two parts. The centripetal part is omega²·length1 pointing
+        /// toward A (crank angle plus 180 degrees) and ends at b'. The tangential part is
+        /// length1·alpha perpendicular to the crank and ends at b. With the defaults, b' is (-605,
+        /// -1047.9) and b is (-639.6, -1027.9), so accelSliderA is 1027.9 and accelSliderB is
+        /// 639.6.
+        /// </summary>
+        public void CalculateAccelerationVectors()
+        {
+            vectorA = new Vector(0, 0);
+            vectorD = new Vector(0, 0);
+            vector_B = new Vector(omega * omega * length1 * Math.Cos(pi + th1), omega * omega * length1 * Math.Sin(pi + th1));
+            vectorB = new Vector(vector_B.X + length1 * alpha * Math.Cos(3 * pi / 2 + th1), vector_B.Y + length1 * alpha * Math.Sin(3 * pi / 2 + th1));
+
+            vectorN1 = new Vector(1, 0);
+            vectorN2 = new Vector(0, 1);
+
+            Line line1 = new Line(vectorB, vectorN2);
+            Line line2 = new Line(vectorA, vectorN1);
+
+            vectorC = Line.Intersection(line2, line1);
+
+
+            LineSegment LineQ1 = new LineSegment(vectorB, vector_B);
+            LineSegment LineQ2 = new LineSegment(vector_B, vectorA);
+            LineSegment LineBA = new LineSegment(vectorB, vectorA);
+            LineSegment LineA = new LineSegment(vectorA, vectorA);
+            LineSegment LineB = new LineSegment(vectorB, vectorB);
+
+            LineSegment LineCB = new LineSegment(vectorC, vectorB);
+            LineSegment LineCA = new LineSegment(vectorC, vectorA);
+
+
+            // As with the velocities, these are segment lengths rather than signed coordinates.
+            accelSliderA = LineCB.length;
+            accelSliderB = LineCA.length;
+
+            lineSeg1 = new List<LineSegment>();
+            lineSeg1.Add(LineBA);
+            lineSeg1.Add(LineCB);
+            lineSeg1.Add(LineCA); 
+
+            lineSeg2 = new List<LineSegment>();
+            lineSeg2.Add(LineQ2);
+            lineSeg2.Add(LineQ1);
+            lineSeg2.Add(LineBA);
+            lineSeg2.Add(LineA);
+            lineSeg2.Add(LineB);
+            lineSeg2.Add(LineCB);
+            lineSeg2.Add(LineA);
+            lineSeg2.Add(LineB);
+            lineSeg2.Add(LineCA);
+
+            List<LineSegment> AccelComponents = new List<LineSegment>();
+            AccelComponents.Add(LineQ2);
+            AccelComponents.Add(LineQ1);
+            AccelComponents.Add(LineA);
+            AccelComponents.Add(LineB);
+
+            List<Vector> mechanismPoints = new List<Vector>();
+            mechanismPoints.Add(vectorA);
+            mechanismPoints.Add(vector_B);
+            mechanismPoints.Add(vectorB);
+            mechanismPoints.Add(vectorC);
+
+            // Labels pair up with mechanismPoints by index, and txtAccel has exactly four slots.
+            string[] text = { "a,d", "b'", "b", "c" };
+
+            for (i = 0; i < mechanismPoints.Count; i++)
+            {
+                txtAccel[i] = new TextObj(text[i], mechanismPoints[i].X, mechanismPoints[i].Y);
+            }
+
+            Acceleration = new Graph(lineSeg1, AccelComponents, zgAccel, txtAccel);
+
+            arrow2 = new List<Arrow>();
+            arrow2.Add(new Arrow(vectorA, vector_B, LineQ2.length, 3*pi/2 + th1));
+            arrow2.Add(new Arrow(vector_B, vectorB, LineQ1.length, pi / 2 + th1));
+
+            // Angle between the total and the centripetal parts of b. With the defaults it is
+            // atan(40/1210) ≈ 0.033 rad. If LineQ2 has zero length (omega 0), the double division
+            // gives infinity and comp becomes pi/2. If LineQ1 is also zero, the result is NaN. The
+            // sign of alpha decides which side the resultant arrow leans.
+            double comp = Math.Atan(LineQ1.length / LineQ2.length);
+            if(alpha >= 0)
+                arrow2.Add(new Arrow(vectorA, vectorB, LineBA.length, pi / 2 + th1 + comp));
+            else
+                arrow2.Add(new Arrow(vectorA, vectorB, LineBA.length, pi / 2 + th1 - comp));
+            arrow2.Add(new Arrow(vectorA, vectorA, LineA.length, 0));
+            arrow2.Add(new Arrow(vectorB, vectorB, LineB.length, th1));
+            arrow2.Add(new Arrow(vectorB, vectorC, LineCB.length, 0));
+            arrow2.Add(new Arrow(vectorA, vectorA, LineA.length, 0));
+            arrow2.Add(new Arrow(vectorB, vectorB, LineB.length, th1));
+            arrow2.Add(new Arrow(vectorA, vectorC, LineCA.length, 0.5));
+
+
+
+            bool clearPane = false;
+            Arrow = new Graph(arrow2, zgAccel, clearPane);
+        }
+        /// <summary>
+        /// Draws the three applied forces. Each arrow runs to its point of action from a tail
+        /// 0.3·length1 behind it, opposite its direction angle. With length1 40, every arrow is 12
+        /// units long whatever force1 to force3 are. F1 acts on the crank distance1 from A, F2 at B
+        /// and F3 at D.
+        /// </summary>
+        public void CalculateSFAVectors()
+        {
+            SetColors();
+
+            LineSegment LineBA = new LineSegment(vectorA, vectorB);
+
+            // With distance1 15 at 60 degrees, E lands at (7.5, 12.99).
+            vectorE = new Vector(distance1 * Math.Cos(th1), distance1 * Math.Sin(th1));
+            vector_E = new Vector(vectorE.X + length1 * 0.3 * Math.Cos(pi + fth1), vectorE.Y + length1 * 0.3 * Math.Sin(pi + fth1));
+            vectorF = new Vector(vectorB.X + length1 * 0.30 * Math.Cos(pi + fth2), vectorB.Y + length1 * 0.3 * Math.Sin(pi + fth2));
+            vectorG = new Vector(vectorD.X + length1 * 0.3 * Math.Cos(pi + fth3), vectorD.Y + length1 * 0.3 * Math.Sin(pi + fth3));
+
+            LineSegment LineD = new LineSegment(vector_E, vectorE);
+            LineSegment LineE = new LineSegment(vectorF, vectorB);
+            LineSegment LineF = new LineSegment(vectorG, vectorD);
+
+
+            string[] text = { "F1", "F2", "F3" };
+
+            List<LineSegment> SFALine = new List<LineSegment>();
+            SFALine.Add(LineD);
+            SFALine.Add(LineE);
+            SFALine.Add(LineF);
+
+            txtForce = new TextObj[SFALine.Count];
+            for (i = 0; i < SFALine.Count; i++)
+            {
+                TextObj.Default.FontSize = 10;
+                // Each label is placed at its arrow's tail.
+                txtForce[i] = new TextObj(text[i], SFALine[i].Point1.X, SFALine[i].Point1.Y);
+            }
+
+            List<Arrow> SFAarr = new List<Arrow>();
+            SFAarr.Add(new Arrow(vector_E, vectorE, 0.5 * pi + fth1));
+            SFAarr.Add(new Arrow(vectorF,vectorB, 0.5*pi + fth2));
+            SFAarr.Add(new Arrow(vectorG, vectorD, 0.5 * pi + fth3));
+
+            SFAGraph positonSFA = new SFAGraph(SFALine, zgSFA, txtForce, false);
+           
+            SFAGraph arrows = new SFAGraph(SFAarr, zgSFA);
+
+            //Common points
+            List<Vector> commonV = new List<Vector>();
+            commonV.Add(vectorA);
+            commonV.Add(vectorB);
+            commonV.Add(vectorC);
+            commonV.Add(vectorD);
+        }
+
+        public void UpdateSFADiagrams()
+        {
+
+        }
+
+        private void SetColors()
+        {
+            color[0] = Color.Blue;
+            color[1] = Color.Red;
+            color[2] = Color.Green;
+        }
+
+    }
+}

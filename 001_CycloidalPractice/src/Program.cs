@@ -3,18 +3,27 @@ using System.Windows.Forms;
 
 namespace CycloidalPractice
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             // This must run before any window is created, or the call throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(CreateForm(args.Length > 0 ? args[0] : ""));
+        }
+
+        // the window that a start word opens; no word opens the cam window
+        public static Form CreateForm(string word)
+        {
+            switch (word)
+            {
+                default: return new Form1();
+            }
         }
     }
 }

@@ -38,7 +38,7 @@ namespace VectorDiagramsV2
 			// either side of the base centre.
 			double _clength = _length / 60;
 			dir2 /= dir2.magnitude();
-			Vector dir_temp = (0.90 * _length) * dir2 + dir1;
+			Vector dir_temp = dir2 * (0.90 * _length) + dir1;
 			Vector temp1 = new Vector(dir_temp.X + _clength * Math.Cos(_ang), dir_temp.Y + _clength * Math.Sin(_ang));
 			// Adding PI puts this point opposite temp1, so the base centre is their midpoint.
 			Vector temp2 = new Vector(dir_temp.X + _clength * Math.Cos((_ang + Math.PI)), dir_temp.Y + _clength * Math.Sin((_ang + Math.PI)));
@@ -53,7 +53,7 @@ namespace VectorDiagramsV2
 			Vector dir2 = dir3 - dir1;
 			// A zero-length dir2 (dir1 equal to dir3) gives a zero magnitude here.
 			dir2 /= dir2.magnitude();
-			Vector dir_temp = (0.90 * _length) * dir2 + dir1;
+			Vector dir_temp = dir2 * (0.90 * _length) + dir1;
 			Vector temp1 = new Vector(dir_temp.X + _clength * Math.Cos(_ang), dir_temp.Y + _clength * Math.Sin(_ang));
 			Vector temp2 = new Vector(dir_temp.X + _clength * Math.Cos((_ang + Math.PI)), dir_temp.Y + _clength * Math.Sin((_ang + Math.PI)));
 			point1 = temp1;
@@ -69,7 +69,7 @@ namespace VectorDiagramsV2
 			double _length = dird.magnitude();
 			Vector dir2 = dir3 - dir1;
 			dir2 /= dir2.magnitude();
-			Vector dir_temp = (0.90 * _length) * dir2 + dir1;
+			Vector dir_temp = dir2 * (0.90 * _length) + dir1;
 			Vector temp1 = new Vector(dir_temp.X + _clength * Math.Cos(_ang), dir_temp.Y + _clength * Math.Sin(_ang));
 			Vector temp2 = new Vector(dir_temp.X + _clength * Math.Cos((_ang + Math.PI)), dir_temp.Y + _clength * Math.Sin((_ang + Math.PI)));
 			point1 = temp1;

@@ -572,6 +572,7 @@ namespace VectorDiagramsV2
 
 
             //Show vectors for A', B', C'
+            {
             List<Arrow> vectorA = new List<Arrow>();
             vectorA.Add(new Arrow(this.vectorA, vectorA_A, vector_A, lineA_A.length, 3 * pi / 2 + th2));//A-A'
             vectorA.Add(new Arrow(vector_A, vector_AB, vectorB, lineB_B.length, th2));//A'-B
@@ -586,6 +587,7 @@ namespace VectorDiagramsV2
             Arrow = new Graph(vectorA, zgAccel, isLineVisible);
             
             arrow2 = vectorA;
+            }
         }
         /// <summary>
         /// Grashof condition: the shortest link plus the longest link must not exceed the sum of
@@ -662,7 +664,7 @@ namespace VectorDiagramsV2
             SFAForceArrow.Add(new Arrow(vector_G, vectorG, 0.5*pi + fth3)); 
             //displaying lines between the link and the arrows
  
-            SFAGraph SFADistance = new SFAGraph(arrows, zgSFA, txtForce);
+            SFAGraph SFADistance = new SFAGraph(arrows, zgSFA, txtForce, false);
             SFAGraph SFAArrow = new SFAGraph( SFAForceArrow, zgSFA);
 
                List<Vector> _Link2_2 = new List<Vector>();

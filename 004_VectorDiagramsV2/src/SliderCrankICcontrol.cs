@@ -5,6 +5,7 @@ namespace VectorDiagramsV2
     using System.Drawing;
     using System.Windows.Forms;
     using ZedGraph;
+    using Label = System.Windows.Forms.Label;
 
     public class SliderCrankICcontrol : UserControl
     {

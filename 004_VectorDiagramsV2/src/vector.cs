@@ -106,6 +106,14 @@ namespace VectorDiagramsV2
             // root.
             return Math.Sqrt(x * x + y * y);
         }
+
+        // rotates this vector in place, counter-clockwise by _angle radians
+        public void RotateBy(double _angle)
+        {
+            double tempX = x * Math.Cos(_angle) - y * Math.Sin(_angle);
+            y = x * Math.Sin(_angle) + y * Math.Cos(_angle);
+            x = tempX;
+        }
     }
 
 }

@@ -22,6 +22,7 @@ namespace CycloidalPractice
         {
             switch (word)
             {
+                case "profiles": return new finalproject.MainForm();
                 default: return new Form1();
             }
         }

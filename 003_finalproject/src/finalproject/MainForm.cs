@@ -61,13 +61,15 @@ namespace finalproject
 
 		// Builds the chosen profile afresh for its current inputs: the moving objects first, as
 		// the epicycloid's and hypocycloid's static circle uses the rolling radius they compute,
-		// and the involute's tangent line only starts from zero length here
+		// and the involute's tangent line only starts from zero length there
 		private void Populate()
 		{
 			timer.Stop();
 			frame = 0;
 			profile.PopulateMovingObjects();
 			profile.PopulateStaticObjects();
+			// The rolling radius shown may just have been recomputed
+			propertyGrid.Refresh();
 			Invalidate();
 		}
 

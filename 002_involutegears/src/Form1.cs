@@ -52,9 +52,10 @@ namespace involutegears
             toDrawBasecircle();
             toDrawAddendumcircle();
             toDrawDendumcircle();
-
+            toDividebasecircles();
 
             toDrawteethGear1();
+            toDrawteethGear2();
 
         }
 
@@ -71,36 +72,36 @@ namespace involutegears
 
 
             //Right side of the teeth (Gear 2)
-            halftoothgear2points.Add(baseCircleRadiusGear2, 0);
+            halftoothgear2points.Add(pitchCircleRadiusGear1 + pitchCircleRadiusGear2 + baseCircleRadiusGear2, 0);
             double inc = phi / 20;
             for (double i = 0; i <= phi; i += inc)
             {
-                double x = (baseCircleRadiusGear2 * Math.Cos(i) + baseCircleRadiusGear2 * i * Math.Sin(i)) + pitchCircleRadiusGear1 + pitchCircleRadiusGear1;
-                double y = (baseCircleRadiusGear2 * Math.Sin(i) - baseCircleRadiusGear2 * i * Math.Cos(i)) + pitchCircleRadiusGear1 + pitchCircleRadiusGear2;
+                double x = (baseCircleRadiusGear2 * Math.Cos(i) + baseCircleRadiusGear2 * i * Math.Sin(i)) + pitchCircleRadiusGear1 + pitchCircleRadiusGear2;
+                double y = (baseCircleRadiusGear2 * Math.Sin(i) - baseCircleRadiusGear2 * i * Math.Cos(i));
                 halftoothgear2points.Add(x, y);
             }
             ZedGraph.LineItem myCurve = zedGraphControl1.GraphPane.AddCurve("", halftoothgear2points, Color.DeepPink, ZedGraph.SymbolType.Star);
 
             // To join the pitch circle and addendum circle (Gear 2)
             double addendumx = (pitchCircleRadiusGear2 + pitchCircleRadiusGear1) + radiusOfaddendeumcircleGear2 * Math.Cos(psi);
-            double addendumy = pitchCircleRadiusGear1 + pitchCircleRadiusGear2 + radiusOfaddendeumcircleGear2 * Math.Sin(psi);
+            double addendumy = radiusOfaddendeumcircleGear2 * Math.Sin(psi);
             double inc2 = psi / 20;
             halftoothgear2points.Add(addendumx, addendumy);
-            for (double i = 0.0; psi + omega > (Math.Atan(addendumy / addendumx)); i += inc2)
+            for (double i = 0.0; psi + omega > (Math.Atan(addendumy / (addendumx - pitchCircleRadiusGear1 - pitchCircleRadiusGear2))); i += inc2)
             {
-                addendumx = pitchCircleRadiusGear1 + pitchCircleRadiusGear2 + radiusOfaddendumcircleGear1 * Math.Cos(psi + i);
-                addendumy = (pitchCircleRadiusGear1 + pitchCircleRadiusGear2) + radiusOfaddendumcircleGear1 * Math.Sin(psi + i);
+                addendumx = pitchCircleRadiusGear1 + pitchCircleRadiusGear2 + radiusOfaddendeumcircleGear2 * Math.Cos(psi + i);
+                addendumy = radiusOfaddendeumcircleGear2 * Math.Sin(psi + i);
                 halftoothgear2points.Add(addendumx, addendumy);
             }
             ZedGraph.LineItem myCurve1 = zedGraphControl1.GraphPane.AddCurve("", halftoothgear2points, Color.DeepPink, ZedGraph.SymbolType.Star);
 
             //Left side of the teeth (Gear 2)
             double t = omega + 2 * psi;
-            double inc3 = t / 20;
+            double inc3 = phi / 20;
             for (double i = phi; i > 0.0; i -= inc3)
             {
-                double x = baseCircleRadiusGear1 * Math.Cos(i) + baseCircleRadiusGear1 * i * Math.Sin(i) * Math.Cos(t) - (-baseCircleRadiusGear1 * Math.Sin(i) + baseCircleRadiusGear1 * i * Math.Cos(i)) * Math.Sin(t) + pitchCircleRadiusGear1 + pitchCircleRadiusGear2;
-                double y = baseCircleRadiusGear1 * Math.Cos(i) + baseCircleRadiusGear1 * i * Math.Sin(i) * Math.Sin(t) + (-baseCircleRadiusGear1 * Math.Sin(i) + baseCircleRadiusGear1 * i * Math.Cos(i)) * Math.Cos(t) + pitchCircleRadiusGear1 + pitchCircleRadiusGear2;
+                double x = (baseCircleRadiusGear2 * Math.Cos(i) + baseCircleRadiusGear2 * i * Math.Sin(i)) * Math.Cos(t) - (-baseCircleRadiusGear2 * Math.Sin(i) + baseCircleRadiusGear2 * i * Math.Cos(i)) * Math.Sin(t) + pitchCircleRadiusGear1 + pitchCircleRadiusGear2;
+                double y = (baseCircleRadiusGear2 * Math.Cos(i) + baseCircleRadiusGear2 * i * Math.Sin(i)) * Math.Sin(t) + (-baseCircleRadiusGear2 * Math.Sin(i) + baseCircleRadiusGear2 * i * Math.Cos(i)) * Math.Cos(t);
                 reflectedpointsgear2.Add(x, y);
             }
 
@@ -110,8 +111,8 @@ namespace involutegears
 
         private void toDrawDendumcircle()
         {
-            radiusOfdendumcircleGear1 = pitchCircleRadiusGear1 * Math.Cos(pressureAngle);
-            radiusOfdendumcircleGear2 = pitchCircleRadiusGear2 * Math.Cos(pressureAngle);
+            radiusOfdendumcircleGear1 = pitchCircleRadiusGear1 - 1.25 * module;
+            radiusOfdendumcircleGear2 = pitchCircleRadiusGear2 - 1.25 * module;
             // Gear 1
             for (int i = 0; i <= 360; i++)
             {
@@ -350,12 +351,13 @@ namespace involutegears
             ZedGraph.GraphPane myPane1 = zedGraphControl1.GraphPane;
             myPane1.XAxis.Title.Text = "X axis";
             myPane1.YAxis.Title.Text = "Y axis";
-            // Setting Min and Max fixes the axis range at ±200 instead of letting ZedGraph scale
-            // to the data.
-            zedGraphControl1.GraphPane.XAxis.Scale.Min = -200;
-            zedGraphControl1.GraphPane.XAxis.Scale.Max = 200;
-            zedGraphControl1.GraphPane.YAxis.Scale.Min = -200;
-            zedGraphControl1.GraphPane.YAxis.Scale.Max = 200;
+            // Setting Min and Max fixes the axis range to hold both gears (gear 1 reaches x = -490,
+            // gear 2 x = 850) instead of letting ZedGraph scale to the data.
+            zedGraphControl1.GraphPane.XAxis.Scale.Min = -500;
+            zedGraphControl1.GraphPane.XAxis.Scale.Max = 900;
+            zedGraphControl1.GraphPane.YAxis.Scale.Min = -600;
+            zedGraphControl1.GraphPane.YAxis.Scale.Max = 600;
+            zedGraphControl1.AxisChange();
         }
 
         private void SetSize()

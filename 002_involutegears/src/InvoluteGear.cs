@@ -333,7 +333,7 @@ namespace involutegears
             double y = addendumCircleRadius * Math.Sin(alphare);
             topEdgePoints.Add(new Vector2DClass(x, y));
             double i = 0.0;
-            while (alphare > Math.Atan(y / x))
+            while (alphare + headToothangle > Math.Atan(y / x))
             {
                 x = addendumCircleRadius * Math.Cos(alphare + i);
                 y = addendumCircleRadius * Math.Sin(alphare + i);
@@ -471,9 +471,19 @@ namespace involutegears
                 baseCirclePointsList.Add(new Vector2DClass(x, y));
             }
         }
+        /// <summary>
+        /// Line of action: from where it touches the base circle, at the pressure angle, through
+        /// the pitch point (pitchCircleRadius, 0) and on as far again.
+        /// </summary>
         private void PopulateDrawLineOfContact()
         {
+            drawLineOfCotact = new List<Vector2DClass>();
 
+            double x = baseCircleRadius * Math.Cos(pressureAngle);
+            double y = baseCircleRadius * Math.Sin(pressureAngle);
+            drawLineOfCotact.Add(new Vector2DClass(x, y));
+            drawLineOfCotact.Add(new Vector2DClass(pitchCircleRadius, 0));
+            drawLineOfCotact.Add(new Vector2DClass(2 * pitchCircleRadius - x, -y));
         }
         /// <summary>
         /// Uses addendumCircleRadius as left by PopulateFirstToothProfile.

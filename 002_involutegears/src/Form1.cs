@@ -53,9 +53,14 @@ namespace involutegears
             toDrawAddendumcircle();
             toDrawDendumcircle();
             toDividebasecircles();
+            int circleCurves = zedGraphControl1.GraphPane.CurveList.Count;
 
             toDrawteethGear1();
             toDrawteethGear2();
+            // ZedGraph paints the first curve in its list last, so the teeth move to the front to
+            // lie on top of the circles.
+            for (int i = circleCurves; i < zedGraphControl1.GraphPane.CurveList.Count; i++)
+                zedGraphControl1.GraphPane.CurveList.Move(i, -circleCurves);
 
         }
 

@@ -22,6 +22,7 @@ namespace CycloidalPractice
         {
             switch (word)
             {
+                case "involute": return new involutegears.Form1();
                 default: return new Form1();
             }
         }

@@ -1,4 +1,3 @@
-using MADatabase;
 
 using System;
 using System.Drawing;

@@ -7,6 +7,19 @@ namespace CycloidalPractice
     {
         int stepnumber, stepnumber2,flag;
         double count;
+        int stepnumber3 = 1, stepnumber4, flag20;
+        int _noOfDivisions = 12;
+        double _rpm = 60, CamRotationAngle = 360, translateDistance;
+        double _initialAngle, _finalAngle, _dwellAngle, _descentAngle, _initialValue, _finalValue, _baseRadius, _offset, _rollerRadius;
+        double _currentAngl = 90, _currentAngla = 90, _currentAngl1, _currentAngl2, _currentAngl3, _currentAngl4, _currentAngl6, _currentAngl7, _currentAngl8, _currentAngl9;
+        double _currentAngle5, _currentAngle6, _currentAngle7, _currentAngle8, _currentAngle9, _currentAngle10, _currentValue5, _currentValue6, _currentValue7, _currentValue8, _currentValue9;
+        double angle6 = 90, angle7 = 90, angle8 = 90, angle8a = 90, angle6a = 180, angle7a = 180, angle9a = 180;
+        int i5, i6, i7, i8, i9, i10, i20, i22, i23, i24, i26, i27, i28, i29;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
 
         /// <summary>
         /// Advances the construction by one step per click. The rise section is picked by

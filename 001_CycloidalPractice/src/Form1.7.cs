@@ -399,7 +399,11 @@ namespace CycloidalPractice
             else if (radioButton10.Checked)
             {
                 {
-                    ConstantVelocityProfile CVProfile = new ConstantVelocityProfile(_initialAngle, _finalAngle, _initialValue, _finalValue, _noOfDivisions, _rpm, _dwellAngle, _descentAngle, _baseRadius, _offset, _rollerRadius);
+                    // The return law picks the profile, as in AnimateCamDescentStep1.
+                    MotionProfile CVProfile = radioButton6.Checked ? new SHMProfile(_initialAngle, _finalAngle, _initialValue, _finalValue, _noOfDivisions, _rpm, _dwellAngle, _descentAngle, _baseRadius, _offset, _rollerRadius)
+                        : radioButton7.Checked ? new ConstantAccelerationProfile(_initialAngle, _finalAngle, _initialValue, _finalValue, _noOfDivisions, _rpm, _dwellAngle, _descentAngle, _baseRadius, _offset, _rollerRadius)
+                        : radioButton8.Checked ? new CycloidalProfile(_initialAngle, _finalAngle, _initialValue, _finalValue, _noOfDivisions, _rpm, _dwellAngle, _descentAngle, _baseRadius, _offset, _rollerRadius)
+                        : new ConstantVelocityProfile(_initialAngle, _finalAngle, _initialValue, _finalValue, _noOfDivisions, _rpm, _dwellAngle, _descentAngle, _baseRadius, _offset, _rollerRadius);
                     // The dwell starts where the descent ends and spans the rest of the
                     // revolution. For example, 120 + 60 + 90 = 270 start and 90 span.
                     DwellProfile DwellProfile = new DwellProfile((_finalAngle + _dwellAngle + _descentAngle), (360 - _finalAngle - _dwellAngle - _descentAngle), (_initialValue), (_baseRadius), (_offset), (_rollerRadius));

@@ -355,6 +355,7 @@ namespace CycloidalPractice
             this.cmdAnimate.Text = "Draw Displacement Diagram";
             this.cmdAnimate.Name = "cmdAnimate";
             this.cmdAnimate.TabIndex = 32;
+            this.cmdAnimate.Click += new System.EventHandler(this.cmdAnimate_Click);
             // 
             // cmd_NextStep
             // 

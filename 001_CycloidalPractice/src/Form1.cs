@@ -15,6 +15,7 @@ namespace CycloidalPractice
         double _currentAngle5, _currentAngle6, _currentAngle7, _currentAngle8, _currentAngle9, _currentAngle10, _currentValue5, _currentValue6, _currentValue7, _currentValue8, _currentValue9;
         double angle6 = 90, angle7 = 90, angle8 = 90, angle8a = 90, angle6a = 180, angle7a = 180, angle9a = 180;
         int i5, i6, i7, i8, i9, i10, i20, i22, i23, i24, i26, i27, i28, i29;
+        int ia1, ia2, ia3, ia4, ia5, ia6;
 
         public Form1()
         {

@@ -69,28 +69,6 @@ namespace MAModel
         Normal, ScottRussel
     }
 
-    public enum SteeringVariants
-    {
-        AckermannSteering, DavisSteering
-    }
-
-    public enum GearMechanismVariant
-    {
-        SimpleGearTrain, 
-        CompoundGearTrain        
-    }
-
-    public enum CamMechanismVariant
-    {
-        FlatFaceFollower, 
-        KnifeEdgeFollower,
-    }
-
-    public enum DoubleSliderVariants
-    {
-        EllipticalTrammel, ScotchYoke, OldhamsCoupling
-    }
-
     /// <summary>
     /// Preset camera directions; the view code in this program renders the same way whichever value
     /// is set.

@@ -9,6 +9,6 @@ namespace MAModel
     /// </summary>
     internal interface SecondDerivative
     {
-        Matrix GetValue(double x, Matrix y, Matrix dy);
+        Matrix<double> GetValue(double x, Matrix<double> y, Matrix<double> dy);
     }
 }

@@ -1,0 +1,9 @@
+namespace MAModel
+{
+    /// <summary>
+    /// Gravity acting on an assembly.
+    /// </summary>
+    public class MAGravityProperty
+    {
+    }
+}

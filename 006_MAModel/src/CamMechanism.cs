@@ -164,8 +164,8 @@ namespace MAModel
             // Shapes come first because they recompute angle, which the trajectory and animation
             // code in this class reads.
             this.PopulateLinksShape();
+            this.DetermineInputJointRange();
             this.ComputeSimData();
-            this.DetermineInputJointRange();           
         }
 
         public override void PopulateLinksShape()

@@ -23,10 +23,9 @@ namespace MAModel
         protected double length1, length2, length3, length4, length5, length6;
 
         /// <summary>
-        /// Sign of the square root in the loop closure, so it picks which of the two assemblies is
-        /// followed.
+        /// Picks which of the two assemblies is followed: -1 the open one, 1 the crossed one.
         /// </summary>
-        protected int config = 1;
+        protected int config = -1;
 
         /// <summary>
         /// Side of the coupler on which the coupler point lies: 1 counter-clockwise from the
@@ -237,12 +236,6 @@ namespace MAModel
 
         protected override void PopulateOtherJointsTrajectory()
         {
-            // Freudenstein's closure for the rocker angle θ4, with the crank pivot at the origin
-            // and the rocker pivot at (length1, 0).
-            double k1 = length1 / length2;
-            double k2 = length1 / length4;
-            double k3 = (length2 * length2 - length3 * length3 + length4 * length4 + length1 * length1)
-                / (2 * length2 * length4);
             // Angle at the crank pin between the coupler and the line to the coupler point.
             double theta5 = couplerDirection * Math.Acos((length3 * length3 - length6 * length6 + length5 * length5)
                 / (2 * length3 * length5));
@@ -253,14 +246,19 @@ namespace MAModel
                 double w2 = joint1.JointVelocityList[i] * pi / 180;
                 double alpha2 = joint1.JointAccelerationList[i] * pi / 180;
 
-                // A, B and C are the coefficients of the quadratic in tan(θ4/2).
-                double A = Math.Cos(theta2) - k1 - k2 * Math.Cos(theta2) + k3;
-                double B = -2 * Math.Sin(theta2);
-                double C = k1 - (k2 + 1) * Math.Cos(theta2) + k3;
-                double theta4 = 2 * Math.Atan2(-B + config * Math.Sqrt(B * B - 4 * A * C), 2 * A);
-                // Coupler direction, from the crank tip to the rocker tip.
-                double theta3 = Math.Atan2(length4 * Math.Sin(theta4) - length2 * Math.Sin(theta2),
-                    length1 + length4 * Math.Cos(theta4) - length2 * Math.Cos(theta2));
+                // Loop closure: the rocker pin lies on the circle of radius length4 about the rocker
+                // pivot (length1, 0) and at length3 from the crank pin. beta is the direction from
+                // the pivot to the crank pin at distance r, and the law of cosines gives the angle
+                // gamma between that line and the rocker. Example with the defaults at 90°: r =
+                // 0.212, beta = 160.7° and gamma = 28.1°, so config -1 gives the rocker at 132.6°.
+                double bx = length2 * Math.Cos(theta2) - length1;
+                double by = length2 * Math.Sin(theta2);
+                double r = Math.Sqrt(bx * bx + by * by);
+                double beta = Math.Atan2(by, bx);
+                double gamma = Math.Acos((length4 * length4 + r * r - length3 * length3) / (2 * length4 * r));
+                double theta4 = beta + config * gamma;
+                // Coupler direction, from the crank pin to the rocker pin.
+                double theta3 = Math.Atan2(length4 * Math.Sin(theta4) - by, length4 * Math.Cos(theta4) - bx);
 
                 double w3 = length2 * w2 * Math.Sin(theta4 - theta2) / (length3 * Math.Sin(theta3 - theta4));
                 double w4 = length2 * w2 * Math.Sin(theta2 - theta3) / (length4 * Math.Sin(theta4 - theta3));

@@ -307,6 +307,8 @@ namespace MAModel
             PopulateLinksShape();
             DetermineInputJointRange();
             ComputeSimData();
+            // The first run narrows the input range to where the loop closes; run again over it.
+            ComputeSimData();
             
         }
 

@@ -182,9 +182,9 @@ namespace MAModel
         {
             PopulateLinksShape();
 
-            ComputeSimData();
-
             DetermineInputJointRange();
+
+            ComputeSimData();
 
         }// end UpdateMechanism
 

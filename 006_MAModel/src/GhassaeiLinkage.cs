@@ -131,8 +131,8 @@ namespace MAModel
         {
             //This will contain the function to update Mechanism Parameters.
             PopulateLinksShape();
-            ComputeSimData();
             DetermineInputJointRange();
+            ComputeSimData();
         }
 
         public override void PopulateLinksShape()

@@ -168,11 +168,11 @@ namespace MAModel
             // place these shapes.
             PopulateLinksShape();
 
-            // The range is set after the computation, so a changed Rotations value first affects
-            // the next UpdateMechanism call.
-            ComputeSimData();
-
+            // The range is set before the computation, so a changed Rotations value takes effect
+            // at once.
             DetermineInputJointRange();
+
+            ComputeSimData();
         }
 
         //Populating shape of all links

@@ -147,8 +147,8 @@ namespace MAModel
         public override void UpdateMechanism()
         {
             this.PopulateLinksShape();
-            this.ComputeSimData();
             this.DetermineInputJointRange();
+            this.ComputeSimData();
         }
 
         /// <summary>

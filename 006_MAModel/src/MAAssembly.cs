@@ -218,6 +218,9 @@ namespace MAModel
         public MAAssembly()
         {
             gravityProperty = new MAGravityProperty();
+            // A mechanism starts with no trace; the ones that trace refill these lists.
+            MAGlobalClass.TracePointList = new List<MAPoints>();
+            MAGlobalClass.TracePointList1 = new List<MAPoints>();
 
             // These defaults give 101 time samples, 0.00 to 1.00 in steps of 0.01.
             noOfSteps = 100;
@@ -423,8 +426,8 @@ namespace MAModel
                 inputJoint.JointValueList.Add(jInterm);
 
 
-                _velocityValue = jDeltaDeltaT;
-                inputJoint.JointVelocityList.Add(_velocityValue * 100);
+                _velocityValue = jDelta / timeSpan;
+                inputJoint.JointVelocityList.Add(_velocityValue);
 
                 _accValue = 0;
                 inputJoint.JointAccelerationList.Add(_accValue);
@@ -538,10 +541,6 @@ namespace MAModel
                 j1 = this.inputRotations * inputJoint.JointValueMax;
 
             double theta, thetadot, thetaddot;
-
-            // This reads the active mechanism's time span, not this instance's field. The two
-            // match only when this assembly is the active one.
-            double timeSpan = MAGlobalClass.ActiveMechanism.TimeSpan;
 
             // Cruise speed for three equal phases. The opening blend accelerates at 9Δ/(2T²) and
             // reaches cruise speed at T/3 after Δ/4. Cruise covers Δ/2, and the final blend covers

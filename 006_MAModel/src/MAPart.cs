@@ -622,7 +622,19 @@ namespace MAModel
         /// <param name="_frame"></param>
         internal void DrawCoordSys(int _frame)
         {
-
+            if (coordSysList != null && _frame >= 0 && _frame < simDataTransF.Count)
+            {
+                foreach (MACoordSys coordSys in coordSysList)
+                {
+                    // The frame's own transform inside the part, then the part's transform at
+                    // this frame.
+                    GL.PushMatrix();
+                    Matrix4d matrix = coordSys.Transf * simDataTransF[_frame];
+                    GL.MultMatrix(ref matrix);
+                    MAAxes.Draw(30f, 2f);
+                    GL.PopMatrix();
+                }
+            }
         }
 
         #endregion

@@ -134,6 +134,7 @@ namespace MAModel
             // sees x from -400 to 400 and y from -300 to 300. The wide depth range keeps rotated
             // parts from being clipped.
             GL.Ortho(-_w / 2.0, _w / 2.0, -_h / 2.0, _h / 2.0, -5000, 5000);
+            GL.MatrixMode(MatrixMode.Modelview);
         }
 
         public void OnResize(int width, int height)

@@ -127,11 +127,11 @@ namespace MAModel
             //To draw shape for simulation
             PopulateLinksShape();
 
-            //To calculate simulation data
-            ComputeSimData();
-
             //To define user defined input joint range
             DetermineInputJointRange();
+
+            //To calculate simulation data
+            ComputeSimData();
         }
 
         //Overriding the method

@@ -174,13 +174,13 @@ namespace MAModel
         }
 
         /// <summary>
-        /// Shapes come first, then simulation data, then the input range.
+        /// Shapes come first, then the input range, then simulation data.
         /// </summary>
         public override void UpdateMechanism()
         {
             PopulateLinksShape();
-            ComputeSimData();
             DetermineInputJointRange();
+            ComputeSimData();
         }
 
         protected void PopulateLinksAndJoints()

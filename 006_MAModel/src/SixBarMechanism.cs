@@ -192,10 +192,10 @@ namespace MAModel
         public override void UpdateMechanism()
         {
             PopulateLinksShape();
-            ComputeSimData();
-            // In this class DetermineInputJointRange runs last and sets 0–360. That overwrites any
-            // range written while ComputeSimData ran.
             DetermineInputJointRange();
+            ComputeSimData();
+            // The first run narrows the input range to where the loop closes; run again over it.
+            ComputeSimData();
         }
 
         public override void PopulateLinksShape()

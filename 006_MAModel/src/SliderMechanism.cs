@@ -175,6 +175,8 @@ namespace MAModel
             PopulateLinksShape();
             DetermineInputJointRange();
             ComputeSimData();
+            // The first run narrows the input range to where the loop closes; run again over it.
+            ComputeSimData();
         }
 
         public override void PopulateLinksShape()
@@ -410,7 +412,7 @@ namespace MAModel
                         MAVector joint5pos = new MAVector(length2 * Math.Cos(theta2) + length5 * Math.Cos(theta5 + theta3), length5 * Math.Sin(theta3 + theta5) + length2 * Math.Sin(theta2));
                         MAVector joint5vel = new MAVector(-length2 * w2 * Math.Sin(theta2) - length5 * w3 * Math.Sin(theta5+theta3), length2 * w2 * Math.Cos(theta2) + length5 * w3 * Math.Cos(theta5 + theta3));
                         MAVector joint5acc = new MAVector(-length2 * alpha2 * Math.Sin(theta2) - length2 * w2 * w2 * Math.Cos(theta2) - length5 * alpha3 * Math.Sin(theta5 + theta3) - length5 * w3 * w3 * Math.Cos(theta5 + theta3),
-                            length2 * alpha2 * Math.Cos(theta2) - length2 * w2 * w2 * Math.Sin(theta2) + length5 * alpha3 * Math.Cos(theta5 + theta3) + length5*w3*w3*Math.Sin(theta5+theta3));
+                            length2 * alpha2 * Math.Cos(theta2) - length2 * w2 * w2 * Math.Sin(theta2) + length5 * alpha3 * Math.Cos(theta5 + theta3) - length5*w3*w3*Math.Sin(theta5+theta3));
                         couplerlink.LinkLinearPosList.Add(joint5pos);
                         couplerlink.LinkLinearVelocityList.Add(joint5vel);
                         couplerlink.LinkLinearAcclList.Add(joint5acc);

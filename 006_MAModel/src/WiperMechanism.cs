@@ -106,7 +106,7 @@ namespace MAModel
             joint7.ComponentA = link6;
             joint7.ComponentB = link1;
             joint7.Name = "Joint 7";
-            jointsList.Add(joint1); jointsList.Add(joint2); jointsList.Add(joint3); jointsList.Add(joint4);
+            jointsList.Add(joint1); jointsList.Add(joint2); jointsList.Add(joint3); jointsList.Add(joint4); jointsList.Add(joint5); jointsList.Add(joint6); jointsList.Add(joint7);
         }
         public override void UpdateMechanism()
         {
@@ -114,6 +114,8 @@ namespace MAModel
             // data is computed.
             PopulateLinksShape();
             DetermineInputJointRange();
+            ComputeSimData();
+            // The first run narrows the input range to where the loop closes; run again over it.
             ComputeSimData();
         }
         public override void PopulateLinksShape()
@@ -289,9 +291,9 @@ namespace MAModel
                 joint2.JointValueList.Add(o - p); // joint 2
                 joint3.JointValueList.Add(n - o - Math.PI / 2); // joint 3
                 joint4.JointValueList.Add(n); // joint 4
-                joint5.JointVelocityList.Add(-n); // joint 5
-                joint6.JointVelocityList.Add(n); // joint 6
-                joint7.JointVelocityList.Add(n); // joint 7
+                joint5.JointValueList.Add(-n); // joint 5
+                joint6.JointValueList.Add(n); // joint 6
+                joint7.JointValueList.Add(n); // joint 7
 
                 // link positions
                 link2.LinkAngPositonList.Add(p);
@@ -329,9 +331,9 @@ namespace MAModel
                 link4.LinkAngAccelerationList.Add(w);
                 joint4.JointAccelerationList.Add(w);
                 joint3.JointAccelerationList.Add(w - v);
-                joint5.JointAccelerationList.Add(-s);
-                joint6.JointAccelerationList.Add(s);
-                joint7.JointAccelerationList.Add(s);
+                joint5.JointAccelerationList.Add(-w);
+                joint6.JointAccelerationList.Add(w);
+                joint7.JointAccelerationList.Add(w);
                 link5.LinkAngAccelerationList.Add(0);
                 link6.LinkAngAccelerationList.Add(w);
 

@@ -1,0 +1,224 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using MAModel;
+using OpenTK;
+using OpenTK.Graphics.OpenGL;
+using Xunit;
+
+namespace Tests
+{
+    // Mechanisms build GL display lists while they are constructed, so each test runs with a
+    // GLControl's context current, as the model window does.
+    public class MAModelMechanismTests : IDisposable
+    {
+        readonly Form form;
+        readonly GLControl gl;
+
+        public MAModelMechanismTests()
+        {
+            form = new Form { ClientSize = new System.Drawing.Size(300, 300) };
+            gl = new GLControl { Dock = DockStyle.Fill };
+            form.Controls.Add(gl);
+            form.Show();
+            Application.DoEvents();
+            gl.MakeCurrent();
+            MAGlobalClass.InputJointTrajectory = JointTrajectory.Linear;
+            MAGlobalClass.ActiveMechanism = null;
+        }
+
+        public void Dispose()
+        {
+            gl.Dispose();
+            form.Dispose();
+        }
+
+        // Crank 0.06, rod 0.14, no offset: at 90 degrees (frame 25 of 0..360 in 100 steps) the
+        // slider is at sqrt(0.14² - 0.06²) from the crank pivot.
+        [Fact]
+        public void SliderPositionAtRightAngleCrank()
+        {
+            var slider = new SliderMechanism();
+            Assert.Equal(90, slider.InputJoint.JointValueList[25], 9);
+            Assert.Equal(Math.Sqrt(0.14 * 0.14 - 0.06 * 0.06), slider.JointsList[3].JointValueList[25], 9);
+        }
+
+        // Every frame closes the loop (crank pin to rocker pin is the coupler length, rocker pin
+        // to its pivot the rocker length, coupler point at length5 and length6 from the pins),
+        // and the coupler point traces a curve.
+        [Fact]
+        public void FourBarVariantsCloseEveryFrameAndTrace()
+        {
+            foreach (FourBarVariants variant in Enum.GetValues(typeof(FourBarVariants)))
+            {
+                var fourBar = new FourBarSpecialMechnism(variant);
+                var crankPin = fourBar.PartsList[1].LinkLinearPosList;
+                var rockerPin = fourBar.PartsList[3].LinkLinearPosList;
+                var couplerPoint = fourBar.PartsList[4].LinkLinearPosList;
+                Assert.Equal(fourBar.NoOfSteps + 1, rockerPin.Count);
+                for (int i = 0; i < rockerPin.Count; i++)
+                {
+                    Assert.Equal(fourBar.Length3, Distance(crankPin[i].X, crankPin[i].Y, rockerPin[i].X, rockerPin[i].Y), 1e-9);
+                    Assert.Equal(fourBar.Length4, Distance(fourBar.Length1, 0, rockerPin[i].X, rockerPin[i].Y), 1e-9);
+                    Assert.Equal(fourBar.Length5, Distance(crankPin[i].X, crankPin[i].Y, couplerPoint[i].X, couplerPoint[i].Y), 1e-9);
+                    Assert.Equal(fourBar.Length6, Distance(rockerPin[i].X, rockerPin[i].Y, couplerPoint[i].X, couplerPoint[i].Y), 1e-9);
+                }
+                var trace = MAGlobalClass.TracePointList;
+                Assert.Equal(fourBar.NoOfSteps + 1, trace.Count);
+                Assert.True(trace.Max(p => p.Y) - trace.Min(p => p.Y) > 10, variant + " traced no curve");
+            }
+        }
+
+        // Crank 0.2 on ground 0.2 with coupler 0.1 and rocker 0.18 cannot turn fully: the crank
+        // tip reaches the rocker pivot's 0.28 circle at acos(0.02) = 88.9° and its 0.08 circle at
+        // acos(0.92) = 23.1°, so the input runs 24..88 and the loop closes at every frame.
+        [Fact]
+        public void FourBarThatCannotTurnFullyNarrowsInputRange()
+        {
+            var fourBar = new FourBarSpecialMechnism(FourBarVariants.Normal);
+            fourBar.Length2 = 0.2;
+            fourBar.UpdateMechanism();
+            var input = fourBar.InputJoint.JointValueList;
+            Assert.Equal(24, input.Min(), 9);
+            Assert.Equal(88, input.Max(), 9);
+            Assert.DoesNotContain(fourBar.JointsList[3].JointValueList, double.IsNaN);
+        }
+
+        // In these classes the input range was set after the data was computed, so the first
+        // animation stood still and a changed Rotations took effect one update late.
+        [Fact]
+        public void MechanismsMoveAtOnceAndTakeANewRotationsAtOnce()
+        {
+            var mechanisms = new MAAssembly[]
+            {
+                new CamMechanism(), new GearMechanismVariants(GearMechanismVariant.SimpleGearTrain),
+                new GhassaeiLinkage(), new JansenLinkage(), new KlannLinkage(), new PantographMechanism(),
+                new SixBar2(SixBar2Variants.WattI), new SixBarMechanism(),
+            };
+            foreach (var mechanism in mechanisms)
+                Assert.True(mechanism.InputJoint.JointValueList.Max() > 0, mechanism.Name + " stands still");
+
+            var jansen = new JansenLinkage();
+            jansen.Rotations = 2;
+            jansen.UpdateMechanism();
+            jansen.Rotations = 3;
+            jansen.UpdateMechanism();
+            Assert.Equal(1080, jansen.InputJoint.JointValueList.Max(), 9);
+        }
+
+        [Fact]
+        public void JointGraphHasOnePointPerStep()
+        {
+            var fourBar = new FourBarSpecialMechnism(FourBarVariants.HoekensLinkage);
+            MAGlobalClass.ActiveMechanism = fourBar;
+            fourBar.NoOfSteps = 50;
+            fourBar.ComputeSimData();
+            MAJoint rocker = fourBar.JointsList[3];
+            rocker.PopulateGraphPlotTheta();
+            Assert.Equal(51, rocker.GraphPlotTheta.PointPairList.Count);
+        }
+
+        // Built after SetView, as on every change of mechanism or parameter, a mechanism is still
+        // drawn.
+        [Fact]
+        public void MechanismBuiltAfterSetViewIsDrawn()
+        {
+            var world = new MAWorld();
+            world.InitGL();
+            world.SetView(gl.Width, gl.Height);
+            MAGlobalClass.ActiveMechanism = new SliderMechanism();
+            world.RenderScene();
+            GL.Finish();
+            var pixels = new byte[gl.Width * gl.Height * 4];
+            GL.ReadPixels(0, 0, gl.Width, gl.Height, PixelFormat.Rgba, PixelType.UnsignedByte, pixels);
+            int coloured = 0;
+            for (int i = 0; i < pixels.Length; i += 4)
+                if (pixels[i] + pixels[i + 1] + pixels[i + 2] < 3 * 255) coloured++;
+            Assert.True(coloured > 100);
+        }
+
+        // A mechanism that draws no trace must not show the previous mechanism's trace.
+        [Fact]
+        public void NewMechanismStartsWithoutTheOldTrace()
+        {
+            new SliderCrankSpecialMech(SliderCrankVariants.Normal);
+            Assert.NotEmpty(MAGlobalClass.TracePointList);
+            var cam = new CamMechanism();
+            MAGlobalClass.ActiveMechanism = cam;
+            cam.PopulateGraphPlotCouplerCurve();
+            Assert.Empty(cam.GraphPlotCouplerCurve.PointPairList);
+        }
+
+        // Issue 9: the Linear profile's velocity is the angle step over the time step, whatever
+        // NoOfSteps and TimeSpan are.
+        [Fact]
+        public void LinearProfileVelocityIsStepOverTimeStep()
+        {
+            var slider = new SliderMechanism();
+            slider.NoOfSteps = 50;
+            slider.TimeSpan = 2;
+            slider.ComputeSimData();
+            var input = slider.InputJoint;
+            Assert.Equal((input.JointValueList[1] - input.JointValueList[0]) / (slider.timeList[1] - slider.timeList[0]),
+                input.JointVelocityList[10], 9);
+        }
+
+        [Fact]
+        public void ParabolicBlendUsesItsOwnTimeSpan()
+        {
+            MAGlobalClass.InputJointTrajectory = JointTrajectory.LinearWithParabolicBlends;
+            var slider = new SliderMechanism();
+            slider.TimeSpan = 2;
+            slider.ComputeSimData();
+            Assert.Equal(360, slider.InputJoint.JointValueList.Last(), 9);
+            Assert.Equal(0, slider.InputJoint.JointVelocityList.Last(), 9);
+        }
+
+        // Crank 0.1 and rod 0.1: the slider crank's range is asin(0.1 / 0.1) = 90° less the 1°
+        // margin on either side.
+        [Fact]
+        public void ScottRusselRunsOnlyWhereItAssembles()
+        {
+            var scottRussel = new SliderCrankSpecialMech(SliderCrankVariants.ScottRussel);
+            var input = scottRussel.InputJoint.JointValueList;
+            Assert.Equal(-89, input.Min(), 9);
+            Assert.Equal(89, input.Max(), 9);
+        }
+
+        [Fact]
+        public void SliderCouplerAccelerationIsSecondDifferenceOfPosition()
+        {
+            var slider = new SliderCrankSpecialMech(SliderCrankVariants.Normal);
+            slider.NoOfSteps = 2000;
+            slider.ComputeSimData();
+            MAPart coupler = slider.PartsList[4];
+            double dt = slider.timeList[1] - slider.timeList[0];
+            for (int i = 100; i < 2000; i += 300)
+            {
+                var p = coupler.LinkLinearPosList;
+                Assert.Equal((p[i + 1].X - 2 * p[i].X + p[i - 1].X) / (dt * dt), coupler.LinkLinearAcclList[i].X, 1e-3);
+                Assert.Equal((p[i + 1].Y - 2 * p[i].Y + p[i - 1].Y) / (dt * dt), coupler.LinkLinearAcclList[i].Y, 1e-3);
+            }
+        }
+
+        [Fact]
+        public void WiperListsAllSevenJoints()
+        {
+            var wiper = new WiperMechanism();
+            MAGlobalClass.ActiveMechanism = wiper;
+            Assert.Equal(7, wiper.JointsList.Count);
+            foreach (MAJoint joint in wiper.JointsList.Skip(4))
+            {
+                joint.PopulateGraphPlotTheta();
+                joint.PopulateGraphPlotThetaDot();
+                Assert.Equal(wiper.NoOfSteps + 1, joint.GraphPlotTheta.PointPairList.Count);
+                Assert.Equal(wiper.NoOfSteps + 1, joint.GraphPlotThetaDot.PointPairList.Count);
+            }
+        }
+
+        static double Distance(double x1, double y1, double x2, double y2)
+        {
+            return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
+        }
+    }
+}

@@ -29,6 +29,7 @@ namespace MAModel
         private PropertyGrid propertyGrid;
         private ZedGraphControl zedGraphControl;
         private Timer timer;
+        private System.ComponentModel.IContainer components;
 
         private MAWorld world;
         private Point lastMouse;
@@ -68,7 +69,8 @@ namespace MAModel
             cmbGraphDir = new ComboBox();
             propertyGrid = new PropertyGrid();
             zedGraphControl = new ZedGraphControl();
-            timer = new Timer();
+            components = new System.ComponentModel.Container();
+            timer = new Timer(components);
 
             glControl.Name = "glControl";
             glControl.Dock = DockStyle.Fill;
@@ -121,6 +123,13 @@ namespace MAModel
             Controls.Add(glControl);
             Controls.Add(panelRight);
             Text = "MAModel";
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+                components.Dispose();
+            base.Dispose(disposing);
         }
 
         private void AddChoice(string label, string name, ComboBox comboBox, EventHandler handler)

@@ -22,6 +22,7 @@ namespace CycloidalPractice
         {
             switch (word)
             {
+                case "model": return new MAModel.MAModelForm();
                 default: return new Form1();
             }
         }

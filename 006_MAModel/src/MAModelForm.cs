@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using OpenTK;
@@ -325,8 +324,8 @@ namespace MAModel
         }
 
         /// <summary>
-        /// Recomputes the simulation data of the active mechanism and shows it: the input range a
-        /// mechanism narrows while computing is used by this second computation.
+        /// Recomputes the simulation data of the active mechanism, for the trajectory chosen, and
+        /// shows it; SetView comes after the rebuild of the parts' display lists.
         /// </summary>
         private void ShowSimData()
         {

@@ -84,8 +84,8 @@ namespace Tests
             Assert.DoesNotContain(fourBar.JointsList[3].JointValueList, double.IsNaN);
         }
 
-        // In these classes the input range was set after the data was computed, so the first
-        // animation stood still and a changed Rotations took effect one update late.
+        // These classes set the input range before computing: the first animation moves, and a
+        // changed Rotations takes effect on that update, not the next.
         [Fact]
         public void MechanismsMoveAtOnceAndTakeANewRotationsAtOnce()
         {

@@ -23,6 +23,7 @@ namespace CycloidalPractice
             switch (word)
             {
                 case "involute": return new involutegears.Form1();
+                case "model": return new MAModel.MAModelForm();
                 default: return new Form1();
             }
         }

@@ -22,6 +22,8 @@ namespace CycloidalPractice
         {
             switch (word)
             {
+                case "involute": return new involutegears.Form1();
+                case "model": return new MAModel.MAModelForm();
                 case "profiles": return new finalproject.MainForm();
                 default: return new Form1();
             }

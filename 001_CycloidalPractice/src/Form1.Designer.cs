@@ -492,14 +492,14 @@ namespace CycloidalPractice
             // zedGraphControl6
             // 
             this.zedGraphControl6.Location = new System.Drawing.Point(744, 652);
-            this.zedGraphControl6.Size = new System.Drawing.Size(504, 226);
+            this.zedGraphControl6.Size = new System.Drawing.Size(356, 300);
             this.zedGraphControl6.Name = "zedGraphControl6";
             this.zedGraphControl6.TabIndex = 50;
             // 
             // richTextBox3
             // 
-            this.richTextBox3.Location = new System.Drawing.Point(744, 882);
-            this.richTextBox3.Size = new System.Drawing.Size(504, 70);
+            this.richTextBox3.Location = new System.Drawing.Point(1104, 652);
+            this.richTextBox3.Size = new System.Drawing.Size(148, 300);
             this.richTextBox3.Text = "";
             this.richTextBox3.Name = "richTextBox3";
             this.richTextBox3.TabIndex = 51;

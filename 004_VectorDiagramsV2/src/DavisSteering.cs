@@ -432,12 +432,10 @@ namespace VectorDiagramsV2
         /// </summary>
         public void CalculateAccelerationVectors()
         {
-            // Rewrites th3 and th4 in place, so the angles from position analysis are lost after
-            // this call. Calling it twice without UpdateMechanism shifts them again;
-            // UpdateDiagrams does that, because CalculateVelocityVectors already calls this
-            // method.
-            th3 = (pi * 0.5) - th3;
-            th4 = (pi * 0.5) + th4;
+            // Local link directions from the x axis; the position angles in th3 and th4 stay as
+            // they are, so repeated calls give the same diagram.
+            double th3 = (pi * 0.5) - this.th3;
+            double th4 = (pi * 0.5) + this.th4;
 
             //Acceleration Vectors
             VectorO1 = new Vector(0, 0);
@@ -602,7 +600,7 @@ namespace VectorDiagramsV2
         public void UpdateDiagrams()
         {
             // CalculateVelocityVectors already ends by calling CalculateAccelerationVectors, so
-            // the next line runs it a second time, applying the angle shift in it twice.
+            // the next line only draws the same acceleration diagram again.
             CalculateVelocityVectors();
             CalculateAccelerationVectors();
         }

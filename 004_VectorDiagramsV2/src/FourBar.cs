@@ -197,6 +197,7 @@ namespace VectorDiagramsV2
         /// </summary>
         public void UpdateMechanism(int _IsOrientation)//Update the configuration of the mechanism
         {
+             CheckGrashof();
              //Calculation of theta3 corresponding to theta2
                 K = ((Math.Pow(length1, 2) - Math.Pow(length2, 2) + Math.Pow(length3, 2) + Math.Pow(length4, 2))) * 0.5;
                 // K, A, B and C are the coefficients of that quadratic, built from the four
@@ -296,13 +297,11 @@ namespace VectorDiagramsV2
                     _th3 = 2 * pi + _th3;
             }
         }                
-                // Only the crossed branch runs CheckGrashof, and neither branch computes
-                // velocities.
+                // Neither branch computes velocities.
                 if (_IsOrientation == 2)//Mechanism is cross orientation
                 {
                     th3 = _th3;
                     th4 = _th4;
-                    CheckGrashof();
                     CalculatePositionVectors();
                     isOrientation = 2;
                 }

@@ -1124,11 +1124,9 @@ namespace VectorDiagramsV2
                 SubSFAtxtPosition[0] = new TextObj(_strVectorYona[indvn], 0.5 * (subarea51[i].Point1.X + subarea51[i].Point2.X), 0.5 * (subarea51[i].Point1.Y + subarea51[i].Point2.Y));
                 SubSFAtxtPosition[1] = new TextObj(_strVectorYona[indvn + 1], 0.5 * (subarea51[i].Point2.X + subarea51[i].Point3.X), 0.5 * (subarea51[i].Point2.Y + subarea51[i].Point3.Y));
                 SubSFAtxtPosition[2] = new TextObj(_strVectorYona[indvn + 2], 0.5 * (subarea51[i].Point3.X + subarea51[i].Point1.X), 0.5 * (subarea51[i].Point3.Y + subarea51[i].Point1.Y));
-                // This formats SFAtxtPosition, not SubSFAtxtPosition, so the sub-triangle labels
-                // keep their default formatting.
-                FormatAnnotations(SFAtxtPosition[0], 10.0f);
-                FormatAnnotations(SFAtxtPosition[1], 10.0f);
-                FormatAnnotations(SFAtxtPosition[2], 10.0f);
+                FormatAnnotations(SubSFAtxtPosition[0], 10.0f);
+                FormatAnnotations(SubSFAtxtPosition[1], 10.0f);
+                FormatAnnotations(SubSFAtxtPosition[2], 10.0f);
                 // Sub-triangles use colors 3 and 4 so they line up with the solution-table colors,
                 // independent of the loop above.
                 SFAGraph Linksub05 = new SFAGraph(zgSFA, subarea51[i], color[i + 3], SubSFAtxtPosition);

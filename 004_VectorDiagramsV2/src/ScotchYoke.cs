@@ -177,7 +177,7 @@ namespace VectorDiagramsV2
 
         private TextObj[] txtPositionSFA;
         private TextObj[] txtForce;
-        private TextObj[] SFAtxtPosition;
+        private TextObj[] SFAtxtPosition = new TextObj[3];
 
         public bool clearPane = false;
 
@@ -193,7 +193,7 @@ namespace VectorDiagramsV2
 
         private StaticForceVectors Triangle1;
         private StaticForceVectors Triangle2;
-        private StaticForceVectors[] FBDLink;
+        private StaticForceVectors[] FBDLink = new StaticForceVectors[2];
         
         /// <summary>
         /// A sits at the origin and B at the crank end. C is B dropped onto the x axis, and D lies
@@ -465,11 +465,80 @@ namespace VectorDiagramsV2
             commonV.Add(vectorB);
             commonV.Add(vectorC);
             commonV.Add(vectorD);
+
+            //Link 2, the crank, with F1 at E
+            FBDLink[0] = new StaticForceVectors(vectorA, vectorB, vectorE, fth1, commonV, LineBA.Length);
+            commonV.Clear();
+            foreach (Vector element in FBDLink[0].FBDVectors)
+                commonV.Add(element);
+
+            // F2 at B and F3 at D act on the yoke (link 4). Each is balanced by the ground, normal
+            // to the horizontal guide (pi/2), and by the block in the slot, normal to the vertical
+            // slot (0): side point3 to point1 of each triangle is the block's push on the yoke.
+            Triangle1 = new StaticForceVectors(0, 0, 0, force2, fth2, vectorB, vectorB, commonV, LineBA.Length);
+            commonV.Clear();
+            commonV.Add(Triangle1.Point1);
+            commonV.Add(Triangle1.Point2);
+            commonV.Add(Triangle1.Point3);
+            Triangle2 = new StaticForceVectors(0, 0, 0, force3, fth3, vectorD, vectorD, commonV, LineBA.Length);
+            commonV.Clear();
+            commonV.Add(Triangle2.Point1);
+            commonV.Add(Triangle2.Point2);
+            commonV.Add(Triangle2.Point3);
+
+            //Link 4, the yoke: guide reactions at C and D, block forces at B
+            FBDLink[1] = new StaticForceVectors(vectorC, vectorD, vectorB, 0, 0.5 * pi, commonV, LineBA.Length);
+
+            string[] forceletters = { "F12", "A", "E", "F1", "B",
+                                      "F14", "C", "D", "F14", "F34", "B", "F34" };
+            TextObj[,] FBDtxt = new TextObj[2, 8];
+            int k = 0;
+            for (i = 0; i < FBDLink.Length; i++)
+            {
+                for (int j = 0; j < FBDLink[i].FBDVectors.Count; j++)
+                {
+                    TextObj.Default.FontSize = 10;
+                    FBDtxt[i, j] = new TextObj(forceletters[k], FBDLink[i].FBDVectors[j].X, FBDLink[i].FBDVectors[j].Y);
+                    k++;
+                }
+            }
+            for (i = 0; i < FBDLink.Length; i++)
+            {
+                SFAGraph FBDGraph = new SFAGraph(FBDLink[i].FBDLineSegment, zgSFA, color[i], FBDtxt, i, FBDLink[i].FBDVectors.Count);
+                SFAGraph FBDArrow = new SFAGraph(FBDLink[i].FBDArrows, zgSFA, color[i]);
+            }
         }
 
+        /// <summary>
+        /// Draws the force triangles of F2 and F3 and sums the moments about A of the forces on
+        /// the crank: F1 at E and, at B, the block's push, which is the reverse of the slot force
+        /// on the yoke. Needs CalculateSFAVectors first, which builds Triangle1, Triangle2 and
+        /// FBDLink.
+        /// </summary>
         public void UpdateSFADiagrams()
         {
-
+            SetColors();
+            List<StaticForceVectors> triangles = new List<StaticForceVectors>();
+            triangles.Add(Triangle1);
+            triangles.Add(Triangle2);
+            string[] txt = { "F2", "F14", "F34", "F3", "F14", "F34" };
+            int j = 0;
+            for (i = 0; i < triangles.Count; i++)
+            {
+                TextObj.Default.FontSize = 10;
+                SFAtxtPosition[0] = new TextObj(txt[j], (triangles[i].Point1.X + triangles[i].Point2.X) * 0.5, (triangles[i].Point1.Y + triangles[i].Point2.Y) * 0.5);
+                SFAtxtPosition[1] = new TextObj(txt[j + 1], (triangles[i].Point2.X + triangles[i].Point3.X) * 0.5, (triangles[i].Point2.Y + triangles[i].Point3.Y) * 0.5);
+                SFAtxtPosition[2] = new TextObj(txt[j + 2], (triangles[i].Point3.X + triangles[i].Point1.X) * 0.5, (triangles[i].Point3.Y + triangles[i].Point1.Y) * 0.5);
+                SFAGraph Force = new SFAGraph(zgSFA, triangles[i], color[i + 1], SFAtxtPosition);
+                SFAGraph ForceArrow = new SFAGraph(triangles[i].FBDArrows, zgSFA, color[i + 1]);
+                j = j + 3;
+            }
+            // Moment of F1 about A; counter-clockwise is positive.
+            double torque1 = force1 * distance1 * Math.Sin(fth1 - th1);
+            // The block pushes the crank pin with point3 - point1 of each triangle (horizontal).
+            double push = (Triangle1.Point3.X - Triangle1.Point1.X) + (Triangle2.Point3.X - Triangle2.Point1.X);
+            double torque2 = -length1 * Math.Sin(th1) * push;
+            torque = torque1 + torque2;
         }
 
         private void SetColors()

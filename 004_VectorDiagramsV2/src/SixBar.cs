@@ -758,6 +758,20 @@ namespace VectorDiagramsV2
 
             #region Arrows
             Acceleration = new Graph(lineSeg1,l,zgAccel,txtAccel);
+
+            // One arrowhead per resultant, in the order and colours of lineSeg1. The resultants
+            // are not perpendicular to a link, so each head is set across its own direction.
+            Vector VectorO2B_ = VectorB - VectorO2;
+            List<Arrow> arrows = new List<Arrow>();
+            arrows.Add(new Arrow(VectorO1, VectorO1A, VectorA, AO1.length, Math.Atan2(VectorO1A.Y, VectorO1A.X) + 0.5 * pi));
+            arrows.Add(new Arrow(VectorA, VectorAB, VectorB, BA.length, Math.Atan2(VectorAB.Y, VectorAB.X) + 0.5 * pi));
+            arrows.Add(new Arrow(VectorO2, VectorO2B_, VectorB, BO2.length, Math.Atan2(VectorO2B_.Y, VectorO2B_.X) + 0.5 * pi));
+            arrows.Add(new Arrow(VectorB1, VectorBC, VectorC, BB1.length, Math.Atan2(VectorBC.Y, VectorBC.X) + 0.5 * pi));
+            arrows.Add(new Arrow(VectorO3, VectorO3C, VectorC, BO3.length, Math.Atan2(VectorO3C.Y, VectorO3C.X) + 0.5 * pi));
+
+            bool isArrowed = true;
+            Arrow = new Graph(arrows, zgAccel, isArrowed);
+            arrow2 = arrows;
             #endregion
 
             double alpha_ = 0;

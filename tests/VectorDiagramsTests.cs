@@ -1,0 +1,169 @@
+using System;
+using System.Windows.Forms;
+using VectorDiagramsV2;
+using Xunit;
+
+namespace Tests
+{
+    // The jobs of 004_VectorDiagramsV2, run as a user runs them: pick a mechanism in MainForm,
+    // type its inputs, press the job's button.
+    public class VectorDiagramsTests
+    {
+        static MainForm Open(string mechanism)
+        {
+            var form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            form.Mechanism.SelectedItem = mechanism;
+            return form;
+        }
+
+        [Theory]
+        [InlineData("SliderCrank", true)]
+        [InlineData("FourBar", true)]
+        [InlineData("FourBarQuickReturn", true)]
+        [InlineData("QuickReturn", true)]
+        [InlineData("WhitWorth", true)]
+        [InlineData("ScotchYoke", true)]
+        [InlineData("SixBar", false)]
+        [InlineData("EllipticalTrammel", false)]
+        [InlineData("DavisSteering", false)]
+        public void EveryButtonDrawsItsDiagram(string mechanism, bool staticForce)
+        {
+            using (var form = Open(mechanism))
+            {
+                Assert.Equal(mechanism, form.mechanism.GetType().Name);
+                Assert.Equal(staticForce, form.StaticForce.Enabled);
+                foreach (var zg in new[] { form.zgPosition, form.zgVelocity, form.zgAccel, form.zgSFA })
+                    zg.GraphPane.CurveList.Clear();
+                form.Position.PerformClick();
+                Assert.NotEmpty(form.zgPosition.GraphPane.CurveList);
+                form.Acceleration.PerformClick();
+                Assert.NotEmpty(form.zgVelocity.GraphPane.CurveList);
+                Assert.NotEmpty(form.zgAccel.GraphPane.CurveList);
+                if (staticForce)
+                {
+                    int sketch = form.zgSFA.GraphPane.CurveList.Count;
+                    form.StaticForce.PerformClick();
+                    Assert.True(form.zgSFA.GraphPane.CurveList.Count > sketch, "no force diagrams");
+                }
+            }
+        }
+
+        // Crank 60 upright (90°), rod 180, no offset: the rod leans at asin(-1/3) and the slider
+        // sits at sqrt(180² - 60²).
+        [Fact]
+        public void SliderCrankPositionFromTypedInputs()
+        {
+            using (var form = Open("SliderCrank"))
+            {
+                var crank = (SliderCrank)form.mechanism;
+                crank.Th2 = Math.PI / 2;
+                form.Position.PerformClick();
+                Assert.Equal(Math.Sqrt(180 * 180 - 60 * 60), crank.Length4, 6);
+                Assert.Equal(2 * Math.PI - Math.Asin(1.0 / 3), crank.Th3, 6);
+            }
+        }
+
+        // At 90° the rod does not turn (ω3 = 0) and the slider moves at L1·ω2 = 60·10.5 = 630.
+        // Then 180·α3·cos θ3 = 60·ω2², so α3 = 6615/169.706 = 38.979. The class turns B along
+        // th2 + 270° for positive ω2 and α2, so with both at -10.5 and -2 the pin's tangential
+        // 60·2 = 120 points back along the slider, against the rod's 180·38.979/3 = 2338.8:
+        // the slider accelerates at 2218.8.
+        [Fact]
+        public void SliderCrankVelocityAndAcceleration()
+        {
+            using (var form = Open("SliderCrank"))
+            {
+                var crank = (SliderCrank)form.mechanism;
+                crank.Th2 = Math.PI / 2;
+                form.Acceleration.PerformClick();
+                Assert.Equal(0, crank.Omega3, 6);
+                Assert.Equal(630, crank.VSlider, 6);
+                Assert.Equal(6615 / Math.Sqrt(180 * 180 - 60 * 60), crank.Alpha3, 3);
+                Assert.Equal(6615 / Math.Sqrt(180 * 180 - 60 * 60) * 60 - 120, crank.ASlider, 3);
+            }
+        }
+
+        // Crank 40 at 60°, F1 = 55 at 120° acting 15 from A: moment 15·55·sin 60°. F2 = 60 pointing
+        // left at B and F3 = 50 pointing right at D reach the crank pin only as their horizontal
+        // sum, 10 to the left: moment +40·sin 60°·10. Input torque = 1225·sin 60° = 1060.88.
+        [Fact]
+        public void ScotchYokeStaticForceGivesTheTorque()
+        {
+            using (var form = Open("ScotchYoke"))
+            {
+                var yoke = (ScotchYoke)form.mechanism;
+                yoke.fth2 = Math.PI;
+                form.StaticForce.PerformClick();
+                Assert.Equal(1225 * Math.Sin(Math.PI / 3), yoke.torque, 6);
+            }
+        }
+
+        // I13 lies where the coupler line BC meets the ground line AD (the x axis).
+        [Fact]
+        public void FourBarICBetweenLinkOneAndThree()
+        {
+            using (var form = Open("FourBar"))
+            {
+                var fourBar = (FourBar)form.mechanism;
+                form.Link1.SelectedItem = "Link3";
+                form.Link2.SelectedItem = "Link1";
+                form.ICbetTwoLinks.PerformClick();
+                double bx = 25 * Math.Cos(fourBar.Th2), by = 25 * Math.Sin(fourBar.Th2);
+                double cx = bx + 70 * Math.Cos(fourBar.Th3), cy = by + 70 * Math.Sin(fourBar.Th3);
+                Assert.Equal(bx - by * (cx - bx) / (cy - by), fourBar.vectorIC.X, 6);
+                Assert.Equal(0, fourBar.vectorIC.Y, 6);
+                Assert.Equal("I13", fourBar.label);
+                Assert.NotEmpty(form.zgICpolygon.GraphPane.CurveList);
+            }
+        }
+
+        // 10/10/10/100 cannot close: the last diagram stays, and Grashof reports these lengths
+        // (10 + 100 > 10 + 10), not the ones before.
+        [Fact]
+        public void FourBarThatDoesNotAssemble()
+        {
+            using (var form = Open("FourBar"))
+            {
+                var fourBar = (FourBar)form.mechanism;
+                double th3 = fourBar.Th3;
+                fourBar.Length1 = fourBar.Length2 = fourBar.Length3 = 10;
+                fourBar.Length4 = 100;
+                form.Position.PerformClick();
+                Assert.False(fourBar.IsMechanism);
+                Assert.False(fourBar.Grashof);
+                Assert.Equal(th3, fourBar.Th3);
+                Assert.NotEmpty(form.zgPosition.GraphPane.CurveList);
+            }
+        }
+
+        // Davis steering, defaults: th3 = atan(7/47) and ω3 = VelE·cos²θ3/47 = 10·47/2258, the
+        // same however often the diagrams are redrawn.
+        [Fact]
+        public void DavisSteeringAnglesSurviveRedraws()
+        {
+            using (var form = Open("DavisSteering"))
+            {
+                var steering = (DavisSteering)form.mechanism;
+                form.Velocity.PerformClick();
+                form.Acceleration.PerformClick();
+                steering.UpdateDiagrams();
+                Assert.Equal(Math.Atan(7.0 / 47), steering.Th3, 9);
+                Assert.Equal(470.0 / 2258, steering.Omega3, 9);
+            }
+        }
+
+        // Five resultants and ten components, then three curves per arrowhead on the five
+        // resultants.
+        [Fact]
+        public void SixBarAccelerationHasArrowheads()
+        {
+            using (var form = Open("SixBar"))
+            {
+                form.Acceleration.PerformClick();
+                Assert.Equal(5 + 10 + 5 * 3, form.zgAccel.GraphPane.CurveList.Count);
+            }
+        }
+    }
+}

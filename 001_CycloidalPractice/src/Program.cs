@@ -22,6 +22,8 @@ namespace CycloidalPractice
         {
             switch (word)
             {
+                case "involute": return new involutegears.Form1();
+                case "vectors": return new VectorDiagramsV2.MainForm();
                 default: return new Form1();
             }
         }

@@ -416,7 +416,8 @@ namespace VectorDiagramsV2
         /// Draws the three applied forces. Each arrow runs to its point of action from a tail
         /// 0.3·length1 behind it, opposite its direction angle. With length1 40, every arrow is 12
         /// units long whatever force1 to force3 are. F1 acts on the crank distance1 from A, F2 at B
-        /// and F3 at D.
+        /// and F3 at D. Then it builds the crank's and the yoke's free-body diagrams and the force
+        /// triangles of F2 and F3.
         /// </summary>
         public void CalculateSFAVectors()
         {

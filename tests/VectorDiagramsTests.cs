@@ -5,13 +5,13 @@ using Xunit;
 
 namespace Tests
 {
-    // The jobs of 004_VectorDiagramsV2, run as a user runs them: pick a mechanism in MainForm,
-    // type its inputs, press the job's button.
+    // The jobs of 004_VectorDiagramsV2, run as a user runs them: start with the word vectors,
+    // pick a mechanism in MainForm, type its inputs, press the job's button.
     public class VectorDiagramsTests
     {
         static MainForm Open(string mechanism)
         {
-            var form = new MainForm();
+            var form = (MainForm)CycloidalPractice.Program.CreateForm("vectors");
             form.Show();
             Application.DoEvents();
             form.Mechanism.SelectedItem = mechanism;

@@ -178,12 +178,15 @@ namespace VectorDiagramsV2
         }
 
         /// <summary>
-        /// Solves and draws the position. clearPane makes the next position draw start the static
-        /// force pane afresh, as SliderCrankICcontrol's DRAW does. FourBarQuickReturn, SixBar,
-        /// EllipticalTrammel and DavisSteering also draw velocity and acceleration here.
+        /// Solves and draws the position. As SliderCrankICcontrol's DRAW does, it clears the IC
+        /// panes, and clearPane makes the position draw start the static force pane afresh.
+        /// FourBarQuickReturn, SixBar, EllipticalTrammel and DavisSteering also draw velocity and
+        /// acceleration here.
         /// </summary>
         private void DrawPosition()
         {
+            Clear(this.zgIC);
+            Clear(this.zgICpolygon);
             switch (this.mechanism)
             {
                 case SliderCrank m: m.clearPane = true; m.UpdateMechanism(); break;

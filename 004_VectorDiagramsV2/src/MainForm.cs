@@ -131,6 +131,10 @@ namespace VectorDiagramsV2
         /// </summary>
         private void Choose()
         {
+            // Only some constructors draw velocity and acceleration, so no pane keeps the last
+            // mechanism's diagram.
+            Clear(this.zgVelocity);
+            Clear(this.zgAccel);
             Clear(this.zgSFA);
             Clear(this.zgIC);
             Clear(this.zgICpolygon);

@@ -25,6 +25,7 @@ namespace CycloidalPractice
                 case "involute": return new involutegears.Form1();
                 case "model": return new MAModel.MAModelForm();
                 case "profiles": return new finalproject.MainForm();
+                case "vectors": return new VectorDiagramsV2.MainForm();
                 default: return new Form1();
             }
         }

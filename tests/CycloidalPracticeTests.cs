@@ -88,6 +88,27 @@ namespace Tests
             }
         }
 
+        // Rise and return of 100° in 12 steps: each law's offset-roller profile keeps its last
+        // point despite rounding, so the step-by-step construction runs to its end.
+        [Theory]
+        [InlineData("radioButton1", "radioButton5")]
+        [InlineData("radioButton2", "radioButton6")]
+        [InlineData("radioButton3", "radioButton7")]
+        [InlineData("radioButton4", "radioButton8")]
+        public void OffsetRollerCamProfileKeepsItsLastPoint(string rise, string fall)
+        {
+            using (var form = Open())
+            {
+                Get<RadioButton>(form, rise).Checked = true;
+                Get<RadioButton>(form, fall).Checked = true;
+                Get<RadioButton>(form, "radioButton10").Checked = true;
+                Get<TextBox>(form, "txtAscentAngle").Text = "100";
+                Get<TextBox>(form, "txtDescentAngle").Text = "100";
+                Get<TextBox>(form, "txtOffset").Text = "10";
+                Assert.Equal(9, ConstructCam(form));
+            }
+        }
+
         // A non-numeric box throws before the step counter moves, so after mending the text the
         // next press starts the step that was due.
         [Fact]

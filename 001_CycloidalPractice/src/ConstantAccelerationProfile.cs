@@ -583,7 +583,7 @@ namespace CycloidalPractice
             double presV = Math.Acos((double)offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
-            for (double angle = presV; angle <= presV + finalAngle; angle += step)
+            for (double angle = presV; angle <= presV + finalAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
@@ -700,7 +700,7 @@ namespace CycloidalPractice
             double presV = Math.Acos((double)offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
             // count is incremented each step but not read.
             int count = 0;
-            for (double angle = finalAngle + dwellAngle + presV; angle <= finalAngle + dwellAngle + presV+ descentAngle; angle += step)
+            for (double angle = finalAngle + dwellAngle + presV; angle <= finalAngle + dwellAngle + presV+ descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 

@@ -463,7 +463,7 @@ namespace CycloidalPractice
             double initialTheta = Math.Acos(offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
 
             int i = 0;
-            for (double angle = initialTheta; angle <= initialTheta + finalAngle; angle += stepAngle)
+            for (double angle = initialTheta; angle <= initialTheta + finalAngle + stepAngle / 2; angle += stepAngle)
             {
                 double y = initialValue + i * stepY;
 
@@ -552,7 +552,7 @@ namespace CycloidalPractice
             double initialTheta = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;
 
             int i = 0;
-            for (double angle = initialTheta + finalAngle + dwellAngle; angle <= initialTheta + finalAngle + dwellAngle + descentAngle; angle += stepAngle)
+            for (double angle = initialTheta + finalAngle + dwellAngle; angle <= initialTheta + finalAngle + dwellAngle + descentAngle + stepAngle / 2; angle += stepAngle)
             {
                 double y = finalValue - i * stepY;
                 double angle1 = angle - finalAngle - dwellAngle - initialTheta;

@@ -543,7 +543,7 @@ namespace CycloidalPractice
             double _initialAngle = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
             // The loop end uses finalAngle, but the step and the lift divide by finalAngle -
             // initialAngle. These match only when initialAngle is 0.
-            for (double angleTillNow = _initialAngle; angleTillNow <= _initialAngle + finalAngle; angleTillNow += stepSizeAngle)
+            for (double angleTillNow = _initialAngle; angleTillNow <= _initialAngle + finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double value = diffValue * (Math.PI * (angleTillNow - _initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (angleTillNow - _initialAngle) / diffAngle)) / (Math.PI);
 
@@ -635,7 +635,7 @@ namespace CycloidalPractice
             double stepSizeAngle = diffAngle / noOfDivisions;
 
             double _initialAngle = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            for (double angleTillNow = _initialAngle + finalAngle + dwellAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (double angleTillNow = _initialAngle + finalAngle + dwellAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double value = diffValue * (Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow + _initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow + _initialAngle) / diffAngle)) / (Math.PI);
                 double x0 = (baseRadius + rollerRadius) * Math.Cos(angleTillNow * Math.PI / 180);

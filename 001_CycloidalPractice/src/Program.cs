@@ -14,6 +14,7 @@ namespace CycloidalPractice
             Application.EnableVisualStyles();
             // This must run before any window is created, or the call throws.
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             Application.Run(CreateForm(args.Length > 0 ? args[0] : ""));
         }
 

@@ -458,7 +458,7 @@ namespace CycloidalPractice
             double theta_dwell = Math.Acos(offset / (double)(baseRadius + rollerRadius)) * 180 / Math.PI;
 
             int counter = 0;
-            for (double angle = theta_dwell; angle <= theta_dwell + finalAngle; angle += incr)
+            for (double angle = theta_dwell; angle <= theta_dwell + finalAngle + incr / 2; angle += incr)
             {
                 double displacement = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * (angle - theta_dwell) / angleOfMotion));
 
@@ -548,7 +548,7 @@ namespace CycloidalPractice
 
 
             int counter = 0;
-            for (double angle = theta_dwell + finalAngle + dwellAngle; angle <= theta_dwell + finalAngle + dwellAngle + descentAngle; angle += incr)
+            for (double angle = theta_dwell + finalAngle + dwellAngle; angle <= theta_dwell + finalAngle + dwellAngle + descentAngle + incr / 2; angle += incr)
             {
                 double displacement = totalShift * 0.5 * (1 - Math.Cos(Math.PI * (descentAngle - angle + dwellAngle + finalAngle + theta_dwell) / angleOfMotion));
                 double temp = angle - finalAngle - dwellAngle - theta_dwell;

@@ -216,6 +216,37 @@ namespace Tests
             }
         }
 
+        // Issue 14: the knife edge rests on the 0.06 base circle and at 180° (frame 50) touches
+        // the nose top, 0.06 + 0.03 from the axis.
+        [Fact]
+        public void KnifeEdgeFollowerLiftsFromBaseCircleToNose()
+        {
+            var cam = new CamMechanismVariants(CamMechanismVariant.KnifeEdgeFollower);
+            var lift = cam.JointsList[2].JointValueList;
+            Assert.Equal(cam.NoOfSteps + 1, lift.Count);
+            Assert.Equal(0, lift[0], 9);
+            Assert.Equal(cam.Length1 + cam.Radius2 - cam.Radius1, lift[50], 9);
+        }
+
+        [Fact]
+        public void FlatFaceFollowerLiftIsNeverBelowZero()
+        {
+            var cam = new CamMechanismVariants(CamMechanismVariant.FlatFaceFollower);
+            Assert.True(cam.JointsList[2].JointValueList.Min() >= 0);
+        }
+
+        // The rocker turns a few degrees per step; a jump of a turn would show as a spike.
+        [Fact]
+        public void FourBarJoint4HasNoJumps()
+        {
+            foreach (FourBarVariants variant in Enum.GetValues(typeof(FourBarVariants)))
+            {
+                var joint4 = new FourBarSpecialMechnism(variant).JointsList[3].JointValueList;
+                for (int i = 1; i < joint4.Count; i++)
+                    Assert.True(Math.Abs(joint4[i] - joint4[i - 1]) < 0.2, variant + " joint 4 jumps at step " + i);
+            }
+        }
+
         static double Distance(double x1, double y1, double x2, double y2)
         {
             return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));

@@ -195,12 +195,12 @@ namespace MAModel
             {
                 case 1:
                     // angle is recomputed on every shape build from the two radii and the centre
-                    // distance, so any value given through Angle is replaced. Defaults:
-                    // atan2(0.03, 0.06) ≈ 0.4636 rad (26.6°).
-                    this.angle = Math.Atan2(radius1 - radius2, length1);
+                    // distance, so any value given through Angle is replaced. A flank tangent to
+                    // both circles makes it asin((0.06 − 0.03) / 0.06) = 0.5236 rad (30°) by default.
+                    this.angle = Math.Asin((radius1 - radius2) / length1);
                     // (x1, ±y1) and (x2, ±y2) lie on the base and nose circles at angle from the
-                    // +y axis, and the parallelepiped spans between them. Defaults in mm: (26.83,
-                    // 53.67) and (73.42, 26.83).
+                    // +y axis, and the parallelepiped spans between them. Defaults in mm: (30,
+                    // 51.96) and (75, 25.98).
                     x1 = 1000 * radius1 * Math.Sin(angle);
                     y1 = 1000 * radius1 * Math.Cos(angle);
                     x2 = 1000 * (length1 + radius2 * Math.Sin(angle));
@@ -244,7 +244,7 @@ namespace MAModel
                     }
                     break;
                 case 2:
-                    this.angle = Math.Atan2(radius1 - radius2, length1);
+                    this.angle = Math.Asin((radius1 - radius2) / length1);
                     x1 = 1000 * radius1 * Math.Sin(angle);
                     y1 = 1000 * radius1 * Math.Cos(angle);
                     x2 = 1000 * (length1 + radius2 * Math.Sin(angle));
@@ -285,7 +285,7 @@ namespace MAModel
                     }
                     break;
                 case 3:
-                    this.angle = Math.Atan2(radius1 - radius2, length1);
+                    this.angle = Math.Asin((radius1 - radius2) / length1);
                     x1 = 1000 * radius1 * Math.Sin(angle);
                     y1 = 1000 * radius1 * Math.Cos(angle);
                     x2 = 1000 * (length1 + radius2 * Math.Sin(angle));
@@ -376,7 +376,7 @@ namespace MAModel
                         MAVector gp = new MAVector(0, 0);
                         // Dwell test: from 0 to π/2 + angle, and from 3π/2 − angle on, the
                         // follower rests on the base circle and joint 3 stays at 0. With defaults
-                        // this is 0–116.6° and 243.4°–360°. It relies on angle having been set by
+                        // this is 0–120° and 240°–360°. It relies on angle having been set by
                         // the shape build.
                         if ((input_q >= 0 & input_q <= Math.PI / 2 + angle) || input_q >= 3 * Math.PI / 2 - angle)
                         {
@@ -445,6 +445,87 @@ namespace MAModel
                     }
                     break;
                 case 2:
+                    // The contact bounds of PopulatePartsSimData case 2. d is the knife edge's
+                    // distance from the cam axis along the follower line, and dd and ddd are its
+                    // first and second derivatives by the cam angle.
+                    double length3 = Math.Sqrt(length1 * length1 + radius2 * radius2 - 2 * length1 * radius2 * Math.Cos(angle + Math.PI / 2));
+                    double beta = Math.Asin(Math.Sin(angle + Math.PI / 2) * radius2 / length3);
+                    double alpha2 = Math.Atan2(offset, radius1);
+                    double dwell = Math.Sqrt(radius1 * radius1 - offset * offset);
+                    for (int i = 0; i < this.inputJoint.JointValueList.Count; i++)
+                    {
+                        double input_q = this.inputJoint.JointValueList[i] * Math.PI / 180;
+                        double input_qd = this.inputJoint.JointVelocityList[i] * Math.PI / 180;
+                        double input_qdd = this.inputJoint.JointAccelerationList[i] * Math.PI / 180;
+
+                        MAVector gp = new MAVector(0, 0);
+                        double d, dd, ddd;
+                        if ((input_q >= 0 & input_q < Math.PI / 2 + angle - alpha2) || input_q >= 3 * Math.PI / 2 - Math.Asin(offset / radius1) - angle)
+                        {
+                            d = dwell;
+                            dd = 0;
+                            ddd = 0;
+                        }
+                        else if (input_q >= Math.PI - beta - Math.Asin(offset / length3) && input_q < Math.PI - Math.Asin(offset / length3) + beta)
+                        {
+                            // Nose: both nose ranges there give d = −length1·cos q + √(radius2² − u²)
+                            // with u = length1·sin q − offset.
+                            double u = length1 * Math.Sin(input_q) - offset;
+                            double du = length1 * Math.Cos(input_q);
+                            double root = Math.Sqrt(radius2 * radius2 - u * u);
+                            d = -length1 * Math.Cos(input_q) + root;
+                            dd = length1 * Math.Sin(input_q) - u * du / root;
+                            ddd = du - (du * du - u * length1 * Math.Sin(input_q)) / root - (u * du) * (u * du) / (root * root * root);
+                        }
+                        else
+                        {
+                            // Flanks: d = radius1/cos θ + offset·tan θ, with the falling flank's θ
+                            // taken negative from 3π/2 − angle.
+                            double theta = input_q < Math.PI - Math.Asin(offset / length3) ? input_q - Math.PI / 2 - angle : input_q - 3 * Math.PI / 2 + angle;
+                            d = radius1 / Math.Cos(theta) + offset * Math.Tan(theta);
+                            dd = (radius1 * Math.Sin(theta) + offset) / (Math.Cos(theta) * Math.Cos(theta));
+                            ddd = (radius1 * (1 + Math.Sin(theta) * Math.Sin(theta)) + 2 * offset * Math.Sin(theta)) / Math.Pow(Math.Cos(theta), 3);
+                        }
+                        // Lift from the base circle, as the follower moves on screen.
+                        this.joint3.JointValueList.Add(d - dwell);
+                        this.joint3.JointVelocityList.Add(dd * input_qd);
+                        this.joint3.JointAccelerationList.Add(ddd * input_qd * input_qd + dd * input_qdd);
+
+                        MAVector link4_globalPos = new MAVector(length1, d);
+                        MAVector link4_globalVelocity = new MAVector(0, dd * input_qd);
+                        MAVector link4_globalAccl = new MAVector(0, ddd * input_qd * input_qd + dd * input_qdd);
+                        this.link4.LinkLinearPosList.Add(link4_globalPos);
+                        this.link4.LinkLinearVelocityList.Add(link4_globalVelocity);
+                        this.link4.LinkLinearAcclList.Add(link4_globalAccl);
+
+                        this.joint2.JointValueList.Add(Math.PI / 2 - input_q);
+                        this.joint2.JointVelocityList.Add(input_qd);
+                        this.joint2.JointAccelerationList.Add(-input_qdd);
+
+                        this.link1.LinkAngPositonList.Add(0);
+                        this.link1.LinkAngVelocityList.Add(0);
+                        this.link1.LinkAngAccelerationList.Add(0);
+
+                        this.link1.LinkLinearPosList.Add(gp);
+                        this.link1.LinkLinearVelocityList.Add(gp);
+                        this.link1.LinkLinearAcclList.Add(gp);
+
+                        this.link2.LinkAngPositonList.Add(input_q);
+                        this.link2.LinkAngVelocityList.Add(input_qd);
+                        this.link2.LinkAngAccelerationList.Add(input_qdd);
+
+                        this.link4.LinkAngPositonList.Add(0);
+                        this.link4.LinkAngVelocityList.Add(0);
+                        this.link4.LinkAngAccelerationList.Add(0);
+
+                        input_q = input_q + Math.PI / 2;
+                        MAVector joint2_globalPos = new MAVector(radius1*Math.Cos(input_q), radius1*Math.Sin(input_q));
+                        MAVector joint2_globalVelocity = new MAVector(-radius1 * input_qd * Math.Sin(input_q), radius1 * input_qd * Math.Cos(input_q));
+                        MAVector joint2_globalAccl = new MAVector(-radius1 * input_qdd * Math.Sin(input_q) - radius1*input_qd*input_qd*Math.Cos(input_q), radius1*input_qdd*Math.Cos(input_q)-radius1*input_qd*input_qd*Math.Sin(input_q));
+                        this.link2.LinkLinearPosList.Add(joint2_globalPos);
+                        this.link2.LinkLinearVelocityList.Add(joint2_globalVelocity);
+                        this.link2.LinkLinearAcclList.Add(joint2_globalAccl);
+                    }
                     break;
             }
 
@@ -496,12 +577,12 @@ namespace MAModel
                 case 2:
                     // length3 is the distance from the cam axis to the point where the flank meets
                     // the nose circle, by the law of cosines with cos(angle + π/2) = −sin(angle).
-                    // Defaults: sqrt(60² + 30² + 2·60·30·0.4472) ≈ 78.17 mm, which is also the
+                    // Defaults: sqrt(60² + 30² + 2·60·30·0.5) ≈ 79.37 mm, which is also the
                     // length of (x2, y2).
                     double length3 = Math.Sqrt(length1 * length1 + radius2 * radius2 - 2 * length1 * radius2 * Math.Cos(angle + Math.PI / 2));
                     // Law of sines: beta is the angle at the cam axis between the axis–nose line
-                    // and that flank end point. Defaults: asin(0.8944·30/78.17) ≈ 0.3505 rad
-                    // (20.1°).
+                    // and that flank end point. Defaults: asin(0.8660·30/79.37) ≈ 0.3335 rad
+                    // (19.1°).
                     double beta = Math.Asin(Math.Sin(angle + Math.PI / 2) * radius2 / length3);
                     double alpha = Math.Acos(offset / length3) - beta;
                     double alpha1 = Math.Acos(offset / length3) + beta;
@@ -515,8 +596,8 @@ namespace MAModel
 
                         // The six ranges split the turn by what the knife edge touches: base
                         // circle, rising flank, nose on one side, nose on the other, falling
-                        // flank, then base circle again. With offset 0 the bounds are 116.6°,
-                        // 159.9°, 180°, 200.1° and 243.4°. Math.Asin returns NaN for arguments
+                        // flank, then base circle again. With offset 0 the bounds are 120°,
+                        // 160.9°, 180°, 199.1° and 240°. Math.Asin returns NaN for arguments
                         // above 1, so offset must stay within radius1, length3 and length1 +
                         // radius2.
                         if ((input_q >= 0 & input_q < Math.PI / 2 + angle - alpha2) || input_q >= 3 * Math.PI / 2 - Math.Asin(offset / radius1) - angle)

@@ -256,7 +256,8 @@ namespace MAModel
                 double r = Math.Sqrt(bx * bx + by * by);
                 double beta = Math.Atan2(by, bx);
                 double gamma = Math.Acos((length4 * length4 + r * r - length3 * length3) / (2 * length4 * r));
-                double theta4 = beta + config * gamma;
+                // Kept in 0..2π, so the rocker does not jump a turn where beta passes ±π.
+                double theta4 = (beta + config * gamma + 2 * pi) % (2 * pi);
                 // Coupler direction, from the crank pin to the rocker pin.
                 double theta3 = Math.Atan2(length4 * Math.Sin(theta4) - by, length4 * Math.Cos(theta4) - bx);
 

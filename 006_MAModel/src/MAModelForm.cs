@@ -79,6 +79,7 @@ namespace MAModel
             glControl.MouseDown += new MouseEventHandler(glControl_MouseDown);
             glControl.MouseMove += new MouseEventHandler(glControl_MouseMove);
             glControl.MouseWheel += new MouseEventHandler(glControl_MouseWheel);
+            glControl.MouseEnter += new EventHandler(glControl_MouseEnter);
 
             tableChoices.Dock = DockStyle.Top;
             tableChoices.AutoSize = true;
@@ -186,6 +187,12 @@ namespace MAModel
         private void glControl_MouseDown(object sender, MouseEventArgs e)
         {
             lastMouse = e.Location;
+            glControl.Focus();
+        }
+
+        // The wheel goes to the focused control, so the view takes focus as the mouse enters it.
+        private void glControl_MouseEnter(object sender, EventArgs e)
+        {
             glControl.Focus();
         }
 
@@ -436,6 +443,9 @@ namespace MAModel
                     break;
             }
 
+            // A mouse zoom or pan fixes the scale; a new item is scaled to its own data.
+            foreach (Axis axis in new Axis[] { pane.XAxis, pane.YAxis, pane.Y2Axis })
+                axis.Scale.MinAuto = axis.Scale.MaxAuto = axis.Scale.MajorStepAuto = axis.Scale.MinorStepAuto = true;
             zedGraphControl.AxisChange();
             zedGraphControl.Invalidate();
         }

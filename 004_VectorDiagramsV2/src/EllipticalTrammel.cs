@@ -295,8 +295,8 @@ namespace VectorDiagramsV2
             LineSegment lineSeg3 = new LineSegment(vectorC, vectorA);
 
             // Slider speeds are segment lengths, so they are magnitudes and never negative.
-            velSliderB = lineSeg2.length;
-            velSliderC = lineSeg3.length;
+            velSliderB = lineSeg3.length;
+            velSliderC = lineSeg2.length;
 
             lineSeg = new List<LineSegment>();
 
@@ -369,8 +369,8 @@ namespace VectorDiagramsV2
             LineSegment lineSeg7 = new LineSegment(vectorC, vectorA);
 
             // As for velocity, these slider values are lengths and so are never negative.
-            accelSliderB = lineSeg6.length;
-            accelSliderC = lineSeg7.length;
+            accelSliderB = lineSeg7.length;
+            accelSliderC = lineSeg6.length;
 
             //adding the line segements to the list
             this.lineSeg1 = new List<LineSegment>();

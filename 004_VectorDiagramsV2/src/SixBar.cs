@@ -654,15 +654,13 @@ namespace VectorDiagramsV2
             AccelBA = BA.length;
             AccelB = BO2.length;
             VectorO3 = new Vector(0, 0);
-            // This repeats Vector_B, the centripetal acceleration of B about O2. It is used to
-            // rebuild point b1 from its centripetal and tangential parts.
+            // This repeats Vector_B, the centripetal acceleration of B about O2, for the second
+            // loop's components.
             Vector_O2 = new Vector(omega4 * omega4 * length3 * Math.Cos(pi + th4), omega4 * omega4 * length3 * Math.Sin(pi + th4));
             VectorO2_O2 = Vector_O2 - VectorO2;
-            Vector_O2B = new Vector(alpha4 * length3 * Math.Cos(1.5 * pi + th4), alpha4 * length3 * Math.Sin(1.5 * pi + th4));
-            // b1 is the acceleration of B rebuilt from omega4 and alpha4. It starts the second
-            // loop, which must come after alpha4 is known.
-            VectorB1 = Vector_O2 + Vector_O2B;
-            VectorO2B = VectorO2_O2 + Vector_O2B;
+            // b1 is b as the first loop found it, whichever way link 4 turns (alpha4 is only a
+            // magnitude). It starts the second loop.
+            VectorB1 = VectorB;
             Vector_C = new Vector(omega6 * omega6 * length6 * Math.Cos(pi + th6), omega6 * omega6 * length6 * Math.Sin(pi + th6));
             VectorO3_C = Vector_C - VectorO3;
             VectorN1 = new Vector(Math.Cos(1.5 * pi + th6), Math.Sin(1.5 * pi + th6));
@@ -804,7 +802,6 @@ namespace VectorDiagramsV2
         Vector Vector_A;
         Vector Vector_O2;
         Vector VectorO2_O2;
-        Vector Vector_O2B;
         Vector Vector_C;
         Vector VectorO3_C;
         Vector VectorB_B;

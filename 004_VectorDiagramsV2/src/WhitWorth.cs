@@ -382,7 +382,7 @@ namespace VectorDiagramsV2
             vectorB_C = vector_C - vectorB;
             vectorD = vectorB_C.Normalize(vectorB_C) * (-_lengthBD);
             // Normal term of E relative to D, pointing along th4 + π, from E toward D.
-            vector_D = new Vector(vectorD.X + omega4 * omega4 * length4 * Math.Cos(th4 + pi), vectorD.Y + omega4 * omega4 * length4 * Math.Sin(th4 + pi));
+            vector_D = new Vector(vectorD.X + omega4 * omega4 * length5 * Math.Cos(th4 + pi), vectorD.Y + omega4 * omega4 * length5 * Math.Sin(th4 + pi));
             vectorN3 = new Vector(Math.Cos(0.5 * Math.PI + th4), Math.Sin(0.5 * Math.PI + th4));
             vectorN4 = new Vector(1, 0);
             Line l3 = new Line(vector_D, vectorN3);

@@ -165,5 +165,86 @@ namespace Tests
                 Assert.Equal(5 + 10 + 5 * 3, form.zgAccel.GraphPane.CurveList.Count);
             }
         }
+
+        // Whitworth 80/150/180/220 at 250°, ω 7, α -3: differentiating E's position twice in time
+        // gives α4 = 25.018 and the slider's 5113.70 (link DE is length5).
+        [Fact]
+        public void WhitWorthAccelerationFromTypedInputs()
+        {
+            using (var form = Open("WhitWorth"))
+            {
+                var m = (WhitWorth)form.mechanism;
+                m.Length1 = 80; m.Length2 = 150; m.Length4 = 180; m.Length5 = 220;
+                m.Th2 = 250 * Math.PI / 180; m.Omega2 = 7; m.Alpha = -3;
+                form.Acceleration.PerformClick();
+                Assert.Equal(25.018, m.Alpha4, 3);
+                Assert.Equal(5113.70, m.ASlider, 2);
+            }
+        }
+
+        // Trammel 120 at 60°, ω 6, α 4: B = (-L cos θ, 0) moves at Lω sin θ = 623.54 and
+        // accelerates at L(ω² cos θ + α sin θ) = 2575.69; C = (0, L sin θ) at 360 and 3501.23.
+        [Fact]
+        public void EllipticalTrammelSlidersFromTypedInputs()
+        {
+            using (var form = Open("EllipticalTrammel"))
+            {
+                var m = (EllipticalTrammel)form.mechanism;
+                m.Length1 = 120; m.Th1 = Math.PI / 3; m.Omega = 6; m.Alpha = 4;
+                form.Acceleration.PerformClick();
+                Assert.Equal(720 * Math.Sin(Math.PI / 3), m.VelSliderB, 6);
+                Assert.Equal(360, m.VelSliderC, 6);
+                Assert.Equal(120 * (18 + 4 * Math.Sin(Math.PI / 3)), m.AccelSliderB, 6);
+                Assert.Equal(120 * (36 * Math.Sin(Math.PI / 3) - 2), m.AccelSliderC, 6);
+            }
+        }
+
+        // Defaults: differentiating the two loops' angles twice in time gives α5 = 8.428 and
+        // α6 = 29.280; link 4 turns the other way from the class's fixed tangential direction.
+        [Fact]
+        public void SixBarSecondLoopAcceleration()
+        {
+            using (var form = Open("SixBar"))
+            {
+                var m = (SixBar)form.mechanism;
+                form.Acceleration.PerformClick();
+                Assert.Equal(8.428, m.Alpha5, 3);
+                Assert.Equal(29.280, m.Alpha6, 3);
+            }
+        }
+
+        // Crank 100, rod 50 at 90° cannot close: the message says so and no velocity diagram is
+        // drawn. QuickReturn has no instant centre for links 2 and 4, and says so too.
+        [Fact]
+        public void LinkageThatCannotBeAssembledIsReported()
+        {
+            using (var form = Open("SliderCrank"))
+            {
+                var m = (SliderCrank)form.mechanism;
+                m.Length1 = 100; m.Length2 = 50; m.Th2 = Math.PI / 2;
+                form.zgVelocity.GraphPane.CurveList.Clear();
+                form.Velocity.PerformClick();
+                Assert.Contains("cannot be assembled", form.MsgBox.Text);
+                Assert.Empty(form.zgVelocity.GraphPane.CurveList);
+                form.Mechanism.SelectedItem = "QuickReturn";
+                form.Link1.SelectedItem = "Link2";
+                form.Link2.SelectedItem = "Link4";
+                form.ICbetTwoLinks.PerformClick();
+                Assert.Contains("no instant centre", form.MsgBox.Text);
+            }
+        }
+
+        // Defaults, F3 edited from 50 to 20 in the field grid: 15·55·sin 60° - 40·sin 60°·20.
+        [Fact]
+        public void EditedForceChangesTheTorque()
+        {
+            using (var form = Open("ScotchYoke"))
+            {
+                foreach (DataGridViewRow row in form.Fields.Rows)
+                    if ((string)row.Cells[0].Value == "force3") row.Cells[1].Value = 20.0;
+                form.StaticForce.PerformClick();
+                Assert.Equal(25 * Math.Sin(Math.PI / 3), ((ScotchYoke)form.mechanism).torque, 6);
+            }
+        }
     }
 }

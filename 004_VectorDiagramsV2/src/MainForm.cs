@@ -2,13 +2,15 @@ namespace VectorDiagramsV2
 {
     using System;
     using System.Drawing;
+    using System.Reflection;
     using System.Windows.Forms;
     using ZedGraph;
 
     /// <summary>
     /// The part's main window. It owns the six ZedGraphControls every mechanism draws on, the
-    /// message box, a choice of the nine mechanisms, a PropertyGrid on the chosen one and a button
-    /// per job. The SliderCrank's instant centres run in its own SliderCrankICcontrol.
+    /// message box, a choice of the nine mechanisms, a PropertyGrid on the chosen one, a grid of its
+    /// public double fields (the PropertyGrid shows only properties) and a button per job. The
+    /// SliderCrank's instant centres run in its own SliderCrankICcontrol.
     /// </summary>
     public class MainForm : Form
     {
@@ -16,6 +18,7 @@ namespace VectorDiagramsV2
         public TextBox MsgBox;
         public ComboBox Mechanism, Link1, Link2;
         public PropertyGrid Inputs;
+        public DataGridView Fields;
         public Button Position, Velocity, Acceleration, StaticForce, ICAnimation, ICbetTwoLinks;
         public SliderCrankICcontrol sliderCrankIC;
         public object mechanism;
@@ -48,7 +51,24 @@ namespace VectorDiagramsV2
             this.MsgBox.ReadOnly = true;
             this.MsgBox.Dock = DockStyle.Bottom;
             this.MsgBox.Height = 50;
+            // Name and value of each public double field, written back to the mechanism on edit.
+            this.Fields = new DataGridView();
+            this.Fields.Dock = DockStyle.Bottom;
+            this.Fields.Height = 220;
+            this.Fields.AllowUserToAddRows = false;
+            this.Fields.RowHeadersVisible = false;
+            this.Fields.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            this.Fields.Columns.Add("Field", "Field");
+            this.Fields.Columns.Add("Value", "Value");
+            this.Fields.Columns[0].ReadOnly = true;
+            this.Fields.Columns[1].ValueType = typeof(double);
+            this.Fields.CellValueChanged += (sender, e) =>
+            {
+                if (e.RowIndex >= 0 && e.ColumnIndex == 1)
+                    this.mechanism.GetType().GetField((string)this.Fields[0, e.RowIndex].Value).SetValue(this.mechanism, Convert.ToDouble(this.Fields[1, e.RowIndex].Value));
+            };
             this.left.Controls.Add(this.Inputs);
+            this.left.Controls.Add(this.Fields);
             this.left.Controls.Add(this.MsgBox);
 
             FlowLayoutPanel top = new FlowLayoutPanel();
@@ -103,7 +123,7 @@ namespace VectorDiagramsV2
 
         /// <summary>
         /// The mechanism classes report a failed construction as an ApplicationException; its
-        /// message goes to the message box.
+        /// message goes to the message box. Afterwards both grids show the mechanism's values.
         /// </summary>
         private void Run(Action job)
         {
@@ -117,6 +137,19 @@ namespace VectorDiagramsV2
                 this.MsgBox.Text = ex.Message;
             }
             this.Inputs.Refresh();
+            foreach (DataGridViewRow row in this.Fields.Rows)
+                row.Cells[1].Value = this.mechanism.GetType().GetField((string)row.Cells[0].Value).GetValue(this.mechanism);
+        }
+
+        /// <summary>
+        /// A mechanism whose IsMechanism is false could not be assembled from its inputs; Run
+        /// shows this, and the job draws nothing further.
+        /// </summary>
+        private void CheckAssembled()
+        {
+            PropertyInfo isMechanism = this.mechanism.GetType().GetProperty("IsMechanism");
+            if (isMechanism != null && !(bool)isMechanism.GetValue(this.mechanism))
+                throw new ApplicationException("These links cannot be assembled with these inputs; nothing new is drawn.");
         }
 
         private static void Clear(ZedGraphControl zg)
@@ -148,6 +181,7 @@ namespace VectorDiagramsV2
             this.Inputs.SelectedObject = null;
             this.Link1.Items.Clear();
             this.Link2.Items.Clear();
+            this.Fields.Rows.Clear();
             switch ((string)this.Mechanism.SelectedItem)
             {
                 case "SliderCrank": this.mechanism = new SliderCrank(this.zgPosition, this.zgVelocity, this.zgAccel, this.zgSFA, this.zgIC, this.zgICpolygon); break;
@@ -161,6 +195,9 @@ namespace VectorDiagramsV2
                 case "DavisSteering": this.mechanism = new DavisSteering(this.zgPosition, this.zgVelocity, this.zgAccel); break;
             }
             this.Inputs.SelectedObject = this.mechanism;
+            foreach (FieldInfo field in this.mechanism.GetType().GetFields())
+                if (field.FieldType == typeof(double))
+                    this.Fields.Rows.Add(field.Name, field.GetValue(this.mechanism));
             if (this.mechanism is SliderCrank sliderCrank)
             {
                 this.sliderCrankIC = new SliderCrankICcontrol(sliderCrank, this.MsgBox, this);
@@ -185,7 +222,7 @@ namespace VectorDiagramsV2
         /// Solves and draws the position. As SliderCrankICcontrol's DRAW does, it clears the IC
         /// panes, and clearPane makes the position draw start the static force pane afresh.
         /// FourBarQuickReturn, SixBar, EllipticalTrammel and DavisSteering also draw velocity and
-        /// acceleration here.
+        /// acceleration here. Ends the job if the links cannot be assembled.
         /// </summary>
         private void DrawPosition()
         {
@@ -203,6 +240,7 @@ namespace VectorDiagramsV2
                 case EllipticalTrammel m: m.UpdateMechanism(); break;
                 case DavisSteering m: m.UpdateMechanism(); break;
             }
+            this.CheckAssembled();
         }
 
         private void DrawVelocity()
@@ -259,6 +297,7 @@ namespace VectorDiagramsV2
         {
             Clear(this.zgIC);
             Clear(this.zgICpolygon);
+            this.CheckAssembled();
             switch (this.mechanism)
             {
                 case FourBar m: m.polygon = 4; m.FourBarICplay(); break;
@@ -267,13 +306,15 @@ namespace VectorDiagramsV2
         }
 
         /// <summary>
-        /// The instant centre between the two chosen links, at the last drawn position. Any pair
-        /// the class does not draw, or the same link twice, returns after the panes are cleared.
+        /// The instant centre between the two chosen links, at the last drawn position. FourBar
+        /// returns after the panes are cleared when no pair is chosen or the same link twice;
+        /// QuickReturn reports any pair it has no instant centre for.
         /// </summary>
         private void ICBetweenLinks()
         {
             Clear(this.zgIC);
             Clear(this.zgICpolygon);
+            this.CheckAssembled();
             int a = Math.Min(this.Link1.SelectedIndex, this.Link2.SelectedIndex) + 1;
             int b = Math.Max(this.Link1.SelectedIndex, this.Link2.SelectedIndex) + 1;
             if (this.mechanism is FourBar fourBar)
@@ -304,7 +345,7 @@ namespace VectorDiagramsV2
                     case 16: m.CheckConsec = 10; m.link1 = m.lineseg1; m.link2 = m.lineseg6; break;
                     case 13: m.CheckConsec = 8; m.link1 = m.lineseg2; m.link2 = m.lineseg7; break;
                     case 15: m.CheckConsec = 7; m.link1 = m.lineseg4; m.link2 = m.lineseg6; break;
-                    default: return;
+                    default: throw new ApplicationException("QuickReturn has no instant centre for this pair of links.");
                 }
                 m.label = (a == 3 && b == 4) || (a == 1 && b == 6) ? "I" + a + b + " at infinity" : "I" + a + b;
                 m.computeicbettwolinks();

@@ -235,6 +235,22 @@ namespace Tests
             Assert.True(cam.JointsList[2].JointValueList.Min() >= 0);
         }
 
+        // Issue 17: with Radius2 0.02 set as the property grid sets it, the dwell ends at 131.8°
+        // (frame 37 is 133.2°), the lift rises from there to 0.02 at 180°, and joint 2 turns
+        // against the cam.
+        [Fact]
+        public void FlatFaceFollowerLiftsSmoothlyWithAnyNoseAndJoint2TurnsBack()
+        {
+            var cam = new CamMechanismVariants(CamMechanismVariant.FlatFaceFollower);
+            cam.Radius2 = 0.02;
+            cam.UpdateMechanism();
+            var lift = cam.JointsList[2].JointValueList;
+            Assert.Equal(0, lift[36], 9);
+            Assert.InRange(lift[37], 0, 0.002);
+            Assert.Equal(0.02, lift[50], 9);
+            Assert.True(cam.JointsList[1].JointVelocityList[50] * cam.JointsList[0].JointVelocityList[50] < 0);
+        }
+
         // The rocker turns a few degrees per step; a jump of a turn would show as a spike.
         [Fact]
         public void FourBarJoint4HasNoJumps()

@@ -393,16 +393,17 @@ namespace MAModel
                         }
                         else
                         {
-                            // Follower displacement from the nose is s = −radius2 − length1·cos q.
+                            // The face rests on the nose, radius2 − length1·cos q from the axis, so
+                            // its lift above the base circle is s = radius2 − radius1 − length1·cos q,
+                            // 0 at the end of the dwell, where sin(angle) = (radius1 − radius2)/length1.
                             // The next two lines are its first and second time derivatives. At q =
-                            // π: −0.03 + 0.06 = 0.03 m.
-                            this.joint3.JointValueList.Add(-radius2 - length1 * Math.Cos(input_q));
+                            // π: 0.03 − 0.06 + 0.06 = 0.03 m.
+                            this.joint3.JointValueList.Add(radius2 - radius1 - length1 * Math.Cos(input_q));
                             this.joint3.JointVelocityList.Add(length1 * input_qd * Math.Sin(input_q));
                             this.joint3.JointAccelerationList.Add(length1 * input_qdd * Math.Sin(input_q) + length1 * input_qd * input_qd * Math.Cos(input_q));
 
-                            // x is fixed at length1; y sits 0.008 m below radius1 minus the
-                            // displacement.
-                            MAVector link4_globalPos = new MAVector(length1, radius1 - 0.008 - radius2 - length1 * Math.Cos(input_q));
+                            // x is fixed at length1; y sits 0.008 m below radius1 plus the lift.
+                            MAVector link4_globalPos = new MAVector(length1, radius1 - 0.008 + radius2 - radius1 - length1 * Math.Cos(input_q));
                             MAVector link4_globalVelocity = new MAVector(0, length1 * input_qd * Math.Sin(input_q));
                             MAVector link4_globalAccl = new MAVector(0, length1 * input_qdd * Math.Sin(input_q) + length1 * input_qd * input_qd * Math.Cos(input_q));
                             this.link4.LinkLinearPosList.Add(link4_globalPos);
@@ -411,7 +412,7 @@ namespace MAModel
                         }
                         // At q = 0 this is π/2, and it falls as the cam turns.
                         this.joint2.JointValueList.Add(Math.PI / 2 - input_q);
-                        this.joint2.JointVelocityList.Add(input_qd);
+                        this.joint2.JointVelocityList.Add(-input_qd);
                         this.joint2.JointAccelerationList.Add(-input_qdd);
 
                         this.link1.LinkAngPositonList.Add(0);
@@ -499,7 +500,7 @@ namespace MAModel
                         this.link4.LinkLinearAcclList.Add(link4_globalAccl);
 
                         this.joint2.JointValueList.Add(Math.PI / 2 - input_q);
-                        this.joint2.JointVelocityList.Add(input_qd);
+                        this.joint2.JointVelocityList.Add(-input_qd);
                         this.joint2.JointAccelerationList.Add(-input_qdd);
 
                         this.link1.LinkAngPositonList.Add(0);

@@ -48,18 +48,18 @@ namespace CycloidalPractice
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
 
-            // The stepping is floating point, so the last point is only reached when the
-            // accumulated step lands exactly on finalAngle.
-            for (double angle = initialAngle; angle <= finalAngle; angle += step)
+            // The stepping is floating point, so the end test allows half a step to keep the
+            // last point at finalAngle.
+            for (double angle = initialAngle; angle <= finalAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
                 double input = angle;   // for displaying x axis values on the trajectory screen.
-                // This compares the absolute angle with half the span, so the switch falls at the
-                // midpoint only when initialAngle is 0.
-                if (angle <= totalDegrees / 2)
+                // This compares the angle measured from initialAngle with half the span, so the
+                // switch falls at the midpoint.
+                if (angle - initialAngle <= totalDegrees / 2)
                 {
-                    time = angle / angVelocity;
+                    time = (angle - initialAngle) / angVelocity;
                     // With angle 60, span 120 and a rise of 40, 0.5*4*40*60^2/120^2 gives 20,
                     // which is half the rise at the midpoint.
                     output = initialValue + 0.5 * heightOfSegments * time * time;
@@ -89,7 +89,7 @@ namespace CycloidalPractice
 
             // The return begins after the rise and the dwell, at finalAngle + dwellAngle, and its
             // angle is measured from there.
-            for (double angle = finalAngle + dwellAngle; angle <= finalAngle + dwellAngle + descentAngle; angle += step)
+            for (double angle = finalAngle + dwellAngle; angle <= finalAngle + dwellAngle + descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
                 double input = angle;   // for displaying x axis values on the trajectory screen.
@@ -99,9 +99,8 @@ namespace CycloidalPractice
                 if (value <= totalDegrees / 2)
                 {
                     time = value / angVelocity;
-                    // Here there is no initialValue term, unlike the cam profile versions of the
-                    // return, so the two agree only when initialValue is 0.
-                    output = 0.5 * heightOfSegments * time * time;
+                    // As in the cam profile versions of the return, this adds initialValue.
+                    output = initialValue + 0.5 * heightOfSegments * time * time;
                 }
                 else
                 {
@@ -125,9 +124,9 @@ namespace CycloidalPractice
             double heightOfSegments = 2 * heightOfRise * angVelocity / (totalDegrees*Math.PI/180); // Calculation of follower rise/fall in one of the segments.
             MAPoint2D p = new MAPoint2D(initialAngle, initialValue);
             trajectory.Add(p);
-            // The x value of the peak is half the span, not initialAngle plus half the span, so it
-            // sits at the midpoint only when initialAngle is 0.
-            p = new MAPoint2D((finalAngle - initialAngle) / 2, heightOfSegments);
+            // The x value of the peak is initialAngle plus half the span, so it sits at the
+            // midpoint.
+            p = new MAPoint2D(initialAngle + (finalAngle - initialAngle) / 2, heightOfSegments);
             trajectory.Add(p);
             p = new MAPoint2D(finalAngle, initialValue);
             trajectory.Add(p);
@@ -143,14 +142,14 @@ namespace CycloidalPractice
 
             //  CALCULATIONS
             double heightOfSegments = 2 * heightOfRise * angVelocity / (totalDegrees * Math.PI / 180); // Calculation of follower rise/fall in one of the segments.
-            // The return diagram is shifted by initialAngle as well as finalAngle + dwellAngle,
-            // while the displacement return is not. The two line up only when initialAngle is 0.
-            MAPoint2D p = new MAPoint2D(initialAngle +finalAngle+ dwellAngle, initialValue);
+            // The return diagram starts at finalAngle + dwellAngle, as the displacement return
+            // does.
+            MAPoint2D p = new MAPoint2D(finalAngle+ dwellAngle, initialValue);
             trajectory.Add(p);
             // The velocity is negative on the return because the follower is falling.
-            p = new MAPoint2D(initialAngle +finalAngle+ dwellAngle + 0.5*totalDegrees, -heightOfSegments);
+            p = new MAPoint2D(finalAngle+ dwellAngle + 0.5*totalDegrees, -heightOfSegments);
             trajectory.Add(p);
-            p = new MAPoint2D(initialAngle + finalAngle + dwellAngle + descentAngle, initialValue);
+            p = new MAPoint2D(finalAngle + dwellAngle + descentAngle, initialValue);
             trajectory.Add(p);
         }
 
@@ -168,7 +167,11 @@ namespace CycloidalPractice
             trajectory.Add(p);
             p = new MAPoint2D(initialAngle, heightOfSegments);
             trajectory.Add(p);
-            p = new MAPoint2D(finalAngle, heightOfSegments);
+            p = new MAPoint2D(initialAngle + totalDegrees / 2, heightOfSegments);
+            trajectory.Add(p);
+            p = new MAPoint2D(initialAngle + totalDegrees / 2, -heightOfSegments);
+            trajectory.Add(p);
+            p = new MAPoint2D(finalAngle, -heightOfSegments);
             trajectory.Add(p);
             p = new MAPoint2D(finalAngle, initialValue);
             trajectory.Add(p);
@@ -183,13 +186,17 @@ namespace CycloidalPractice
 
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / Math.Pow(totalDegrees * Math.PI / 180,2); // Calculation of follower rise/fall in one of the segments.
-            MAPoint2D p = new MAPoint2D(initialAngle + finalAngle + dwellAngle, initialValue);
+            MAPoint2D p = new MAPoint2D(finalAngle + dwellAngle, initialValue);
             trajectory.Add(p);
-            p = new MAPoint2D(initialAngle + finalAngle + dwellAngle, -heightOfSegments);
+            p = new MAPoint2D(finalAngle + dwellAngle, -heightOfSegments);
             trajectory.Add(p);
-            p = new MAPoint2D(initialAngle +finalAngle+ dwellAngle + descentAngle, -heightOfSegments);
+            p = new MAPoint2D(finalAngle + dwellAngle + 0.5 * totalDegrees, -heightOfSegments);
             trajectory.Add(p);
-            p = new MAPoint2D(initialAngle + finalAngle + dwellAngle + descentAngle, initialValue);
+            p = new MAPoint2D(finalAngle + dwellAngle + 0.5 * totalDegrees, heightOfSegments);
+            trajectory.Add(p);
+            p = new MAPoint2D(finalAngle+ dwellAngle + descentAngle, heightOfSegments);
+            trajectory.Add(p);
+            p = new MAPoint2D(finalAngle + dwellAngle + descentAngle, initialValue);
             trajectory.Add(p);
         }
 
@@ -209,16 +216,16 @@ namespace CycloidalPractice
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
 
-            for (double angle = initialAngle; angle <= finalAngle; angle += step)
+            for (double angle = initialAngle; angle <= finalAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
                 double input = angle;   // for displaying x axis values on the trajectory screen.
-                // The half-span test has the same initialAngle-is-0 assumption as the displacement
+                // The half-span test measures the angle from initialAngle, as in the displacement
                 // rise.
-                if (angle <= totalDegrees / 2)
+                if (angle - initialAngle <= totalDegrees / 2)
                 {
-                    time = angle / angVelocity;
+                    time = (angle - initialAngle) / angVelocity;
                     output = initialValue + 0.5 * heightOfSegments * time * time;
                 }
                 else
@@ -243,7 +250,7 @@ namespace CycloidalPractice
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
 
-            for (double angle = finalAngle+dwellAngle; angle <= finalAngle+dwellAngle+descentAngle; angle += step)
+            for (double angle = finalAngle+dwellAngle; angle <= finalAngle+dwellAngle+descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
@@ -252,7 +259,7 @@ namespace CycloidalPractice
                 if (value <= totalDegrees / 2)
                 {
                     time = value / angVelocity;
-                    // Unlike the displacement return, this adds initialValue.
+                    // As in the displacement return, this adds initialValue.
                     output = initialValue+0.5 * heightOfSegments * time * time;
                 }
                 else
@@ -285,7 +292,7 @@ namespace CycloidalPractice
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
             // The rise is swept starting from presV, so the displacement uses angle - presV.
-            for (double angle = presV; angle <= presV + finalAngle; angle += step)
+            for (double angle = presV; angle <= presV + finalAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
@@ -391,7 +398,7 @@ namespace CycloidalPractice
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
             double presV = Math.Acos((double)offset / baseRadius) * 180 / Math.PI;
-            for (double angle = presV + finalAngle + dwellAngle; angle <= presV + finalAngle + dwellAngle + descentAngle; angle += step)
+            for (double angle = presV + finalAngle + dwellAngle; angle <= presV + finalAngle + dwellAngle + descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
@@ -495,14 +502,14 @@ namespace CycloidalPractice
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
 
-            for (double angle = initialAngle; angle <= finalAngle; angle += step)
+            for (double angle = initialAngle; angle <= finalAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
                 double input = angle;   // for displaying x axis values on the trajectory screen.
-                if (angle <= totalDegrees / 2)
+                if (angle - initialAngle <= totalDegrees / 2)
                 {
-                    time = angle / angVelocity;
+                    time = (angle - initialAngle) / angVelocity;
                     output = initialValue + 0.5 * heightOfSegments * time * time;
                 }
                 else
@@ -538,7 +545,7 @@ namespace CycloidalPractice
             //  CALCULATIONS
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
 
-            for (double angle = finalAngle+dwellAngle; angle <= finalAngle+dwellAngle+descentAngle; angle += step)
+            for (double angle = finalAngle+dwellAngle; angle <= finalAngle+dwellAngle+descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
 
@@ -575,7 +582,7 @@ namespace CycloidalPractice
             base.PopulateCamProfileRollerOffset();
             // VARIABLES
             double heightOfRise = finalValue - initialValue;    // Height of rise.
-            double totalDegrees = finalAngle - initialAngle;    // Total Degrees.
+            double totalDegrees = finalAngle;    // Total Degrees.
             double step = totalDegrees / noOfDivisions;         // If the total values are distributed in n number of divisions(equal), then one step can be termed as a small change in the angle.
             double stepHeight = heightOfRise / noOfDivisions;
             // With a roller, the follower axis meets the circle of radius baseRadius +

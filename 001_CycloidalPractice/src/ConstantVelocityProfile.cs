@@ -116,17 +116,17 @@ namespace CycloidalPractice
 
             // The return velocity is the same magnitude with the opposite sign. The pulse spans
             // from the end of the dwell to the end of the descent.
-            MAPoint2D p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle, initialValue); ;
+            MAPoint2D p1 = new MAPoint2D(finalAngle + dwellAngle, initialValue); ;
 
             trajectory.Add(p1);
 
-            p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle, -vel);
+            p1 = new MAPoint2D(finalAngle + dwellAngle, -vel);
             trajectory.Add(p1);
 
-            p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle + descentAngle, -vel);
+            p1 = new MAPoint2D(finalAngle + dwellAngle + descentAngle, -vel);
             trajectory.Add(p1);
 
-            p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle + descentAngle, initialValue);
+            p1 = new MAPoint2D(finalAngle + dwellAngle + descentAngle, initialValue);
             trajectory.Add(p1);
         }
 
@@ -157,10 +157,10 @@ namespace CycloidalPractice
         public override void PopulateAccelerationTrajectory2()
         {
             base.PopulateAccelerationTrajectory2();
-            MAPoint2D p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle , -10);
+            MAPoint2D p1 = new MAPoint2D(finalAngle + dwellAngle , -10);
             trajectory.Add(p1);
 
-            p1 = new MAPoint2D(initialAngle + finalAngle + dwellAngle, initialValue);
+            p1 = new MAPoint2D(finalAngle + dwellAngle, initialValue);
             trajectory.Add(p1);
 
             p1 = new MAPoint2D(finalAngle + dwellAngle + descentAngle, initialValue ); 
@@ -214,7 +214,7 @@ namespace CycloidalPractice
             base.PopulateCamProfileKnifeEdgeOffset();
 
             double deltaY = finalValue - initialValue;
-            double deltaAngle = finalAngle - initialAngle;
+            double deltaAngle = finalAngle;
             double stepAngle = deltaAngle / noOfDivisions;
             double stepY = deltaY / noOfDivisions;
 
@@ -225,7 +225,7 @@ namespace CycloidalPractice
             double initialTheta = Math.Acos(offset / baseRadius) * 180 / Math.PI;
 
             int i = 0;
-            for (double angle = initialTheta; angle <= initialTheta + finalAngle; angle += stepAngle)
+            for (double angle = initialTheta; i <= noOfDivisions; angle = initialTheta + i * stepAngle)
             {
                 double y =initialValue + i * stepY;
                 
@@ -321,7 +321,7 @@ namespace CycloidalPractice
             double initialTheta = Math.Acos(offset / baseRadius) * 180 / Math.PI;
 
             int i = 0;
-            for (double angle = initialTheta + finalAngle + dwellAngle ; angle <= initialTheta + finalAngle + dwellAngle + descentAngle; angle += stepAngle)
+            for (double angle = initialTheta + finalAngle + dwellAngle ; angle <= initialTheta + finalAngle + dwellAngle + descentAngle + stepAngle / 2; angle += stepAngle)
             {                
                 double y = finalValue - i * stepY;
                 double angle1 = angle - finalAngle - dwellAngle - initialTheta;
@@ -402,7 +402,7 @@ namespace CycloidalPractice
             int i = 0;
             // The loop starts at 90 degrees so the rise begins at the top. trajectory2 gets the
             // outline offset outward by rollerRadius, and trajectory gets baseRadius plus lift.
-            for (double angle = 90; angle <= 90 + finalAngle; angle += stepAngle)
+            for (double angle = 90; angle <= 90 + finalAngle + stepAngle / 2; angle += stepAngle)
             {
                 double y = initialValue + i * stepY;
                 double x = (rollerRadius + baseRadius + y) * Math.Cos(((angle * Math.PI) / 180));
@@ -431,7 +431,7 @@ namespace CycloidalPractice
             int i = 0;
             // The loop angle includes the 90 degree start offset. Lift is still indexed by i, so
             // it falls by stepY on each pass.
-            for (double angle = 90 + finalAngle + dwellAngle; angle <= 90 + finalAngle + dwellAngle+descentAngle; angle += stepAngle)
+            for (double angle = 90 + finalAngle + dwellAngle; angle <= 90 + finalAngle + dwellAngle+descentAngle + stepAngle / 2; angle += stepAngle)
             {
                 double angle1 = (finalAngle + dwellAngle) + i * stepAngle;
                 double y = finalValue - i * stepY;
@@ -454,7 +454,7 @@ namespace CycloidalPractice
             base.PopulateCamProfileRollerOffset();
 
             double deltaY = finalValue - initialValue;
-            double deltaAngle = finalAngle - initialAngle;
+            double deltaAngle = finalAngle;
             double stepAngle = deltaAngle / noOfDivisions;
             double stepY = deltaY / noOfDivisions;
 

@@ -49,15 +49,15 @@ namespace CycloidalPractice
             stepSizeAngle = diffAngle / noOfDivisions;
             diffValue = finalValue - initialValue;
 
-            // The loop runs on a floating-point sum, so the last sample at finalAngle can be
-            // skipped when rounding error pushes the sum just past it.
-            for (angleTillNow = initialAngle; angleTillNow <= finalAngle; angleTillNow += stepSizeAngle)
+            // The loop runs on a floating-point sum, so the end test allows half a step to keep
+            // the last sample at finalAngle.
+            for (angleTillNow = initialAngle; angleTillNow <= finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
                 // Cycloidal lift s = h(theta/beta - sin(2 pi theta/beta)/(2 pi)), with theta taken
-                // from zero and not from initialAngle. With h = 20 and beta = 120, theta = 60
+                // from initialAngle. With h = 20 and beta = 120, theta = 60
                 // gives 20 * (pi/2 - 0) / pi = 10, which is half the rise.
-                valueTillNow = diffValue * (Math.PI * angleTillNow / diffAngle - 0.5 * Math.Sin(2 * Math.PI * angleTillNow / diffAngle)) / (Math.PI);
+                valueTillNow = diffValue * (Math.PI * (angleTillNow - initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (angleTillNow - initialAngle) / diffAngle)) / (Math.PI);
                 sample = new MAPoint2D(theta, valueTillNow);
                 trajectory.Add(sample);
             }
@@ -78,14 +78,13 @@ namespace CycloidalPractice
             stepSizeAngle = descentAngle / noOfDivisions;
             diffValue = finalValue - initialValue;
 
-            // The return starts after the rise and the dwell. The start adds initialAngle but the
-            // end does not, so with a nonzero initialAngle the return is sampled over a shorter
-            // span.
-            for (angleTillNow = initialAngle + finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            // The return starts after the rise and the dwell, at finalAngle + dwellAngle, and
+            // spans descentAngle.
+            for (angleTillNow = finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
-                // Rounding to three decimals stops the floating-point sum from drifting past the
-                // end angle, so the final sample is kept. Because the rounded value is written
-                // back into the loop variable, it also sets the next step.
+                // Rounding to three decimals keeps the floating-point sum from drifting, and the
+                // end test allows half a step, so the final sample is kept. Because the rounded
+                // value is written back into the loop variable, it also sets the next step.
                 angleTillNow = Math.Round(angleTillNow, 3);
                 double theta = angleTillNow;
                 // This is the rise formula mirrored about the end of the return. It measures the
@@ -115,13 +114,13 @@ namespace CycloidalPractice
             // This converts rpm to rad/s. For example, 60 rpm gives 2 pi, about 6.283 rad/s.
             angularVelocity = rpm * 2 * Math.PI / 60;
 
-            for (angleTillNow = initialAngle; angleTillNow <= finalAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = initialAngle; angleTillNow <= finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
                 // v = h * omega * (1 - cos(2 pi theta/beta)) / beta_rad, where the factor
                 // 180/(diffAngle * pi) turns the degree span into radians. Velocity is zero at
                 // both ends of the rise and peaks at 2h*omega/beta_rad at mid-rise.
-                valueTillNow = diffValue * angularVelocity * (1 - Math.Cos(2 * Math.PI * angleTillNow / diffAngle)) * 180 / (diffAngle * Math.PI);
+                valueTillNow = diffValue * angularVelocity * (1 - Math.Cos(2 * Math.PI * (angleTillNow - initialAngle) / diffAngle)) * 180 / (diffAngle * Math.PI);
 
                 sample = new MAPoint2D(theta, valueTillNow);
                 trajectory.Add(sample);
@@ -144,13 +143,13 @@ namespace CycloidalPractice
 
             angularVelocity = rpm * 2 * Math.PI / 60;
 
-            for (angleTillNow = initialAngle + finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 angleTillNow = Math.Round(angleTillNow, 3);
                 double theta = angleTillNow;
                 // theta2 is the angle measured from the start of the return, so the cosine term
                 // starts at zero velocity.
-                double theta2 = angleTillNow - dwellAngle - finalAngle - initialAngle;
+                double theta2 = angleTillNow - dwellAngle - finalAngle;
                 // The sign is negative because the follower moves down during the return.
                 valueTillNow = -1 * diffValue * angularVelocity * (1 - Math.Cos(2 * Math.PI * theta2 / descentAngle)) * 180 / (Math.PI * descentAngle);
 
@@ -176,12 +175,12 @@ namespace CycloidalPractice
 
             angularVelocity = rpm * 2 * Math.PI / 60;
 
-            for (angleTillNow = initialAngle; angleTillNow <= finalAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = initialAngle; angleTillNow <= finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
                 // a = 2 pi h omega^2 sin(2 pi theta/beta) / beta_rad^2. Acceleration is zero at
                 // both ends of the rise, positive in the first half and negative in the second.
-                valueTillNow = 2 * diffValue * Math.PI * angularVelocity * angularVelocity * Math.Sin(2 * Math.PI * angleTillNow / diffAngle) / (Math.Pow((diffAngle * Math.PI / 180), 2));
+                valueTillNow = 2 * diffValue * Math.PI * angularVelocity * angularVelocity * Math.Sin(2 * Math.PI * (angleTillNow - initialAngle) / diffAngle) / (Math.Pow((diffAngle * Math.PI / 180), 2));
 
                 sample = new MAPoint2D(theta, valueTillNow);
                 trajectory.Add(sample);
@@ -204,11 +203,11 @@ namespace CycloidalPractice
 
             angularVelocity = rpm * 2 * Math.PI / 60;
 
-            for (angleTillNow = initialAngle + finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 angleTillNow = Math.Round(angleTillNow, 3);
                 double theta = angleTillNow;
-                double theta2 = angleTillNow - dwellAngle - finalAngle - initialAngle;
+                double theta2 = angleTillNow - dwellAngle - finalAngle;
                 // The sign is inverted compared with the rise, so deceleration comes first on the
                 // way down.
                 valueTillNow = -1 * ((2 * diffValue * Math.PI * angularVelocity * angularVelocity * Math.Sin(2 * Math.PI * theta2 / descentAngle)) / Math.Pow((descentAngle * Math.PI / 180), 2));
@@ -231,10 +230,10 @@ namespace CycloidalPractice
             stepSizeAngle = diffAngle / noOfDivisions;
             diffValue = finalValue - initialValue;
 
-            for (angleTillNow = initialAngle; angleTillNow <= finalAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = initialAngle; angleTillNow <= finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
-                valueTillNow = diffValue * (Math.PI * angleTillNow / diffAngle - 0.5 * Math.Sin(2 * Math.PI * angleTillNow / diffAngle)) / (Math.PI);
+                valueTillNow = diffValue * (Math.PI * (angleTillNow - initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (angleTillNow - initialAngle) / diffAngle)) / (Math.PI);
                 // This places the knife-edge point at radius baseRadius + lift. The angle is
                 // shifted by 90 degrees, so shaft angle 0 is on the +y axis and increasing angle
                 // turns counter-clockwise.
@@ -258,7 +257,7 @@ namespace CycloidalPractice
             diffValue = finalValue - initialValue;
 
 
-            for (angleTillNow = initialAngle + finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
                 valueTillNow = diffValue * (Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow) / descentAngle - 0.5 * Math.Sin(2 * Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow) / (descentAngle))) / (Math.PI);
@@ -283,7 +282,7 @@ namespace CycloidalPractice
             // |offset| <= baseRadius, otherwise Acos returns NaN and the loop never runs. With
             // offset 0 the start is 90 degrees.
             double _initialAngle = Math.Acos(offset / baseRadius) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            for (double angleTillNow = _initialAngle; angleTillNow <= _initialAngle + finalAngle; angleTillNow += stepSizeAngle)
+            for (double angleTillNow = _initialAngle; angleTillNow <= _initialAngle + finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 // The lift is measured from the start angle found for the offset, so it starts at
                 // 0 at _initialAngle.
@@ -387,7 +386,7 @@ namespace CycloidalPractice
             double stepSizeAngle = diffAngle / noOfDivisions;
 
             double _initialAngle = Math.Acos(offset / baseRadius) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            for (double angleTillNow = _initialAngle + finalAngle + dwellAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (double angleTillNow = _initialAngle + finalAngle + dwellAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double value = diffValue * (Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow + _initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow + _initialAngle) / diffAngle)) / (Math.PI);
                 double x0 = baseRadius * Math.Cos(angleTillNow * Math.PI / 180);
@@ -474,10 +473,10 @@ namespace CycloidalPractice
             stepSizeAngle = diffAngle / noOfDivisions;
             diffValue = finalValue - initialValue;
 
-            for (angleTillNow = initialAngle; angleTillNow <= finalAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = initialAngle; angleTillNow <= finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
-                valueTillNow = diffValue * (Math.PI * angleTillNow / diffAngle - 0.5 * Math.Sin(2 * Math.PI * angleTillNow / diffAngle)) / (Math.PI);
+                valueTillNow = diffValue * (Math.PI * (angleTillNow - initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (angleTillNow - initialAngle) / diffAngle)) / (Math.PI);
                 // The 90-degree shift keeps these points aligned with the knife-edge profile, so
                 // shaft angle 0 is on +y.
                 double ang = angleTillNow + 90;
@@ -509,7 +508,7 @@ namespace CycloidalPractice
             stepSizeAngle = descentAngle / noOfDivisions;
             diffValue = finalValue - initialValue;
 
-            for (angleTillNow = initialAngle + finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle; angleTillNow += stepSizeAngle)
+            for (angleTillNow = finalAngle + dwellAngle; angleTillNow <= finalAngle + dwellAngle + descentAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double theta = angleTillNow;
                 valueTillNow = diffValue * (Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow) / descentAngle - 0.5 * Math.Sin(2 * Math.PI * (finalAngle + dwellAngle + descentAngle - angleTillNow) / (descentAngle))) / (Math.PI);
@@ -535,14 +534,14 @@ namespace CycloidalPractice
         {
             base.PopulateCamProfileRollerOffset();
             double diffValue = finalValue - initialValue;
-            double diffAngle = finalAngle - initialAngle;
+            double diffAngle = finalAngle;
             double stepSizeAngle = diffAngle / noOfDivisions;
 
             // For a roller, the offset is measured against the prime circle of radius baseRadius +
             // rollerRadius, so |offset| must not be larger than that sum.
             double _initialAngle = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            // The loop end uses finalAngle, but the step and the lift divide by finalAngle -
-            // initialAngle. These match only when initialAngle is 0.
+            // The loop end, the step and the lift all use the span finalAngle, so the rise is
+            // treated as starting at zero, as in the knife-edge offset profile.
             for (double angleTillNow = _initialAngle; angleTillNow <= _initialAngle + finalAngle + stepSizeAngle / 2; angleTillNow += stepSizeAngle)
             {
                 double value = diffValue * (Math.PI * (angleTillNow - _initialAngle) / diffAngle - 0.5 * Math.Sin(2 * Math.PI * (angleTillNow - _initialAngle) / diffAngle)) / (Math.PI);

@@ -51,11 +51,10 @@ namespace CycloidalPractice
             base.PopulateVelocityTrajectory();
             MAPoint2D sample;
 
-            // finalValue is plotted as the dwell's velocity. It is zero only when the dwell is
-            // built with a zero value.
-            sample = new MAPoint2D(finalAngle, finalValue);
+            // The follower does not move during a dwell, so the plotted velocity is zero.
+            sample = new MAPoint2D(finalAngle, 0);
             trajectory.Add(sample);
-            sample = new MAPoint2D(finalAngle + dwellAngle, finalValue);
+            sample = new MAPoint2D(finalAngle + dwellAngle, 0);
             trajectory.Add(sample);
         }
 
@@ -67,10 +66,10 @@ namespace CycloidalPractice
             base.PopulateAccelerationTrajectory();
             MAPoint2D sample;
 
-            // Like the velocity, the plotted acceleration takes the constant finalValue, not zero.
-            sample = new MAPoint2D(finalAngle, finalValue);
+            // Like the velocity, the plotted acceleration is zero.
+            sample = new MAPoint2D(finalAngle, 0);
             trajectory.Add(sample);
-            sample = new MAPoint2D(finalAngle + dwellAngle, finalValue);
+            sample = new MAPoint2D(finalAngle + dwellAngle, 0);
             trajectory.Add(sample);
         }
 
@@ -80,10 +79,10 @@ namespace CycloidalPractice
         public override void PopulateCamProfileKnifeEdgeZeroOffset()
         {
             base.PopulateCamProfileKnifeEdgeZeroOffset();
-            // The step is dwellAngle / 12, so a zero dwellAngle makes the step zero and the loop
-            // never ends. A floating-point sum can also drop the last point.
-            for (double angleTillNow = finalAngle; angleTillNow <= finalAngle + dwellAngle; angleTillNow += dwellAngle / 12)
+            // The loop takes 12 equal steps of dwellAngle / 12 from finalAngle, end points included.
+            for (int step = 0; step <= 12; step++)
             {
+                double angleTillNow = finalAngle + dwellAngle * step / 12;
                 // This is the same 90-degree shift as the rise outline, so the arc joins on at
                 // radius baseRadius + finalValue.
                 MAPoint2D sample = new MAPoint2D((baseRadius + finalValue) * Math.Cos(angleTillNow * Math.PI / 180 + Math.PI / 2), (baseRadius + finalValue) * Math.Sin(angleTillNow * Math.PI / 180 + Math.PI / 2));
@@ -100,8 +99,9 @@ namespace CycloidalPractice
             // The start angle is the same one the offset rise uses, so the dwell arc continues
             // from where the rise ends. This needs |offset| <= baseRadius.
             double _initialAngle = Math.Acos(offset / baseRadius) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            for (double angleTillNow = _initialAngle + finalAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle; angleTillNow += dwellAngle / 12)
+            for (int step = 0; step <= 12; step++)
             {
+                double angleTillNow = _initialAngle + finalAngle + dwellAngle * step / 12;
                 double x0 = baseRadius * Math.Cos(angleTillNow * Math.PI / 180);
                 double y0 = baseRadius * Math.Sin(angleTillNow * Math.PI / 180);
 
@@ -151,7 +151,7 @@ namespace CycloidalPractice
                     y1 = y0 + displacementValue * Math.Sin(Math.Atan(roLinUni));
                 }
 
-                // This is an exact match on 120 degrees. It only fires when the summed angle lands
+                // This is an exact match on 120 degrees. It only fires when the angle lands
                 // on that value exactly, and then it rebuilds the slope from the polar angle.
                 if (angleTillNow == 120)
                 {
@@ -181,8 +181,9 @@ namespace CycloidalPractice
             base.PopulateCamProfileRoller();
             // The loop angle already includes the 90-degree shift that the cycloidal roller
             // methods add inside their loops.
-            for (double angleTillNow = 90 + finalAngle; angleTillNow <= finalAngle + 90 + dwellAngle; angleTillNow += dwellAngle / 12)
+            for (int step = 0; step <= 12; step++)
             {
+                double angleTillNow = 90 + finalAngle + dwellAngle * step / 12;
                 // The roller-centre arc goes to trajectory2 and the base-plus-lift arc goes to
                 // trajectory, one point each per step.
                 double x0 = (rollerRadius + baseRadius + finalValue) * Math.Cos(angleTillNow * Math.PI / 180);
@@ -208,8 +209,9 @@ namespace CycloidalPractice
             // The start angle is taken on the prime circle, baseRadius + rollerRadius, to match
             // the offset roller rise.
             double _initialAngle = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;// angle.To.degree. radian to the initial angle
-            for (double angleTillNow = _initialAngle + finalAngle; angleTillNow <= _initialAngle + finalAngle + dwellAngle; angleTillNow += dwellAngle / 12)
+            for (int step = 0; step <= 12; step++)
             {
+                double angleTillNow = _initialAngle + finalAngle + dwellAngle * step / 12;
                 double valueTillNow = finalValue;
                 double x0 = (baseRadius + rollerRadius) * Math.Cos(angleTillNow * Math.PI / 180);
                 double y0 = (baseRadius + rollerRadius) * Math.Sin(angleTillNow * Math.PI / 180);

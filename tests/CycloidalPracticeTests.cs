@@ -131,6 +131,25 @@ namespace Tests
             }
         }
 
+        // A box cleared while a cam step animates holds the step until it is a number again.
+        [Fact]
+        public void ClearedBoxHoldsTheAnimatedCamStep()
+        {
+            using (var form = Open())
+            {
+                Click(Get<Button>(form, "cmd_DrawCamProfile"));
+                var timer = Get<Timer>(form, "timer3");
+                Tick(timer);
+                Get<TextBox>(form, "txtHeight").Text = "";
+                Tick(timer);
+                Assert.Equal(80, Get<double>(form, "_currentAngl"));
+
+                Get<TextBox>(form, "txtHeight").Text = "40";
+                RunCamStep(form);
+                Assert.True(Get<Button>(form, "cmd_NextStepCam").Enabled);
+            }
+        }
+
         // The offset roller's return profile follows the chosen return law (here SHM), point for
         // point as the law's own profile class gives it.
         [Fact]

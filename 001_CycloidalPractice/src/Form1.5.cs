@@ -52,13 +52,20 @@ namespace CycloidalPractice
         {
             // The inputs are read again on every tick, so an edit made during the animation takes
             // effect from the next segment.
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             GraphPane gp = zedGraphControl6.GraphPane;
             PointPairList l = new PointPairList();
@@ -107,7 +114,14 @@ namespace CycloidalPractice
         /// </summary>
         private void AnimateCamStep1a(object sender, EventArgs e)
         {
-            _offset = Convert.ToDouble(txtOffset.Text);
+            try
+            {
+                _offset = Convert.ToDouble(txtOffset.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             GraphPane gp = zedGraphControl6.GraphPane;
             PointPairList l = new PointPairList();
@@ -140,13 +154,20 @@ namespace CycloidalPractice
         private void AnimateCamStep2(object sender, EventArgs e)
         {
 
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
          GraphPane gp = zedGraphControl6.GraphPane;
          PointPairList l = new PointPairList();
@@ -365,13 +386,20 @@ namespace CycloidalPractice
 
         private void AnimateCamStep3(object sender, EventArgs e)
         {
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             GraphPane gp = zedGraphControl6.GraphPane;
             PointPairList l = new PointPairList();
             
@@ -419,8 +447,8 @@ namespace CycloidalPractice
                 {
                     _t1a = (_finalAngle - _currentAngl2) / _wna;
                     r = _finalValue - 0.5 * _tca * _t1a * _t1a;
-                    _t1a = (_finalAngle - angle) / _wna;
-                    r1 = _finalValue - 0.5 * _tca * _t1a * _t1a;
+                    _t1a = angle <= a1 / 2 ? angle / _wna : (_finalAngle - angle) / _wna;
+                    r1 = angle <= a1 / 2 ? 0.5 * _tca * _t1a * _t1a : _finalValue - 0.5 * _tca * _t1a * _t1a;
                 }
 
             }

@@ -19,16 +19,22 @@ namespace CycloidalPractice
             #region Initialization Stage
 
             // For calculating the ascent angle for animation this could be later moved out of animation section into global variables section.
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            // All inputs are re-read from the text boxes on every tick, so editing a box
-            // mid-animation changes later steps; non-numeric text throws a FormatException inside
-            // the tick.
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                // All inputs are re-read from the text boxes on every tick, so editing a box
+                // mid-animation changes later steps; non-numeric text skips the tick.
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             //This requires a projection column/row to be added.
             GraphPane myPane6 = zedGraphControl6.GraphPane;
@@ -97,8 +103,16 @@ namespace CycloidalPractice
                 {
                     t = (_finalAngle - _currentAngl3) / cosTheta;
                     plotPointAscent = _finalValue - 0.5 * b * t * t;
-                    t = (_finalAngle - currentAngl) / cosTheta;
-                    plotPointAscent1 = _finalValue - 0.5 * b * t * t;
+                    if (currentAngl <= ascentAngle / 2)
+                    {
+                        t = currentAngl / cosTheta;
+                        plotPointAscent1 = 0.5 * b * t * t;
+                    }
+                    else
+                    {
+                        t = (_finalAngle - currentAngl) / cosTheta;
+                        plotPointAscent1 = _finalValue - 0.5 * b * t * t;
+                    }
                 }
             }
             else if (this.radioButton4.Checked)
@@ -223,13 +237,20 @@ namespace CycloidalPractice
             #region Initialization Stage
 
             // For calculating the ascent angle for animation this could be later moved out of animation section into global variables section.
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
 
             //This requires a projection column/row to be added.
@@ -326,13 +347,20 @@ namespace CycloidalPractice
             #region Initialization Stage
 
             // For calculating the ascent angle for animation this could be later moved out of animation section into global variables section.
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);   //HIGH
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);  //This is the base radius.
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
 
             //This requires a projection column/row to be added.

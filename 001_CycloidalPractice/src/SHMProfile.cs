@@ -31,18 +31,18 @@ namespace CycloidalPractice
         {
             base.PopulateDisplacementTrajectory();              //call base class implementation to remove any existing data
             
-            // The rise angle beta is finalAngle - initialAngle, but theta itself goes into the
-            // cosine, so the curve reaches full lift only when initialAngle is 0.
+            // The rise angle beta is finalAngle - initialAngle, and theta is measured from
+            // initialAngle in the cosine, so the curve reaches full lift at finalAngle.
             double totalShift = finalValue - initialValue;
             double angleOfMotion = finalAngle - initialAngle;
             double incr = angleOfMotion / noOfDivisions;
 
-            // Rounding in theta can make the last step overshoot finalAngle, and then the end
-            // point is dropped.
-            for (double theta = initialAngle; theta <= finalAngle; theta += incr)
+            // Rounding in theta can make the last step overshoot finalAngle, so the end test
+            // allows half a step.
+            for (double theta = initialAngle; theta <= finalAngle + incr / 2; theta += incr)
             {                
                 double xValue = theta;
-                double yValue = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * theta / angleOfMotion));
+                double yValue = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * (theta - initialAngle) / angleOfMotion));
                 MAPoint2D p = new MAPoint2D(xValue, yValue);
                 trajectory.Add(p);
             }
@@ -59,10 +59,10 @@ namespace CycloidalPractice
             double incr = angleOfMotion / noOfDivisions;
 
             // With finalAngle 120, dwellAngle 60 and descentAngle 90, theta runs from 180 to 270.
-            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle; theta += incr)
+            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle + incr / 2; theta += incr)
             {
-                // Rounding to 3 decimals keeps small errors from adding up, so the last point,
-                // exactly 270, passes the <= test.
+                // Rounding to 3 decimals keeps small errors from adding up, and the end test
+                // allows half a step, so the last point, exactly 270, passes the <= test.
                 theta = Math.Round(theta, 3);
                 double xValue = theta;
                 // The argument goes from descentAngle down to 0, so the cosine term falls from
@@ -82,12 +82,12 @@ namespace CycloidalPractice
             // rpm to rad/s: 60 rpm gives 2*pi, about 6.283 rad/s.
             double camOmega = 2 * Math.PI * rpm / 60;
 
-            for (double theta = initialAngle; theta <= finalAngle; theta += incr)
+            for (double theta = initialAngle; theta <= finalAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
                 // v = h*pi*omega/(2*beta_rad) * sin(pi*theta/beta). Multiplying by 180/(beta*pi)
                 // turns beta from degrees into radians. It peaks at the middle of the rise.
-                double yValue = 0.5 * totalShift * Math.PI * camOmega * Math.Sin(Math.PI * theta / angleOfMotion) * 180.0 / (angleOfMotion * Math.PI);
+                double yValue = 0.5 * totalShift * Math.PI * camOmega * Math.Sin(Math.PI * (theta - initialAngle) / angleOfMotion) * 180.0 / (angleOfMotion * Math.PI);
                 MAPoint2D p = new MAPoint2D(xValue, yValue);
                 trajectory.Add(p);
             }
@@ -100,13 +100,12 @@ namespace CycloidalPractice
             double incr = angleOfMotion / noOfDivisions;
             double camOmega = 2 * Math.PI * rpm / 60;
 
-            // This start adds initialAngle, but the displacement return does not, so the two agree
-            // only when initialAngle is 0.
-            for (double theta = initialAngle + finalAngle+dwellAngle; theta <= finalAngle + dwellAngle + descentAngle; theta += incr)
+            // This starts at finalAngle + dwellAngle, as the displacement return does.
+            for (double theta = finalAngle+dwellAngle; theta <= finalAngle + dwellAngle + descentAngle + incr / 2; theta += incr)
             {
                 theta = Math.Round(theta, 3);
                 double xValue = theta;
-                double temp = theta - dwellAngle - finalAngle - initialAngle;
+                double temp = theta - dwellAngle - finalAngle;
                 double yValue = 0.5 * totalShift * camOmega * Math.Sin(Math.PI * temp / angleOfMotion) * 180.0 / angleOfMotion;
                 // The sign is flipped because the follower moves down on the return.
                 MAPoint2D p = new MAPoint2D(xValue, -yValue);
@@ -124,17 +123,17 @@ namespace CycloidalPractice
             MAPoint2D p = new MAPoint2D(initialAngle, initialValue);
             trajectory.Add(p);
 
-            for (double theta = initialAngle; theta <= finalAngle; theta += incr)
+            for (double theta = initialAngle; theta <= finalAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
                 // a = h/2 * (pi*omega/beta_rad)^2 * cos(pi*theta/beta). The factor
                 // camOmega*180/angleOfMotion already includes pi, because beta_rad = beta*pi/180.
-                double yValue = 0.5 * totalShift * Math.Pow(camOmega * 180.0 / angleOfMotion, 2) * Math.Cos(Math.PI * theta / angleOfMotion);
+                double yValue = 0.5 * totalShift * Math.Pow(camOmega * 180.0 / angleOfMotion, 2) * Math.Cos(Math.PI * (theta - initialAngle) / angleOfMotion);
                 p = new MAPoint2D(xValue, yValue);
                 trajectory.Add(p);
             }
             //add the last point to origin
-            p = new MAPoint2D(initialAngle + finalAngle, initialValue);
+            p = new MAPoint2D(finalAngle, initialValue);
             trajectory.Add(p);
         }
         public override void PopulateAccelerationTrajectory2()
@@ -146,14 +145,14 @@ namespace CycloidalPractice
             double camOmega = 2 * Math.PI * rpm / 60;
 
             //add the first point to origin so that the acceleration curve starts from there            
-            MAPoint2D p = new MAPoint2D(initialAngle+finalAngle+dwellAngle, initialValue);
+            MAPoint2D p = new MAPoint2D(finalAngle+dwellAngle, initialValue);
             trajectory.Add(p);
 
-            for (double theta = initialAngle+finalAngle+dwellAngle; theta <= finalAngle+dwellAngle+descentAngle; theta += incr)
+            for (double theta = finalAngle+dwellAngle; theta <= finalAngle+dwellAngle+descentAngle + incr / 2; theta += incr)
             {
                 theta = Math.Round(theta, 3);
                 double xValue = theta;
-                double temp = theta - dwellAngle - finalAngle - initialAngle;
+                double temp = theta - dwellAngle - finalAngle;
                 double yValue = 0.5 * totalShift * Math.Pow(camOmega * 180.0 / angleOfMotion, 2) * Math.Cos(Math.PI * temp / angleOfMotion);
                 // Negated on the return, so it starts at the negative peak and ends at the
                 // positive one.
@@ -161,7 +160,7 @@ namespace CycloidalPractice
                 trajectory.Add(p);
             }
             //add the last point to origin
-            p = new MAPoint2D(initialAngle + finalAngle + dwellAngle + descentAngle, initialValue);
+            p = new MAPoint2D(finalAngle + dwellAngle + descentAngle, initialValue);
             trajectory.Add(p);
         }
 
@@ -177,10 +176,10 @@ namespace CycloidalPractice
             double angleOfMotion = finalAngle - initialAngle;
             double incr = angleOfMotion / noOfDivisions;
 
-            for (double theta = initialAngle; theta <= finalAngle; theta += incr)
+            for (double theta = initialAngle; theta <= finalAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
-                double yValue0 = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * theta / angleOfMotion));
+                double yValue0 = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * (theta - initialAngle) / angleOfMotion));
                 // These are polar to cartesian coordinates. Both X and Y of the stored point are
                 // coordinates, not angle and value.
                 double yValue = (baseRadius + yValue0)* Math.Cos(Math.PI / 2.0 + xValue * Math.PI / 180.0);
@@ -197,7 +196,7 @@ namespace CycloidalPractice
             double angleOfMotion = descentAngle;
             double incr = angleOfMotion / noOfDivisions;
 
-            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle; theta += incr)
+            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
                 double yValue0 = totalShift * 0.5 * (1 - Math.Cos(Math.PI * (descentAngle - theta + dwellAngle + finalAngle) / angleOfMotion));
@@ -225,7 +224,7 @@ namespace CycloidalPractice
             // exceed baseRadius, or Acos gives NaN and the loop adds nothing.
             double theta_dwell = Math.Acos(offset / (double)(baseRadius)) * 180/Math.PI;
             int counter = 0;
-            for (double angle = theta_dwell; angle <= theta_dwell + finalAngle; angle += incr)
+            for (double angle = theta_dwell; angle <= theta_dwell + finalAngle + incr / 2; angle += incr)
             {                
                 double displacement = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * (angle-theta_dwell) / angleOfMotion));
                 
@@ -318,7 +317,7 @@ namespace CycloidalPractice
 
 
             int counter = 0;
-            for (double angle = theta_dwell + finalAngle + dwellAngle; angle <= theta_dwell + finalAngle + dwellAngle + descentAngle; angle += incr)
+            for (double angle = theta_dwell + finalAngle + dwellAngle; angle <= theta_dwell + finalAngle + dwellAngle + descentAngle + incr / 2; angle += incr)
             {
                 double displacement = totalShift * 0.5 * (1 - Math.Cos(Math.PI * (descentAngle - angle + dwellAngle + finalAngle+theta_dwell) / angleOfMotion));
                 double temp = angle  - finalAngle - dwellAngle - angle;
@@ -398,10 +397,10 @@ namespace CycloidalPractice
             double angleOfMotion = finalAngle - initialAngle;
             double incr = angleOfMotion / noOfDivisions;
 
-            for (double theta = initialAngle; theta <= finalAngle; theta += incr)
+            for (double theta = initialAngle; theta <= finalAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
-                double yValue0 = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * theta / angleOfMotion));
+                double yValue0 = initialValue + totalShift * 0.5 * (1 - Math.Cos(Math.PI * (theta - initialAngle) / angleOfMotion));
                 // The +90 degree turn puts theta = 0 at the top, as in the knife edge profile.
                 double theta_1 = theta + 90.0;
                 double yValue = (rollerRadius + baseRadius + yValue0) * Math.Cos(theta_1 * Math.PI / 180);
@@ -427,7 +426,7 @@ namespace CycloidalPractice
             double angleOfMotion = descentAngle;
             double incr = angleOfMotion / noOfDivisions;
 
-            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle; theta += incr)
+            for (double theta = finalAngle + dwellAngle; theta <= finalAngle + dwellAngle + descentAngle + incr / 2; theta += incr)
             {
                 double xValue = theta;
                 double yValue0 = totalShift * 0.5 * (1 - Math.Cos(Math.PI * (descentAngle - theta + dwellAngle + finalAngle) / angleOfMotion));
@@ -452,7 +451,7 @@ namespace CycloidalPractice
             base.PopulateCamProfileRollerOffset();              //call base class implementation to remove any existing data
 
             double totalShift = finalValue - initialValue;
-            double angleOfMotion = finalAngle - initialAngle;
+            double angleOfMotion = finalAngle;
             double incr = angleOfMotion / noOfDivisions;
             double incr1 = totalShift / noOfDivisions;
             double theta_dwell = Math.Acos(offset / (double)(baseRadius + rollerRadius)) * 180 / Math.PI;

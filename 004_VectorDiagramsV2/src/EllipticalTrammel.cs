@@ -423,11 +423,11 @@ namespace VectorDiagramsV2
 
             Arr.Add(new Arrow(vectorA, vector_B, lineSeg1.length, 0.5 * pi + th1));
             Arr.Add(new Arrow(vector_B, vectorB, lineSeg2.length, th1));
-            // The added angle is the angle between b' and b seen from a. With the defaults,
-            // atan(1400/15435) ≈ 0.0905 rad, about 5.2°. When omega is 0 the double division gives
-            // infinity and Atan returns pi/2; if alpha is also 0 the result is NaN, and no
-            // exception is thrown.
-            Arr.Add(new Arrow(vectorA, vectorB, lineSeg3.length, 0.5 * pi + th1 + Math.Atan(lineSeg2.length / lineSeg1.length)));
+            // The subtracted angle is the angle from b' to b seen from a, signed like alpha. With
+            // the defaults, atan(1400/15435) ≈ 0.0905 rad, about 5.2°. When omega is 0 the double
+            // division gives ±infinity and Atan returns ±pi/2; if alpha is also 0 the result is
+            // NaN, and no exception is thrown.
+            Arr.Add(new Arrow(vectorA, vectorB, lineSeg3.length, 0.5 * pi + th1 - Math.Atan(alpha / (omega * omega))));
             Arr.Add(new Arrow(vectorA, vectorA, lineSeg3.length, 1.5 * pi));
             Arr.Add(new Arrow(vectorA, vectorA, lineSeg3.length, 1.5 * pi));
             Arr.Add(new Arrow(vectorB, vectorC, lineSeg6.length, 0));

@@ -238,9 +238,9 @@ namespace VectorDiagramsV2
                         // Math.Atan returns values in (-pi/2, pi/2), so 2*Atan(t) lies in (-pi,
                         // pi). A non-negative root maps to [0, pi).
                         th4_ = 2 * Math.Atan(Root1);
-                        // Single-argument Atan loses the quadrant. Negative results are moved into
+                        // Atan2 keeps the quadrant of C - B. Negative results are moved into
                         // [0, 2*pi) by adding 2*pi.
-                        th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                        th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                         if (th3_ < 0)
                             th3_ = 2 * pi + th3_;
                     }
@@ -249,17 +249,15 @@ namespace VectorDiagramsV2
                         // A negative root gives a negative 2*Atan, and adding 2*pi maps it into
                         // (pi, 2*pi).
                         th4_ = 2 * pi + 2 * Math.Atan(Root1);
-                        th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                        th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                         if (th3_ < 0)
                             th3_ = 2 * pi + th3_;
-                        else
-                            th3_ = 2 * pi - th3_;
                     }
                 }
                 else
                 {
                     th4_ = 1.5 * pi;
-                    th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                    th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                     if (th3_ < 0)
                         th3_ = 2 * pi + th3_;
                 }
@@ -277,14 +275,14 @@ namespace VectorDiagramsV2
                 if (Root2 >= 0)
                 {
                     _th4 = 2 * Math.Atan(Root2);
-                    _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                    _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                     if (_th3 < 0)
                         _th3 = 2 * pi + _th3;
                 }
                 else
                 {
                     _th4 = 2 * pi + 2 * Math.Atan(Root2);
-                    _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                    _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                     if (_th3 < 0)
                         _th3 = 2 * pi + _th3;
                 }
@@ -292,7 +290,7 @@ namespace VectorDiagramsV2
             else
             {
                 _th4 = pi / 2;
-                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                 if (_th3 < 0)
                     _th3 = 2 * pi + _th3;
             }
@@ -565,9 +563,9 @@ namespace VectorDiagramsV2
             // This is used only as the heading passed for the A-B arrow.
             double LineABangle =0; 
             if (alpha >= 0)
-                LineABangle = pi - Math.Atan(lineB_B.length / lineA_A.length);
+                LineABangle = 1.5 * pi + th2 + Math.Atan(lineB_B.length / lineA_A.length);
             else
-                LineABangle = pi - 2 * Math.Atan(lineB_B.length / lineA_A.length);
+                LineABangle = 1.5 * pi + th2 - Math.Atan(lineB_B.length / lineA_A.length);
 
 
             //Show vectors for A', B', C'
@@ -578,10 +576,10 @@ namespace VectorDiagramsV2
             vectorA.Add(new Arrow(this.vectorA, vectorAB, vectorB, lineAB.length, LineABangle));//A-B
             vectorA.Add(new Arrow(vectorB, vectorB_B, vector_B, lineB_B1.length, th3 + pi / 2));//B-B'
             vectorA.Add(new Arrow(vector_B, vectorC - vector_B, vectorC, lineB1_B2.length, th3)); //B'-C
-            vectorA.Add(new Arrow (vectorB, vectorBC, vectorC, lineBC.length, th3 + Math.Atan(lineB_B1.length/ lineB1_B2.length)));//BC
+            vectorA.Add(new Arrow (vectorB, vectorBC, vectorC, lineBC.length, Math.Atan2(vectorBC.Y, vectorBC.X) + 0.5 * pi));//BC
             vectorA.Add(new Arrow(vectorD, vectorD_C, vector_C, lineD_C.length, th4 - pi / 2));//D-C'
             vectorA.Add(new Arrow(vector_C, temp, vectorC, lineC_C.length, th4));//C'-C
-            vectorA.Add(new Arrow(vectorD, vectorDC, vectorC, lineCD.length, 3 * pi / 2 + th4 - Math.Atan(lineC_C.length/ lineD_C.length)));//Cd
+            vectorA.Add(new Arrow(vectorD, vectorDC, vectorC, lineCD.length, Math.Atan2(vectorDC.Y, vectorDC.X) + 0.5 * pi));//Cd
             bool isLineVisible = false;
             Arrow = new Graph(vectorA, zgAccel, isLineVisible);
             

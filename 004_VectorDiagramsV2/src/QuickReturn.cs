@@ -649,23 +649,24 @@ namespace VectorDiagramsV2
             List<Arrow> arrow1 = new List<Arrow>();
             arrow1.Add(new Arrow(vectorB, vector_B, lineSeg12.length, 1.5 * pi + th2));
             arrow1.Add(new Arrow(vector_B, vectorC, lineSeg13.length, th2));
-            // The heading adds the atan of tangential over centripetal length to the crank angle.
-            // With omega2 zero and alpha non-zero the ratio is infinite and Atan returns pi/2.
-            arrow1.Add(new Arrow(vectorB, vectorC, lineSeg10.length, pi + th2 + pi / 2 + Math.Atan(lineSeg13.length / lineSeg12.length)));
+            // The heading adds the atan of tangential over centripetal, signed like alpha, to the
+            // crank angle. With omega2 zero and alpha non-zero the ratio is ±infinite and Atan
+            // returns ±pi/2.
+            arrow1.Add(new Arrow(vectorB, vectorC, lineSeg10.length, pi + th2 + pi / 2 + Math.Atan(alpha / (omega2 * omega2))));
 
             arrow1.Add(new Arrow(vectorA, vector_C1, lineSeg16.length, 1.5 * pi + th3));
             arrow1.Add(new Arrow(vector_C1, vector_C, lineSeg7.length, th3));
-            // Same pattern for the rocker, DE and the slider on the rocker: the component angle
-            // plus or minus the atan of the component ratio.
-            arrow1.Add(new Arrow(vectorA, vectorD, segAD.length, pi + th3 + pi * 1.5 - Math.Atan(lineSeg7.length / lineSeg16.length)));
+            // For the rocker, DE and the slider on the rocker the components' signs are not kept,
+            // so each head is set across its own resultant.
+            arrow1.Add(new Arrow(vectorA, vectorD, segAD.length, Math.Atan2(vectorA_C.Y, vectorA_C.X) + 0.5 * pi));
 
             arrow1.Add(new Arrow(vectorD, vector_D, lineSeg17.length, 0.5 * pi + th4));
             arrow1.Add(new Arrow(vector_D, vectorE, lineSeg6.length, th4));
-            arrow1.Add(new Arrow(vectorD, vectorE, segDE.length, th4 - Math.Atan(lineSeg17.length / lineSeg6.length)));
+            arrow1.Add(new Arrow(vectorD, vectorE, segDE.length, Math.Atan2(vectorE.Y - vectorD.Y, vectorE.X - vectorD.X) + 0.5 * pi));
 
             arrow1.Add(new Arrow(vectorC, vectorC1, lineSeg14.length, th3));
             arrow1.Add(new Arrow(vectorC1, vector_C, lineSeg15.length, 1.5 * pi + th3));
-            arrow1.Add(new Arrow(vectorC, vector_C, lineSeg5.length, th3 + Math.Atan(lineSeg15.length / lineSeg14.length)));
+            arrow1.Add(new Arrow(vectorC, vector_C, lineSeg5.length, Math.Atan2(vector_C.Y - vectorC.Y, vector_C.X - vectorC.X) + 0.5 * pi));
 
             arrow1.Add(new Arrow(vectorE, vectorE, lineSeg11.length, pi / 2));
             arrow1.Add(new Arrow(vectorF, vectorF, lineSeg11.length, pi / 2));
@@ -916,6 +917,7 @@ namespace VectorDiagramsV2
             int j = 0;
             for (i = 0; i < Triangle.Count; i++)
             {
+                if (i == 0 && force1 == 0) { j += 3; continue; }
                 // The same SFAtxtPosition array is refilled on every pass.
                 SFAtxtPosition[0] = new TextObj(lab[j], 0.5*(Triangle[i].Point1.X + Triangle[i].Point2.X), 0.5*(Triangle[i].Point1.Y + Triangle[i].Point2.Y));
                 SFAtxtPosition[1] = new TextObj(lab[j+1], 0.5*(Triangle[i].Point2.X + Triangle[i].Point3.X), 0.5*(Triangle[i].Point2.Y + Triangle[i].Point3.Y));

@@ -389,7 +389,7 @@ namespace VectorDiagramsV2
 
             arrow2 = new List<Arrow>();
             arrow2.Add(new Arrow(vectorA, vector_B, LineQ2.length, 3*pi/2 + th1));
-            arrow2.Add(new Arrow(vector_B, vectorB, LineQ1.length, pi / 2 + th1));
+            arrow2.Add(new Arrow(vector_B, vectorB, LineQ1.length, th1));
 
             // Angle between the total and the centripetal parts of b. With the defaults it is
             // atan(40/1210) ≈ 0.033 rad. If LineQ2 has zero length (omega 0), the double division
@@ -405,7 +405,7 @@ namespace VectorDiagramsV2
             arrow2.Add(new Arrow(vectorB, vectorC, LineCB.length, 0));
             arrow2.Add(new Arrow(vectorA, vectorA, LineA.length, 0));
             arrow2.Add(new Arrow(vectorB, vectorB, LineB.length, th1));
-            arrow2.Add(new Arrow(vectorA, vectorC, LineCA.length, 0.5));
+            arrow2.Add(new Arrow(vectorA, vectorC, LineCA.length, 0.5 * pi));
 
 
 

@@ -216,12 +216,20 @@ namespace ValreNex
                 normal[n] = vertices[idx];
                 if (++n >= 3)
                 {
-                    // A single fixed normal is sent for every triangle, once three indices have
-                    // been read.
-                    GL.Normal3(1.0, 1.0, 1.0);
+                    // Once three indices have been read, the face normal is sent, turned to point
+                    // away from the middle of the wall, followed by the triangle's vertices.
+                    Vector3 face = Vector3.Normalize(Vector3.Cross(normal[1] - normal[0], normal[2] - normal[0]));
+                    Vector3 centroid = (normal[0] + normal[1] + normal[2]) / 3f;
+                    Vector3 radial = new Vector3(centroid.X, centroid.Y, 0);
+                    Vector3 mid = radial * (float)((innerRadius + outerRadius) / (2 * radial.Length));
+                    mid.Z = (float)(d / 2);
+                    if (Vector3.Dot(face, centroid - mid) < 0) face = -face;
+                    GL.Normal3(face);
+                    GL.Vertex3(normal[0]);
+                    GL.Vertex3(normal[1]);
+                    GL.Vertex3(normal[2]);
                     n = 0;
                 }
-                GL.Vertex3(vertices[idx]);
             }
 
             GL.End();

@@ -24,6 +24,7 @@ namespace Tests
                 new MACylinderShell(20, 40, 30f),
                 new MAHollowCylinder(40, 20, 30),
                 new MASector(40, 20, 90),
+                new MADisk { OuterRadius = 40, InnerRadius = 20 },
             };
             using (var form = new Form { ClientSize = new System.Drawing.Size(200, 200) })
             using (var gl = new GLControl { Dock = DockStyle.Fill })

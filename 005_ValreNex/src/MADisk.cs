@@ -25,8 +25,8 @@ namespace ValreNex
 
         /// <summary>
         /// Vertices are computed here while both radii are still zero, since nothing sets them
-        /// before this body runs; derived constructors that set the radii afterwards do not rebuild
-        /// these.
+        /// before this body runs; the radius properties rebuild them when set, but writing the
+        /// fields directly afterwards does not.
         /// </summary>
         public MADisk()
         {
@@ -73,13 +73,25 @@ namespace ValreNex
         public double OuterRadius
         {
             get { return outerRadius; }
-            set { outerRadius = value; }
+            set { outerRadius = value; UpdateVertices(); }
         }
 
         public double InnerRadius
         {
             get { return innerRadius; }
-            set { innerRadius = value; }
+            set { innerRadius = value; UpdateVertices(); }
+        }
+
+        private void UpdateVertices()
+        {
+            for (int i = 0; i < MADisk.segments; i++)
+            {
+                double angle = (double)i / (MADisk.segments - 1) * 2 * System.Math.PI;
+                vertices[2 * i] = new Vector3((float)(innerRadius * System.Math.Cos(angle)), 0f,
+                    (float)(innerRadius * System.Math.Sin(angle)));
+                vertices[2 * i + 1] = new Vector3((float)(outerRadius * System.Math.Cos(angle)), 0f,
+                    (float)(outerRadius * System.Math.Sin(angle)));
+            }
         }
         #endregion
 
@@ -95,12 +107,13 @@ namespace ValreNex
                 normal[n] = vertices[idx];
                 if (++n >= 3)
                 {
-                    // Every triangle gets the same fixed normal regardless of the ring's
-                    // orientation.
-                    GL.Normal3(1.0, 1.0, 1.0);
+                    // Every triangle gets the ring's normal, +Y, before its three vertices.
+                    GL.Normal3(0.0, 1.0, 0.0);
+                    GL.Vertex3(normal[0]);
+                    GL.Vertex3(normal[1]);
+                    GL.Vertex3(normal[2]);
                     n = 0;
                 }
-                GL.Vertex3(vertices[idx]);
             }
             GL.End();
         }

@@ -72,7 +72,7 @@ namespace ValreNex
                 // z = 0 and the arc at height.
                 indices.Add(j+1);indices.Add(2*slices); indices.Add(j);
                 indices.Add(j);indices.Add(j+slices);indices.Add(j+slices + 1);
-                indices.Add(j + slices + 1); indices.Add(2 * slices + 1); indices.Add(j + slices);
+                indices.Add(j + slices); indices.Add(2 * slices + 1); indices.Add(j + slices + 1);
                 indices.Add(j + slices+1);indices.Add(j + 1);indices.Add(j);
 
             } 
@@ -80,7 +80,7 @@ namespace ValreNex
 
         public MAGenevaLink()
         {
-
+            indices = new List<int>(); vertices = new List<Vector3>();
         }
 
         public override void Draw()
@@ -91,17 +91,18 @@ namespace ValreNex
             Vector3[] normales = new Vector3[3];
             foreach (int i in indices)
             {
-                // Collects three vertices; the normal is set only after the third has been stored,
-                // so it applies to the last vertex of each triangle and the first two use the
-                // previous normal.
+                // Collects three vertices; once the third has been stored the normal is set and
+                // all three vertices of the triangle are emitted with it.
                 normales[c] = (vertices[i]);
                 c++;
                 if (c >= 3)
                 {
                     GL.Normal3(Vector3.Cross((normales[1] - normales[0]),(normales[2] - normales[1])));
+                    GL.Vertex3(normales[0]);
+                    GL.Vertex3(normales[1]);
+                    GL.Vertex3(normales[2]);
                     c = 0;
                 }
-                GL.Vertex3(vertices[i]);
             }
             
             GL.End();

@@ -86,8 +86,8 @@ namespace ValreNex
             GL.Vertex3(-8, 0,      -5);
             GL.Vertex3(-8, length,  5);
             GL.Vertex3(-8, length, -5);
-            // This normal points along -X although these vertices lie on the x = 8 face.
-            GL.Normal3(-1.0, 0.0, 0.0);
+            // This normal points along +X, as these vertices lie on the x = 8 face.
+            GL.Normal3(1.0, 0.0, 0.0);
             GL.Vertex3( 8, 0,       5);
             GL.Vertex3( 8, 0,      -5);
             GL.Vertex3( 8, length,  5);

@@ -83,7 +83,7 @@ namespace ValreNex
         }
 
         //default constructor
-        public MAPinShape() : base() { }
+        public MAPinShape() : base() { top_vertices = new List<Vector3>(); bottom_vertices = new List<Vector3>(); }
         
         //function to draw the pins
         public override void Draw()

@@ -52,21 +52,21 @@ namespace ValreNex
             for (int i = 0; i < 31; i++)
             {
             	//for the outer sideways part
-                indices.Add(i+1); //1,2,3,4,...
-                indices.Add(64); //all attached together to the bottom middle vertex
                 indices.Add(i); //0,1,2,3,...
+                indices.Add(64); //all attached together to the bottom middle vertex
+                indices.Add(i+1); //1,2,3,4,...
                 
-                indices.Add(i);//0,1,2,3,...
-                indices.Add(i+32); //0,1,2,...31 + 32 = top vertices
                 indices.Add(i+32+1); //1,2,3,... + 32 = top vertices
+                indices.Add(i+32); //0,1,2,...31 + 32 = top vertices
+                indices.Add(i);//0,1,2,3,...
                 
                 indices.Add(i+32+1); //1,2,3,... + 32 = top vertices
                 indices.Add(65); //all attached together to the top middle vertex
                 indices.Add(i+32);
                 
-                indices.Add(i+32+1); //odd vertices on top
-                indices.Add(i+1);//even vertices on the bottom
                 indices.Add(i);
+                indices.Add(i+1);//even vertices on the bottom
+                indices.Add(i+32+1); //odd vertices on top
             }
             
             //closing the gap at the end of the cylinder
@@ -74,13 +74,13 @@ namespace ValreNex
             indices.Add(32);
             indices.Add(64);
             
-            indices.Add(64);
-            indices.Add(65);
             indices.Add(32);
-
+            indices.Add(65);
             indices.Add(64);
-            indices.Add(31);
+
             indices.Add(63);
+            indices.Add(31);
+            indices.Add(64);
             
             indices.Add(64);
             indices.Add(65);
@@ -88,7 +88,7 @@ namespace ValreNex
         }
         
         //default constructor
-        public MASector() : base() { }
+        public MASector() : base() { indices = new List<int>(); vertices = new List<Vector3>(); }
             
         /// <summary>
         /// Gets the Height of the cylinder
@@ -111,17 +111,17 @@ namespace ValreNex
             {
                 t[index] = vertices[i];
                 index++;
-                // The normal is only set once the third vertex of a triangle has been read, so the
-                // first two vertices of each triangle use the normal left over from the triangle
-                // before.
+                // The normal is set once the third vertex of a triangle has been read, and then
+                // all three vertices of the triangle are emitted with it.
                 if (index >= 3)
                 {
                     // This normal is not normalized, so its length grows with the triangle's size.
                     GL.Normal3(Vector3.Cross(t[1]- t[0], t[2] - t[1]));
                     index = 0;
+                    GL.Vertex3(t[0]);
+                    GL.Vertex3(t[1]);
+                    GL.Vertex3(t[2]);
                 }
-
-                GL.Vertex3(vertices[i]);
             }
 
             GL.End();

@@ -349,6 +349,7 @@ namespace MAModel
                     // pin. Because radius1 < dist, its x part is always negative, so theta_3 stays
                     // near ±pi and changes sign only when the pin crosses the x axis.
                     theta_3 = System.Math.Atan2(radius1 * System.Math.Sin(theta_2), radius1 * System.Math.Cos(theta_2) - dist);
+                    double theta_3_true = theta_3;
 
                     if (theta_3 >= 0)
                     {
@@ -372,13 +373,13 @@ namespace MAModel
 
                     theta_3_ = theta_3;
 
-                    L_1 = (radius1 * System.Math.Cos(theta_2) - dist) / System.Math.Cos(theta_3);
+                    L_1 = (radius1 * System.Math.Cos(theta_2) - dist) / System.Math.Cos(theta_3_true);
 
-                    L_1_dot = radius1 * omega * System.Math.Cos(theta_3 - theta_2) / L_1;
-                    V_comp = radius1 * omega * System.Math.Sin(theta_3 - theta_2);
+                    L_1_dot = radius1 * omega * System.Math.Cos(theta_3_true - theta_2) / L_1;
+                    V_comp = radius1 * omega * System.Math.Sin(theta_3_true - theta_2);
 
-                    L_1_dot_dot = (radius1 * alpha * System.Math.Cos(theta_3 - theta_2) + radius1 * omega * omega * System.Math.Sin(theta_3 - theta_2) - 2 * V_comp * L_1_dot) / (L_1);
-                    A_comp = radius1 * alpha * System.Math.Sin(theta_3 - theta_2) - radius1 * omega * omega * System.Math.Cos(theta_3 - theta_2) + L_1 * L_1_dot * L_1_dot;
+                    L_1_dot_dot = (radius1 * alpha * System.Math.Cos(theta_3_true - theta_2) + radius1 * omega * omega * System.Math.Sin(theta_3_true - theta_2) - 2 * V_comp * L_1_dot) / (L_1);
+                    A_comp = radius1 * alpha * System.Math.Sin(theta_3_true - theta_2) - radius1 * omega * omega * System.Math.Cos(theta_3_true - theta_2) + L_1 * L_1_dot * L_1_dot;
 
                 }
                 else

@@ -10,19 +10,19 @@ namespace MAModel
         private const double pi = 3.141592653589793238462643383;
         private const double enlargement_factor = 0.002;
         /// <summary>
-        /// Several fields are static, so every instance shares them. Building a second linkage or
-        /// setting Length replaces the data of the first.
+        /// Each instance holds its own link lengths, joint states, angles and traces. Setting
+        /// Length replaces the data of this instance only.
         /// </summary>
-        protected static double[] l;
+        protected double[] l;
         protected MAPart[] link;
         protected MAJoint[] joint;
         public double[] update_index;
-        private static MAVector[] joint_pos, joint_vel, joint_accl;
-        private static Vector3d[,] start_joint_pos;
-        private static double[,] link_angle;
-        private static List<MAPoints> trace_point;
-        private static List<MAPoints> trace_point2;
-        private static double[] initial_link_angle;
+        private MAVector[] joint_pos, joint_vel, joint_accl;
+        private Vector3d[,] start_joint_pos;
+        private double[,] link_angle;
+        private List<MAPoints> trace_point;
+        private List<MAPoints> trace_point2;
+        private double[] initial_link_angle;
         /// <summary>
         /// Length
         /// </summary>

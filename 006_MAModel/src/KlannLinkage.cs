@@ -16,26 +16,26 @@ namespace MAModel
         private static int nlengths = 12;
         private static int njoints = 8;
         private static int nlinks = 6;
-        private static double[] l;
+        private double[] l;
         protected MAPart[] link;
         protected MAJoint[] joint;
         public double[] update_index;
-        private static double theta0;
+        private double theta0;
         private double scale2;
 
         #region ### Trajectory ###
         // Positional Values
-        private static MAVector[] joint_pos;
+        private MAVector[] joint_pos;
         // Velocities
-        private static MAVector[] joint_vel;
+        private MAVector[] joint_vel;
         // Accelerations
-        private static MAVector[] joint_accl;
+        private MAVector[] joint_accl;
 
-        private static OpenTK.Vector3d[,] start_joint_pos;
-        private static double[,] link_angle;
-        private static List<MAPoints> trace_point;
-        private static List<MAPoints> trace_point2;
-        private static double[] initial_link_angle;
+        private OpenTK.Vector3d[,] start_joint_pos;
+        private double[,] link_angle;
+        private List<MAPoints> trace_point;
+        private List<MAPoints> trace_point2;
+        private double[] initial_link_angle;
         #endregion
 
         public double[] Length
@@ -117,8 +117,9 @@ namespace MAModel
             l[11] = L_const * Math.Sqrt((H - K) * (H - K) + (I - M) * (I - M));
 
             PopulateLinksAndJoints();
+            int[] cg_length = { 9, 0, 1, 2, 6, 8 };
             for (int i = 0; i < nlinks; i++)
-                this.link[i].LinkCGProperty.Rx = l[i] / 2.0;
+                this.link[i].LinkCGProperty.Rx = l[cg_length[i]] / 2.0;
             this.inputJoint = this.joint[0];
             // Shapes and simulation data are built in the constructor, so every length must be set
             // before this call.

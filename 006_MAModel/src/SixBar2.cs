@@ -23,17 +23,16 @@ namespace MAModel
         public double[] update_index = new double[10];    // 10 equals number of link lengths
 
         /// <summary>
-        /// These fields are static and are rebuilt by each PopulateOtherJointsTrajectory call, so
-        /// every SixBar2 instance shares them. The last run overwrites them.
+        /// These fields are rebuilt by each PopulateOtherJointsTrajectory call of this instance.
         /// </summary>
-        private static MAVector[] joint_pos;
-        private static MAVector[] joint_vel;
-        private static MAVector[] joint_accl;
-        private static Vector3d[,] start_joint_pos;
-        private static double[,] link_angle;
-        private static List<MAPoints> trace_point;
-        private static List<MAPoints> trace_point2;
-        private static double[] initial_link_angle;
+        private MAVector[] joint_pos;
+        private MAVector[] joint_vel;
+        private MAVector[] joint_accl;
+        private Vector3d[,] start_joint_pos;
+        private double[,] link_angle;
+        private List<MAPoints> trace_point;
+        private List<MAPoints> trace_point2;
+        private double[] initial_link_angle;
 
         #endregion
 
@@ -229,7 +228,7 @@ namespace MAModel
                     SetJointComponents(0, 0, 2);
                     SetJointComponents(1, 3, 0);
                     SetJointComponents(2, 1, 2);
-                    SetJointComponents(3, 2, 3);
+                    SetJointComponents(3, 1, 3);
                     SetJointComponents(4, 2, 4);
                     SetJointComponents(5, 3, 5);
                     SetJointComponents(6, 4, 5);

@@ -312,9 +312,9 @@ namespace MAModel
                 // This is the coupler triangle's angle between length4 and length5, opposite
                 // length6. With the defaults (0.16, 0.1, 0.1) it is acos(0.8), about 36.87°.
                 phi = Math.Acos((-length6 * length6 + length4 * length4 + length5 * length5) / (2 * length5 * length4));
-                // This offset is built from length5 without the ×1000 scale that the other shape
+                // This offset is built from length5 with the same ×1000 scale that the other shape
                 // lengths get.
-                shape13.Transf = Matrix4d.CreateTranslation(-length5*Math.Sin(phi),length5*Math.Cos(phi), 0);
+                shape13.Transf = Matrix4d.CreateTranslation(-length5*1000*Math.Sin(phi),length5*1000*Math.Cos(phi), 0);
                 _link.ShapesList.Add(shape13);
 
             }

@@ -680,10 +680,10 @@ namespace MAModel
                         joint6.JointAccelerationList.Add(-alpha12);
                         joint7.JointAccelerationList.Add(alpha14);
 
-                         MAVector linLinearPos1 = new MAVector(-length2/2+2*x/Math.Cos(angle)*Math.Cos(theta_2),2*x/Math.Cos(angle)*Math.Sin(theta_2)-x);
+                         MAVector linLinearPos1 = new MAVector(-length2/2+2*x/Math.Cos(angle * pi / 180)*Math.Cos(theta_2),2*x/Math.Cos(angle * pi / 180)*Math.Sin(theta_2)-x);
                          MAVector linLinearPos2 = new MAVector(length2/2,-x);
                          MAVector linLinearPos3 = new MAVector(-length3/2-d,0);
-                         MAVector linLinearPos4 = new MAVector(length2/2-2*x/Math.Cos(angle)*Math.Cos(theta_3),2*x/Math.Cos(angle)*Math.Sin(theta_3)-x);
+                         MAVector linLinearPos4 = new MAVector(length2/2-2*x/Math.Cos(angle * pi / 180)*Math.Cos(theta_3),2*x/Math.Cos(angle * pi / 180)*Math.Sin(theta_3)-x);
                          MAVector linLinearPos5 = new MAVector(-length3/2-d,0);
                          MAVector linLinearPos6 = new MAVector(length3/2-d,0);
 
@@ -695,10 +695,10 @@ namespace MAModel
                          link6.LinkLinearPosList.Add(linLinearPos6);
                          
 
-                        MAVector linLinearVel1 = new MAVector(2*x/Math.Cos(angle)*w12*Math.Sin(theta_2),-2*x/Math.Cos(angle)*w12*Math.Cos(theta_2));
+                        MAVector linLinearVel1 = new MAVector(2*x/Math.Cos(angle * pi / 180)*w12*Math.Sin(theta_2),-2*x/Math.Cos(angle * pi / 180)*w12*Math.Cos(theta_2));
                         MAVector linLinearVel2 = new MAVector(0,0);
                         MAVector linLinearVel3 = new MAVector(-v1,0);
-                        MAVector linLinearVel4 = new MAVector(-2*x/Math.Cos(angle)*w14*Math.Sin(theta_3), 2*x/Math.Cos(angle)*w14*Math.Cos(theta_3));
+                        MAVector linLinearVel4 = new MAVector(-2*x/Math.Cos(angle * pi / 180)*w14*Math.Sin(theta_3), 2*x/Math.Cos(angle * pi / 180)*w14*Math.Cos(theta_3));
                         MAVector linLinearVel5 = new MAVector(-v1, 0);
                         MAVector linLinearVel6 = new MAVector(-v1, 0);
 
@@ -709,10 +709,10 @@ namespace MAModel
                         link5.LinkLinearVelocityList.Add(linLinearVel5);
                         link6.LinkLinearVelocityList.Add(linLinearVel6);
 
-                        MAVector linLinearAccl1 = new MAVector(2*x/Math.Cos(angle)*alpha12*Math.Sin(theta_2)+2*x/Math.Cos(angle)*w12*w12*Math.Cos(theta_2),-2*x/Math.Cos(angle)*alpha12*Math.Cos(theta_2)+2*x/Math.Cos(angle)*w12*w12*Math.Sin(theta_2));
+                        MAVector linLinearAccl1 = new MAVector(2*x/Math.Cos(angle * pi / 180)*alpha12*Math.Sin(theta_2)+2*x/Math.Cos(angle * pi / 180)*w12*w12*Math.Cos(theta_2),-2*x/Math.Cos(angle * pi / 180)*alpha12*Math.Cos(theta_2)+2*x/Math.Cos(angle * pi / 180)*w12*w12*Math.Sin(theta_2));
                         MAVector linLinearAccl2 = new MAVector(0,0);
                         MAVector linLinearAccl3 = new MAVector(-a1,0);
-                        MAVector linLinearAccl4 = new MAVector(-2*x/Math.Cos(angle)*alpha14*Math.Sin(theta_3)-2*x/Math.Cos(angle)*w14*w14*Math.Cos(theta_3),2*x/Math.Cos(angle)*alpha14*Math.Cos(theta_3)-2*x/Math.Cos(angle)*w14*w14*Math.Sin(theta_3));
+                        MAVector linLinearAccl4 = new MAVector(-2*x/Math.Cos(angle * pi / 180)*alpha14*Math.Sin(theta_3)-2*x/Math.Cos(angle * pi / 180)*w14*w14*Math.Cos(theta_3),2*x/Math.Cos(angle * pi / 180)*alpha14*Math.Cos(theta_3)-2*x/Math.Cos(angle * pi / 180)*w14*w14*Math.Sin(theta_3));
                         MAVector linLinearAccl5 = new MAVector(-a1,0);
                         MAVector linLinearAccl6 = new MAVector(-a1,0);
 

@@ -171,6 +171,41 @@ namespace Tests
             }
         }
 
+        // A rise that runs straight into the return (dwell 0) still draws every graph and the
+        // cam, for each follower; the dwell's step of 0 never ended its loop.
+        [Theory]
+        [InlineData("radioButton9", "0")]
+        [InlineData("radioButton9", "10")]
+        [InlineData("radioButton10", "0")]
+        [InlineData("radioButton10", "10")]
+        public void ZeroDwellDrawsTheCam(string follower, string offset)
+        {
+            using (var form = Open())
+            {
+                Get<RadioButton>(form, follower).Checked = true;
+                Get<TextBox>(form, "txtDwellAngle").Text = "0";
+                Get<TextBox>(form, "txtOffset").Text = offset;
+                Click(Get<Button>(form, "cmd_DisplayGraphs"));
+                Assert.NotEmpty(Points(form, "zedGraphControl4"));
+            }
+        }
+
+        // Uniform acceleration: the rise accelerates at 4·h·ω²/β² = 1440 over its first half and
+        // decelerates at -1440 over its second, as the results text says.
+        [Fact]
+        public void ConstantAccelerationRiseDeceleratesInItsSecondHalf()
+        {
+            using (var form = Open())
+            {
+                Get<RadioButton>(form, "radioButton3").Checked = true;
+                Click(Get<Button>(form, "cmd_DisplayGraphs"));
+
+                var rise = Points(form, "zedGraphControl3", System.Drawing.Color.Red).Where(p => p.X <= 120).ToList();
+                Assert.Contains(rise, p => p.X < 60 && Math.Abs(p.Y - 1440) < 1e-6);
+                Assert.Contains(rise, p => p.X > 60 && Math.Abs(p.Y + 1440) < 1e-6);
+            }
+        }
+
         // The window as the start opens it, left unshown: the clicks and ticks below run the
         // wired handlers directly, and a hidden window skips repainting its graphs on every tick.
         static Form Open()

@@ -16,13 +16,20 @@ namespace CycloidalPractice
         /// </summary>
         private void AnimateCamDescentStep2(object seder, EventArgs e)
         {
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             GraphPane pane = zedGraphControl6.GraphPane;
             PointPairList list = new PointPairList();
             // This is the cam angle of the current division, measured from the start of the cycle.
@@ -328,13 +335,20 @@ namespace CycloidalPractice
         /// </summary>
         private void AnimateCamDescentStep3(object sender, EventArgs e)
         {
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             GraphPane pane = zedGraphControl6.GraphPane;
             PointPairList list = new PointPairList();
             double KnifeEdgeAngle = _currentAngl8 + _finalAngle + _dwellAngle;
@@ -443,13 +457,20 @@ namespace CycloidalPractice
         /// </summary>
         private void AnimateCamDwell2(object sender, EventArgs e)
         {
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
             GraphPane pane = zedGraphControl6.GraphPane;
             PointPairList list = new PointPairList();
             PointPairList list1 = new PointPairList();

@@ -16,13 +16,20 @@ namespace CycloidalPractice
         /// </summary>
         private void RotateCam(object sendr, EventArgs e)
         {
-            _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
-            _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
-            _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-            _finalValue = Convert.ToDouble(txtHeight.Text);
-            _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
-            _offset = Convert.ToDouble(txtOffset.Text);
-            _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            try
+            {
+                _finalAngle = Convert.ToDouble(txtAscentAngle.Text);
+                _dwellAngle = Convert.ToDouble(txtDwellAngle.Text);
+                _descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+                _finalValue = Convert.ToDouble(txtHeight.Text);
+                _baseRadius = Convert.ToDouble(txtBaseCircleRadius.Text);
+                _offset = Convert.ToDouble(txtOffset.Text);
+                _rollerRadius = Convert.ToDouble(txtRollerRadius.Text);
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             GraphPane pane = zedGraphControl4.GraphPane;
             // Every call adds a fresh set of curves, so both lists are emptied first. Without

@@ -52,8 +52,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep1(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 
@@ -87,8 +94,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep2(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			PointPairList list5 = new PointPairList();
@@ -167,8 +181,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep3(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			PointPairList list5 = new PointPairList();
@@ -253,8 +274,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep4(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			PointPairList list5 = new PointPairList();
@@ -309,8 +337,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep5(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			PointPairList list5 = new PointPairList();
@@ -363,8 +398,15 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateAscentDisplacementStep6(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			PointPairList list5 = new PointPairList();
@@ -401,9 +443,16 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateDwell(object sender, System.EventArgs e)
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 

@@ -15,13 +15,20 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateDescentDisplacementStep1(object sender, System.EventArgs e) 
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
-			_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
-			_offset      = Convert.ToDouble(txtOffset.Text);
-			_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);              
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+				_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
+				_offset      = Convert.ToDouble(txtOffset.Text);
+				_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);              
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 	       
 
               
@@ -84,13 +91,20 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateDescentDisplacementStep2(object sender, System.EventArgs e) 
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
-			_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
-			_offset      = Convert.ToDouble(txtOffset.Text);
-			_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);              
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+				_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
+				_offset      = Convert.ToDouble(txtOffset.Text);
+				_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);              
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 	       
 
               
@@ -326,13 +340,20 @@ namespace CycloidalPractice
 		private void AnimateDescentDisplacementStep3(object sender, System.EventArgs e) 
 		{
 
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
-			_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
-			_offset      = Convert.ToDouble(txtOffset.Text);
-			_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);          
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+				_baseRadius  = Convert.ToDouble(txtBaseCircleRadius.Text);     
+				_offset      = Convert.ToDouble(txtOffset.Text);
+				_rollerRadius = Convert.ToDouble(txtRollerRadius.Text);          
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 	       
 
               
@@ -559,10 +580,17 @@ namespace CycloidalPractice
 
 		private void AnimateDescentDisplacementStep4(object sender, System.EventArgs e) 
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			if(radioButton6.Checked)
@@ -667,10 +695,17 @@ namespace CycloidalPractice
 
 		private void AnimateDescentDisplacementStep5(object sender, System.EventArgs e) 
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 			if(radioButton6.Checked)
@@ -767,10 +802,17 @@ namespace CycloidalPractice
 		private void AnimateDescentDisplacementStep6(object sender, System.EventArgs e) 
 		{
 
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 			
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;
 
@@ -828,10 +870,17 @@ namespace CycloidalPractice
 		/// </summary>
 		private void AnimateDwell2(object sender, System.EventArgs e) 
 		{
-			_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
-			_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
-			_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
-			_finalValue	= Convert.ToDouble(txtHeight.Text);
+			try
+			{
+				_finalAngle    = Convert.ToDouble(txtAscentAngle.Text);
+				_dwellAngle    = Convert.ToDouble(txtDwellAngle.Text); 	
+				_descentAngle = Convert.ToDouble(txtDescentAngle.Text);
+				_finalValue	= Convert.ToDouble(txtHeight.Text);
+			}
+			catch (FormatException)
+			{
+				return;
+			}
 
 
 			ZedGraph.GraphPane pane5 = zedGraphControl5.GraphPane;

@@ -62,7 +62,7 @@ namespace ValreNex
             GL.End();
             
             GL.Begin(PrimitiveType.Quads);
-            GL.Normal3(0.0, 1.0, 1.0);
+            GL.Normal3(1.0, 0.0, 0.0);
             GL.Vertex3(0, Length1, Width / 2);
             GL.Vertex3(0, Length1, -Width / 2);
             GL.Vertex3(0, 0, -Width / 2);
@@ -70,7 +70,7 @@ namespace ValreNex
             GL.End();
 
             GL.Begin(PrimitiveType.Quads);
-            GL.Normal3(1.0, 0.0, 1.0);
+            GL.Normal3((Length2 * Math.Cos(alpha) - Length1) / Length3, Length2 * Math.Sin(alpha) / Length3, 0.0);
             GL.Vertex3(0, Length1, Width / 2);
             GL.Vertex3(0, Length1, -Width / 2);
             GL.Vertex3(-Length2 * Math.Sin(alpha), Length2 * Math.Cos(alpha), -Width / 2);
@@ -79,7 +79,7 @@ namespace ValreNex
 
 
             GL.Begin(PrimitiveType.Quads);
-            GL.Normal3(1.0, 1.0, 0.0);
+            GL.Normal3(-Math.Cos(alpha), -Math.Sin(alpha), 0.0);
             GL.Vertex3(-Length2 * Math.Sin(alpha), Length2 * Math.Cos(alpha), Width / 2);
             GL.Vertex3(-Length2 * Math.Sin(alpha), Length2 * Math.Cos(alpha), -Width / 2);
             GL.Vertex3(0, 0, -Width / 2);

@@ -263,6 +263,14 @@ namespace Tests
             }
         }
 
+        // At 360 degrees the pin is back where it started, so the slot length is the same.
+        [Fact]
+        public void GenevaSlotLengthRepeatsAfterATurn()
+        {
+            var slot = new GenevaMechanism().JointsList[1].JointValueList;
+            Assert.Equal(slot[0], slot[slot.Count - 1], 9);
+        }
+
         static double Distance(double x1, double y1, double x2, double y2)
         {
             return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));

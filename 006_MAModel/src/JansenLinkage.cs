@@ -2,8 +2,7 @@ namespace MAModel
 {
     /// <summary>
     /// Twelve links and eight revolute joints; link 0 is the ground and joint 0 drives the crank.
-    /// All kinematic state is held in static fields, so two instances share and overwrite each
-    /// other's results.
+    /// Each instance holds its own kinematic state.
     /// </summary>
     public class JansenLinkage: MAAssembly
     {
@@ -16,7 +15,7 @@ namespace MAModel
         const double enlargement_factor = 0.004;
 
         //Variables
-        protected static double[] l;    //Array containing sizes of all links
+        protected double[] l;    //Array containing sizes of all links
         /// <summary>
         /// Twelve entries, one per link length; the shown code only zeroes them.
         /// </summary>
@@ -34,29 +33,29 @@ namespace MAModel
         protected MAJoint[] joint;  //Array of type MAJoint which contains MAJoint components and properties
 
         //To store joint positions, velocities, accelerations at one perticular time
-        static MAVector[] joint_pos;
+        MAVector[] joint_pos;
         /// <summary>
         /// Refilled for every crank step, so each entry holds only the current step's value.
         /// </summary>
-        static MAVector[] joint_vel;
-        static MAVector[] joint_accl;
+        MAVector[] joint_vel;
+        MAVector[] joint_accl;
 
         //To store starting positions of all links in each step
-        static OpenTK.Vector3d[,] start_joint_pos;
+        OpenTK.Vector3d[,] start_joint_pos;
 
         //To store angle of each link in each step
-        static double[,] link_angle;
+        double[,] link_angle;
 
         //To store the point traced by leg of the mechanism
-        static System.Collections.Generic.List<MAPoints> trace_point;
+        System.Collections.Generic.List<MAPoints> trace_point;
         /// <summary>
         /// Second trace follows the crank pin (joint 1), while trace_point follows the foot (joint
         /// 7).
         /// </summary>
-        static System.Collections.Generic.List<MAPoints> trace_point2;
+        System.Collections.Generic.List<MAPoints> trace_point2;
 
         //To store the angles of all links at first step
-        static double[] initial_link_angle;
+        double[] initial_link_angle;
 
         //Properties
         public double[] Length { get => l; set => l = value; }

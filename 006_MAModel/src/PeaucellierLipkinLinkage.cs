@@ -20,14 +20,14 @@ namespace MAModel
 
         public double[] update_index;
 
-        static MAVector[] joint_pos; // array of position of each joint of the mechanism
-        static MAVector[] joint_vel;// array of velocity of each joint of the mechanism
-        static MAVector[] joint_accl;// array of acceleration of each joint of the mechanism
-        static Vector3d[,] start_joint_pos;//array of starting position of each link w.r.t. ground, it is used to calculate the transformation matrix of each link from its initial configuration to the current configuration
-        static double[,] link_angle;//link angle of each link of the mechanism
-        static List<MAPoints> trace_point;//Arraylist to trace the end-effector of the mechanism
-        static List<MAPoints> trace_point2;//Arraylist to trace the intermediate point of the mechanism
-        static double[] initial_link_angle;//initial angle of each link of the mechanism used to calculate link angle (using by intergration) at each give input joint angle
+        MAVector[] joint_pos; // array of position of each joint of the mechanism
+        MAVector[] joint_vel;// array of velocity of each joint of the mechanism
+        MAVector[] joint_accl;// array of acceleration of each joint of the mechanism
+        Vector3d[,] start_joint_pos;//array of starting position of each link w.r.t. ground, it is used to calculate the transformation matrix of each link from its initial configuration to the current configuration
+        double[,] link_angle;//link angle of each link of the mechanism
+        List<MAPoints> trace_point;//Arraylist to trace the end-effector of the mechanism
+        List<MAPoints> trace_point2;//Arraylist to trace the intermediate point of the mechanism
+        double[] initial_link_angle;//initial angle of each link of the mechanism used to calculate link angle (using by intergration) at each give input joint angle
 
         #endregion
 

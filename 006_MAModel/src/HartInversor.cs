@@ -60,42 +60,42 @@ namespace MAModel
         /// <summary>
         /// global joint_pos: contains positions of ends of links
         /// </summary>
-        private static MAVector[] joint_pos;
+        private MAVector[] joint_pos;
 
         /// <summary>
         /// global joint_vel: contains velocities of ends of links
         /// </summary>
-        private static MAVector[] joint_vel;
+        private MAVector[] joint_vel;
 
         /// <summary>
         /// global joint_accl: contains accelerations of ends of links
         /// </summary>
-        private static MAVector[] joint_accl;
+        private MAVector[] joint_accl;
 
         /// <summary>
         /// global start_joint_pos: contains start positions of joints of links
         /// </summary>
-        private static Vector3d[,] start_joint_pos;
+        private Vector3d[,] start_joint_pos;
 
         /// <summary>
         /// global link_angle: contains the angles of links 
         /// </summary>
-        private static double[,] link_angle;
+        private double[,] link_angle;
 
         /// <summary>
         /// global trace_point: contains traced positions of joint 2
         /// </summary>
-        private static List<MAPoints> trace_point;
+        private List<MAPoints> trace_point;
 
         /// <summary>
         /// global trace_point2: contains traced positions of coupler link
         /// </summary>
-        private static List<MAPoints> trace_point2;
+        private List<MAPoints> trace_point2;
 
         /// <summary>
         /// global initial_link_angle: contains the initial angles of links 
         /// </summary>
-        private static double[] initial_link_angle;
+        private double[] initial_link_angle;
 
         #endregion
 

@@ -315,7 +315,7 @@ namespace MAModel
 
         /// <summary>
         /// Builds the chosen mechanism with the glControl's context current and makes it the active
-        /// one; the linkages keep their state in static fields, so each choice builds a new one.
+        /// one; each choice builds a new one.
         /// </summary>
         private void BuildMechanism()
         {

@@ -62,9 +62,9 @@ namespace ValreNex
             }
         }
         /// <summary>
-        /// Leaves the vertex lists null, so Draw must not run on an instance built this way.
+        /// Starts with empty vertex lists, so Draw on an instance built this way draws nothing.
         /// </summary>
-        public MAHollowCylinder() : base() { }
+        public MAHollowCylinder() : base() { top_vertices = new List<Vector3>(); bottom_vertices = new List<Vector3>(); top_inner_vertices = new List<Vector3>(); bottom_inner_vertices = new List<Vector3>(); }
 
         public override void Draw()
         {

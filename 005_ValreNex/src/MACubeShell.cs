@@ -75,7 +75,7 @@ namespace ValreNex
             GL.Vertex3(lengthMin, (-1) * widthMin, height);
             GL.Vertex3(lengthMin, (-1) * widthMin, 0);
             //face 1' right (déjà inversé!)
-            GL.Normal3(1, -1, 0);
+            GL.Normal3(0, -1, 0);
             GL.Vertex3(lengthMin, widthMin, 0);
             GL.Vertex3(lengthMin, widthMin, height);
             GL.Vertex3(-1 * lengthMin, widthMin, height);
@@ -87,7 +87,7 @@ namespace ValreNex
             GL.Vertex3(-1 * lengthMin, (-1) * widthMin, height);
             GL.Vertex3(-1 * lengthMin, (-1) * widthMin, 0);
             //face 2 front
-            GL.Normal3(1, 1, 0);
+            GL.Normal3(0, 1, 0);
             GL.Vertex3(lengthMin, (-1) * widthMin, 0);
             GL.Vertex3(lengthMin, (-1) * widthMin, height);
             GL.Vertex3((-1) * lengthMin, (-1) * widthMin, height);
@@ -100,7 +100,7 @@ namespace ValreNex
             GL.Vertex3(lengthMax, (-1) * widthMax, height);
             GL.Vertex3(lengthMax, (-1) * widthMax, 0);
             //face 3' right
-            GL.Normal3(1, 1, 0);
+            GL.Normal3(0, 1, 0);
             GL.Vertex3(lengthMax, widthMax, 0);
             GL.Vertex3(lengthMax, widthMax, height);
             GL.Vertex3(-1 * lengthMax, widthMax, height);
@@ -112,14 +112,14 @@ namespace ValreNex
             GL.Vertex3(-1 * lengthMax, (-1) * widthMax, height);
             GL.Vertex3(-1 * lengthMax, (-1) * widthMax, 0);
             //face 4 front
-            GL.Normal3(-1, 1, 0);
+            GL.Normal3(0, -1, 0);
             GL.Vertex3(lengthMax, (-1) * widthMax, 0);
             GL.Vertex3(lengthMax, (-1) * widthMax, height);
             GL.Vertex3((-1) * lengthMax, (-1) * widthMax, height);
             GL.Vertex3((-1) * lengthMax, (-1) * widthMax, 0);
 
             //face 5 top
-            GL.Normal3(0, 0, 1);
+            GL.Normal3(0, 0, -1);
             // The ring at z = 0 is built from four quads: two strips spanning lengthMin..lengthMax
             // in X over the full width, and two spanning widthMin..widthMax in Y between the inner
             // X walls, so the corners are not covered twice.
@@ -128,19 +128,19 @@ namespace ValreNex
             GL.Vertex3(lengthMin, (-1) * widthMax, 0);
             GL.Vertex3(lengthMax, (-1) * widthMax, 0);
 
-            GL.Normal3(0, 0, 1);
+            GL.Normal3(0, 0, -1);
             GL.Vertex3(lengthMin, widthMax, 0);
             GL.Vertex3(lengthMin, widthMin, 0);
             GL.Vertex3((-1) * lengthMin, widthMin, 0);
             GL.Vertex3((-1) * lengthMin, widthMax, 0);
 
-            GL.Normal3(0, 0, 1);
+            GL.Normal3(0, 0, -1);
             GL.Vertex3((-1) * lengthMax, widthMax, 0);
             GL.Vertex3((-1) * lengthMin, widthMax, 0);
             GL.Vertex3((-1) * lengthMin, (-1) * widthMax, 0);
             GL.Vertex3((-1) * lengthMax, (-1) * widthMax, 0);
 
-            GL.Normal3(0, 0, 1);
+            GL.Normal3(0, 0, -1);
             GL.Vertex3((-1) * lengthMin, (-1) * widthMax, 0);
             GL.Vertex3((-1) * lengthMin, (-1) * widthMin, 0);
             GL.Vertex3(lengthMin, (-1) * widthMin, 0);

@@ -487,18 +487,18 @@ namespace VectorDiagramsV2
                             if (Root2 >= 0)
                             {
                                 th4 = 2 * Math.Atan(Root2);
-                                // Atan (not Atan2) returns only (-pi/2, pi/2). A coupler pointing
-                                // into the left half-plane is therefore reported 180 degrees off
-                                // and then wrapped into [0, 2*pi).
-                                th3 = Math.Atan((length3 * Math.Sin(th4) - length1 * Math.Sin(th2))
-                                            / (length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2)));
+                                // Atan2 keeps the quadrant of B - A, so a coupler pointing into
+                                // the left half-plane is reported as it is, then wrapped into
+                                // [0, 2*pi).
+                                th3 = Math.Atan2(length3 * Math.Sin(th4) - length1 * Math.Sin(th2),
+                                            length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2));
                                 if (th3 < 0) th3 = 2 * pi + th3;
                             }
                             else
                             {
                                 th4 = 2 * pi + 2 * Math.Atan(Root2);
-                                th3 = Math.Atan((length3 * Math.Sin(th4) - length1 * Math.Sin(th2))
-                                            / (length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2)));
+                                th3 = Math.Atan2(length3 * Math.Sin(th4) - length1 * Math.Sin(th2),
+                                            length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2));
                                 if (th3 < 0) th3 = 2 * pi + th3;
                             }
                         }
@@ -507,8 +507,8 @@ namespace VectorDiagramsV2
                             // With A == 0 the quadratic becomes linear. The code fixes th4 at pi/2
                             // rather than solving it.
                             th4 = pi / 2;
-                            th3 = Math.Atan((length3 * Math.Sin(th4) - length1 * Math.Sin(th2))
-                                            / (length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2)));
+                            th3 = Math.Atan2(length3 * Math.Sin(th4) - length1 * Math.Sin(th2),
+                                            length4 + length3 * Math.Cos(th4) - length1 * Math.Cos(th2));
                             if (th3 < 0) th3 = 2 * pi + th3;
                         }
                     }
@@ -839,8 +839,8 @@ namespace VectorDiagramsV2
             // alpha sign picks which side of the normal term they lean. th4b is computed but never
             // passed to an arrow.
             double th3a = 0;
-            if (alpha2 >= 0) th3a = pi - Math.Atan(s2.length / s1.length);
-            else th3a = pi - 2 * Math.Atan(s2.length / s1.length);
+            if (alpha2 >= 0) th3a = 1.5 * pi + th2 + Math.Atan(s2.length / s1.length);
+            else th3a = 1.5 * pi + th2 - Math.Atan(s2.length / s1.length);
 
             double th4b = 0;
             if (alpha4 >= 0) th4b = 1.5 * pi + th4 + Math.Atan(s7.length / sm4.length);
@@ -852,13 +852,13 @@ namespace VectorDiagramsV2
             list.Add(new Arrow(VectorO1, VectorO1A, VectorA, s3.length, th3a));
             list.Add(new Arrow(VectorA, VectorA_A, Vector_A, sm3.length, th3 + 0.5 * pi));
             list.Add(new Arrow(Vector_A, VectorB - Vector_A, VectorB, s5.length, th3));
-            list.Add(new Arrow(VectorA, VectorAB, VectorB, s6.length, th3 + Math.Atan(sm3.length / s5.length)));
+            list.Add(new Arrow(VectorA, VectorAB, VectorB, s6.length, Math.Atan2(VectorAB.Y, VectorAB.X) + 0.5 * pi));
             list.Add(new Arrow(VectorO2, VectorO2_B, Vector_B, sm1.length, th4 - 0.5 * pi));
             list.Add(new Arrow(Vector_B, vectorBB1, VectorB, s4.length, th4));
-            list.Add(new Arrow(VectorO2, VectorB, sm2.length, 1.5 * pi + th4 - Math.Atan(s4.length / sm1.length)));
+            list.Add(new Arrow(VectorO2, VectorB, sm2.length, Math.Atan2(VectorB.Y - VectorO2.Y, VectorB.X - VectorO2.X) + 0.5 * pi));
             list.Add(new Arrow(VectorB, VectorB_B1, Vector_B1, sm5.length, th5 + 0.5 * pi));
             list.Add(new Arrow(Vector_B1, VectorC - Vector_B1, VectorC, s9.length, th5));
-            list.Add(new Arrow(VectorB, VectorBC, VectorC, s10.length, th5 + Math.Atan(sm5.length / s9.length)));
+            list.Add(new Arrow(VectorB, VectorBC, VectorC, s10.length, Math.Atan2(VectorBC.Y, VectorBC.X) + 0.5 * pi));
             list.Add(new Arrow(VectorB, VectorO3C, VectorB, s12.length, pi * 0.5));
             list.Add(new Arrow(VectorC, VectorO3C, VectorC, s11.length, pi * 0.5));
             list.Add(new Arrow(VectorO3, VectorO3C, VectorC, s8.length, pi * 0.5));

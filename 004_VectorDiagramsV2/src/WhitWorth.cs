@@ -469,17 +469,17 @@ namespace VectorDiagramsV2
             else arrowP.Add(new Arrow(vectorA, vectorC, lsC_A.length, 1.5 * pi + th2 - theta1));
             arrowP.Add(new Arrow(vectorB, vector_B, lsb2b.length, 1.5 * pi + th3));
             arrowP.Add(new Arrow(vector_B, vector_C, lsC_B.length, th3));
-            arrowP.Add(new Arrow(vectorB, vector_C, lsB_C.length, 1.5 * pi + th3 + Math.Atan(lsC_B.length / lsb2b.length)));
+            arrowP.Add(new Arrow(vectorB, vector_C, lsB_C.length, Math.Atan2(vectorB_C.Y, vectorB_C.X) + 0.5 * pi));
             arrowP.Add(new Arrow(vectorD, vector_D, lsd2d.length, 0.5 * pi + th4));
             arrowP.Add(new Arrow(vector_D, vectorE, lsD_E.length, th4));
-            arrowP.Add(new Arrow(vectorD, vectorE, lsE_D.length, pi * 0.5 - th4 + Math.Atan(lsd2d.length / lsD_E.length)));
+            arrowP.Add(new Arrow(vectorD, vectorE, lsE_D.length, Math.Atan2(vectorE.Y - vectorD.Y, vectorE.X - vectorD.X) + 0.5 * pi));
             arrowP.Add(new Arrow(vectorC, vector_C1, lsC1c.length, th3));
             arrowP.Add(new Arrow(vector_C1, vector_C, lsC1c1.length, 1.5 * pi + th3));
-            arrowP.Add(new Arrow(vectorC, vector_C, lsC1_C.length, th3 + Math.Atan(lsC1c1.length / lsC1c.length)));
+            arrowP.Add(new Arrow(vectorC, vector_C, lsC1_C.length, Math.Atan2(vector_C.Y - vectorC.Y, vector_C.X - vectorC.X) + 0.5 * pi));
             arrowP.Add(new Arrow(vectorE, vectorE, lsE.length, pi * 0.5));
             arrowP.Add(new Arrow(vectorB, vectorB, lsE.length, pi * 0.5));
             arrowP.Add(new Arrow(vectorB, vectorE, lsE.length, pi * 0.5));
-            arrowP.Add(new Arrow(vectorB, vectorD, lsdb.length, 1.5 * pi + th3 + Math.Atan(lsC_B.length / lsb2b.length)));
+            arrowP.Add(new Arrow(vectorB, vectorD, lsdb.length, Math.Atan2(vectorB_C.Y, vectorB_C.X) + 0.5 * pi));
             this.Arrow = new Graph(arrowP, this.zgAccel, false);
             arrow2 = arrowP;
         }
@@ -675,6 +675,7 @@ namespace VectorDiagramsV2
             int labelCounter = 0;
             for (i = 0; i < tri.Count; i++)
             {
+                if (i == 0 && force1 == 0) { labelCounter += 3; continue; }
                 SFAtxtPosition[0] = new TextObj(txt[labelCounter], 0.5 * (tri[i].Point1.X + tri[i].Point2.X), 0.5 * (tri[i].Point1.Y + tri[i].Point2.Y));
                 SFAtxtPosition[1] = new TextObj(txt[labelCounter + 1], 0.5 * (tri[i].Point2.X + tri[i].Point3.X), 0.5 * (tri[i].Point2.Y + tri[i].Point3.Y));
                 SFAtxtPosition[2] = new TextObj(txt[labelCounter + 2], 0.5 * (tri[i].Point3.X + tri[i].Point1.X), 0.5 * (tri[i].Point3.Y + tri[i].Point1.Y));
@@ -715,7 +716,7 @@ namespace VectorDiagramsV2
             }
             torque1 = 0;
             // Each reaction magnitude is the length of the named side of its force triangle.
-            ForcebyLink3 = (Triangle1.Point1 - Triangle1.Point3).magnitude();
+            ForcebyLink3 = force1 == 0 ? 0 : (Triangle1.Point1 - Triangle1.Point3).magnitude();
             ForcebyLink4 = (SubTriangle1.Point2 - SubTriangle1.Point3).magnitude();
             ForcebySlider = (SubTriangle2.Point2 - SubTriangle2.Point3).magnitude();
             // The link force at C acts normal to the slot, along th3 ± 90°, so its arm about A is

@@ -119,6 +119,42 @@ namespace Tests
             }
         }
 
+        // Open branch with the rocker below the ground line: at 240° the coupler points up and
+        // right, at 40° up and left. Both close, so C lies |BC| from B along Th3.
+        [Theory]
+        [InlineData(70, 95, 45, 85, 240)]
+        [InlineData(40, 60, 50, 65, 40)]
+        public void FourBarOpenBranchCloses(double l1, double l2, double l3, double l4, double th2)
+        {
+            using (var form = Open("FourBar"))
+            {
+                var m = (FourBar)form.mechanism;
+                m.Length1 = l1; m.Length2 = l2; m.Length3 = l3; m.Length4 = l4;
+                m.Th2 = th2 * Math.PI / 180; m.IsOrientation = 1;
+                form.Position.PerformClick();
+                Assert.True(m.IsMechanism);
+                Assert.Equal(l4 + l3 * Math.Cos(m.Th4), l1 * Math.Cos(m.Th2) + l2 * Math.Cos(m.Th3), 6);
+                Assert.Equal(l3 * Math.Sin(m.Th4), l1 * Math.Sin(m.Th2) + l2 * Math.Sin(m.Th3), 6);
+            }
+        }
+
+        // QuickReturn without F1: there is no crank triangle, and the torque, which F1 does not
+        // enter, is the same as with F1.
+        [Fact]
+        public void QuickReturnStaticForceWithoutF1()
+        {
+            using (var form = Open("QuickReturn"))
+            {
+                var m = (QuickReturn)form.mechanism;
+                m.force1 = 0;
+                form.StaticForce.PerformClick();
+                double torque = m.torque;
+                m.force1 = 50;
+                form.StaticForce.PerformClick();
+                Assert.Equal(m.torque, torque, 6);
+            }
+        }
+
         // 10/10/10/100 cannot close: the last diagram stays, and Grashof reports these lengths
         // (10 + 100 > 10 + 10), not the ones before.
         [Fact]

@@ -562,9 +562,9 @@ namespace VectorDiagramsV2
             //The list of Arrow Objects for displaying arrows
             arrow2 = new List<Arrow>();
             //Tangential component of Acceleration vector
-            arrow2.Add(new Arrow(VectorA1, VectorA, lineA1A.length,0.5*pi));
+            arrow2.Add(new Arrow(VectorA1, VectorA, lineA1A.length,th3));
             //Resultant of Acceleration vector
-            arrow2.Add(new Arrow(VectorO1, VectorA, lineO1A.length, beta1+0.5*pi));
+            arrow2.Add(new Arrow(VectorO1, VectorA, lineO1A.length, pi-beta1));
             //Centripetal component of Acceleration Vector
             arrow2.Add(new Arrow(VectorO1, VectorA1, lineO1A1.length, th3+0.5*pi));
             //Empty arrow
@@ -580,9 +580,9 @@ namespace VectorDiagramsV2
             //Empty arrow
             arrow2.Add(new Arrow(VectorO1, VectorO1, 0, 0));
             //Tangential component of Acceleration of B
-            arrow2.Add(new Arrow(VectorB1, VectorB, lineB1B.length,0.5*pi));
+            arrow2.Add(new Arrow(VectorB1, VectorB, lineB1B.length,th4));
             //Resultant of Acceleration of B
-            arrow2.Add(new Arrow(VectorO1, VectorB, lineO1B.length,beta2+0.5*pi));
+            arrow2.Add(new Arrow(VectorO1, VectorB, lineO1B.length,pi-beta2));
             //Centripetal component of Acceleration of B
             arrow2.Add(new Arrow(VectorO1, VectorB1, lineO1B1.length, th4 + 0.5*pi));
             //Empty arrow

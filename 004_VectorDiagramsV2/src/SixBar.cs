@@ -305,10 +305,9 @@ namespace VectorDiagramsV2
                             if (Root2 >= 0)
                             {
                                 _th4 = 2 * Math.Atan(Root2);
-                                // Math.Atan returns only (-pi/2, pi/2), and the shift below maps a
-                                // negative result into (3*pi/2, 2*pi). The coupler angle therefore
-                                // never lands in (pi/2, 3*pi/2).
-                                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                // Math.Atan2 keeps the quadrant of B - A, and the shift below
+                                // maps a negative result into (pi, 2*pi).
+                                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                 if (_th3 < 0)
                                 {
                                     _th3 = 2 * pi + _th3;
@@ -317,7 +316,7 @@ namespace VectorDiagramsV2
                             else
                             {
                                 _th4 = 2 * pi + 2 * Math.Atan(Root2);
-                                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                 if (_th3 < 0)
                                 {
                                     _th3 = 2 * pi + _th3;
@@ -329,7 +328,7 @@ namespace VectorDiagramsV2
                             // With A equal to zero the quadratic becomes linear. The rocker angle
                             // is then set directly to pi/2 rather than taken from Root2.
                             _th4 = pi / 2;
-                            _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                            _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                             if (_th3 < 0)
                             {
                                 _th3 = 2 * pi + _th3;
@@ -390,7 +389,7 @@ namespace VectorDiagramsV2
                                 if (Root2 >= 0)
                                 {
                                     _th4 = 2 * Math.Atan(Root2);
-                                    _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                    _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                     if (_th3 < 0)
                                     {
                                         _th3 = 2 * pi + _th3;
@@ -399,7 +398,7 @@ namespace VectorDiagramsV2
                                 else
                                 {
                                     _th4 = 2 * pi + 2 * Math.Atan(Root2);
-                                    _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                    _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                     if (_th3 < 0)
                                     {
                                         _th3 = 2 * pi + _th3;
@@ -409,7 +408,7 @@ namespace VectorDiagramsV2
                             else
                             {
                                 _th4 = pi / 2;
-                                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                 
                                 if (_th3 < 0)
                                 {

@@ -229,11 +229,11 @@ namespace CycloidalPractice
 
                 // Angular speed of the cam in rad/s: omega = 2·pi·rpm/60. Example: 60 rpm gives
                 // about 6.283 rad/s.
-                double num = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The constant rise velocity is lift·omega divided by the rise angle in radians.
                 // The factor 180/pi converts the degree angle. Example: lift 40, 60 rpm, rise 120°
                 // (2.094 rad) gives 40·6.283/2.094 ≈ 120.
-                double num2 = ((this._finalValue * num) * 180.0) / (this._finalAngle * 3.1415926535897931);
+                double num2 = ((this._finalValue * num) * 180.0) / (this._finalAngle * Math.PI);
                 // This assignment replaces the whole summary text. Every ascent branch starts the
                 // text afresh, and the descent chain later appends to it.
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Constant. Velocity = ";
@@ -842,12 +842,12 @@ namespace CycloidalPractice
                     this.zedGraphControl3.Refresh();
                 }
                 // omega in rad/s, for example about 6.283 at 60 rpm.
-                double num = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak SHM rise velocity is (pi/2)·lift·omega / rise angle in radians. The pi
                 // in the numerator and the pi in the denominator cancel, leaving
                 // 0.5·lift·omega·180/rise. Example: lift 40, 60 rpm, rise 120° gives
                 // 0.5·40·6.283·1.5 ≈ 188.5.
-                double num2 = (((0.5 * this._finalValue) * num) * 180.0) * 3.1415926535897931 / (this._finalAngle * 3.1415926535897931);
+                double num2 = (((0.5 * this._finalValue) * num) * 180.0) * Math.PI / (this._finalAngle * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is maximum when the follower is at the midway of ascent. Maximum Velocity = ";
                 RichTextBox box2 = this.richTextBox2;
                 box2.Text = box2.Text + Convert.ToString(num2);
@@ -1475,15 +1475,15 @@ namespace CycloidalPractice
 
 
                 // omega in rad/s.
-                double num4 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num4 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak velocity under constant acceleration is 2·lift·omega / rise angle in
                 // radians. This peak is reached at mid-rise. Example: lift 40, 60 rpm, rise 120°
                 // (2.094 rad) gives 2·40·6.283/2.094 ≈ 240.
-                double num5 = (((2.0 * this._finalValue) * num4) * 180.0) / (this._finalAngle * 3.1415926535897931);
+                double num5 = (((2.0 * this._finalValue) * num4) * 180.0) / (this._finalAngle * Math.PI);
                 // The acceleration magnitude under constant acceleration is 4·lift·omega² / (rise
                 // angle in radians)². It is held through the first half of the rise and reversed
                 // through the second half. Example: 4·40·39.48/4.386 ≈ 1440.
-                double num6 = (((((4.0 * this._finalValue) * num4) * num4) * 180.0) * 180.0) / ((this._finalAngle * this._finalAngle) * 3.1415926535897931 * 3.1415926535897931);
+                double num6 = (((((4.0 * this._finalValue) * num4) * num4) * 180.0) * 180.0) / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Linear. Maximum Velocity = ";
                 RichTextBox box3 = this.richTextBox2;
                 box3.Text = box3.Text + Convert.ToString(num5);
@@ -2126,13 +2126,13 @@ namespace CycloidalPractice
                     this.zedGraphControl3.Refresh();
                 }
 
-                double num7 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num7 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak cycloidal velocity is 2·lift·omega / rise angle in radians, reached at
                 // mid-rise. Example: lift 40, 60 rpm, rise 120° gives ≈ 240.
-                double num8 = (((2.0 * this._finalValue) * num7) * 180.0) / (this._finalAngle * 3.1415926535897931);
+                double num8 = (((2.0 * this._finalValue) * num7) * 180.0) / (this._finalAngle * Math.PI);
                 // The peak cycloidal acceleration is 2·pi·lift·omega² / (rise angle in radians)².
                 // Example: 2·pi·40·39.48/4.386 ≈ 2262.
-                double num9 = ((((2.0 * this._finalValue) * num7) * num7) * 180.0) * 180.0 * 3.1415926535897931 / ((this._finalAngle * this._finalAngle) * 3.1415926535897931 * 3.1415926535897931);
+                double num9 = ((((2.0 * this._finalValue) * num7) * num7) * 180.0) * 180.0 * Math.PI / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nMaximum Velocity = ";
                 RichTextBox box4 = this.richTextBox2;
                 box4.Text = box4.Text + Convert.ToString(num8);
@@ -2680,11 +2680,11 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num10 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num10 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The constant fall velocity is lift·omega / fall angle in radians. It uses
                 // _descentAngle in place of the rise angle. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ 120.
-                double num11 = ((this._finalValue * num10) * 180.0) / (this._descentAngle * 3.1415926535897931);
+                double num11 = ((this._finalValue * num10) * 180.0) / (this._descentAngle * Math.PI);
                 RichTextBox box5 = this.richTextBox2;
                 // Appended, not assigned, so the ascent summary written earlier stays above this
                 // one.
@@ -2931,11 +2931,11 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num12 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num12 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The SHM fall velocity reaches its most negative value at mid-fall:
                 // −(pi/2)·lift·omega / fall angle in radians. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ −188.5.
-                double num13 = ((((-0.5 * this._finalValue) * num12) * 180.0) * 3.1415926535897931) / (this._descentAngle * 3.1415926535897931);
+                double num13 = ((((-0.5 * this._finalValue) * num12) * 180.0) * Math.PI) / (this._descentAngle * Math.PI);
                 RichTextBox box6 = this.richTextBox2;
                 box6.Text = box6.Text + "\n\nFor Descent :\nVelocity is minimum when the follower is at the midway of descent. Minimum Velocity = ";
                 box6 = this.richTextBox2;
@@ -3180,13 +3180,13 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num15 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num15 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The most negative constant-acceleration fall velocity is −2·lift·omega / fall
                 // angle in radians. Example: lift 40, 60 rpm, fall 120° gives ≈ −240.
-                double num16 = (((-2.0 * this._finalValue) * num15) * 180.0) / (this._descentAngle * 3.1415926535897931);
+                double num16 = (((-2.0 * this._finalValue) * num15) * 180.0) / (this._descentAngle * Math.PI);
                 // The fall acceleration magnitude is 4·lift·omega² / (fall angle in radians)². It
                 // is reported as negative. Example: ≈ −1440.
-                double num17 = (((((-4.0 * this._finalValue) * num15) * num15) * 180.0) * 180.0) / ((this._descentAngle * this._descentAngle) * 3.1415926535897931 * 3.1415926535897931);
+                double num17 = (((((-4.0 * this._finalValue) * num15) * num15) * 180.0) * 180.0) / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
                 RichTextBox box7 = this.richTextBox2;
                 box7.Text = box7.Text + "\n\nFor Descent :\nVelocity is Linear. Minimum Velocity = ";
                 box7 = this.richTextBox2;
@@ -3425,13 +3425,13 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num18 = ((2.0 * 3.1415926535897931) * this._rpm) / 60.0;
+                double num18 = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The most negative cycloidal fall velocity is −2·lift·omega / fall angle in
                 // radians. Example: ≈ −240 for lift 40, 60 rpm, fall 120°.
-                double num19 = (((-2.0 * this._finalValue) * num18) * 180.0) / (this._descentAngle * 3.1415926535897931);
+                double num19 = (((-2.0 * this._finalValue) * num18) * 180.0) / (this._descentAngle * Math.PI);
                 // The peak cycloidal fall acceleration is 2·pi·lift·omega² / (fall angle in
                 // radians)². Example: ≈ 2262.
-                double num20 = (((((2.0 * this._finalValue) * num18) * num18) * 180.0) * 180.0) * 3.1415926535897931 / ((this._descentAngle * this._descentAngle) * 3.1415926535897931 * 3.1415926535897931);
+                double num20 = (((((2.0 * this._finalValue) * num18) * num18) * 180.0) * 180.0) * Math.PI / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
                 RichTextBox box8 = this.richTextBox2;
                 box8.Text = box8.Text + "\n\nFor Descent :\nMinimum Velocity = ";
                 box8 = this.richTextBox2;

@@ -237,10 +237,8 @@ namespace CycloidalPractice
                 // This assignment replaces the whole summary text. Every ascent branch starts the
                 // text afresh, and the descent chain later appends to it.
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Constant. Velocity = ";
-                RichTextBox box = this.richTextBox2;
-                box.Text = box.Text + Convert.ToString(num2);
-                box = this.richTextBox2;
-                box.Text = box.Text + "\nAcceleration is zero during the rise of follower, and is infinite at the beginning and end of motion.";
+                this.richTextBox2.Text += Convert.ToString(num2);
+                this.richTextBox2.Text += "\nAcceleration is zero during the rise of follower, and is infinite at the beginning and end of motion.";
                 // radioButton9 selects the knife-edge follower and radioButton10 the roller
                 // follower. The zero-offset case is tested first, so the offset branch below only
                 // ever sees a non-zero offset.
@@ -849,16 +847,13 @@ namespace CycloidalPractice
                 // 0.5·40·6.283·1.5 ≈ 188.5.
                 double num2 = (((0.5 * this._finalValue) * num) * 180.0) * Math.PI / (this._finalAngle * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is maximum when the follower is at the midway of ascent. Maximum Velocity = ";
-                RichTextBox box2 = this.richTextBox2;
-                box2.Text = box2.Text + Convert.ToString(num2);
+                this.richTextBox2.Text += Convert.ToString(num2);
                 // The peak SHM acceleration is 0.5·lift·(pi·omega/rise in radians)², which is
                 // written here as 0.5·lift·(omega·180/rise)². Example: (6.283·1.5)² ≈ 88.8, times
                 // 20 ≈ 1776.
                 double num3 = (0.5 * this._finalValue) * Math.Pow((num * 180.0) / this._finalAngle, 2.0);
-                box2 = this.richTextBox2;
-                box2.Text = box2.Text + "\nMaximum Acceleration = ";
-                box2 = this.richTextBox2;
-                box2.Text = box2.Text + Convert.ToString(num3);
+                this.richTextBox2.Text += "\nMaximum Acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num3);
                 if(this.radioButton9.Checked && Convert.ToDouble(this.txtOffset.Text) == 0)
                 {
                     profile3.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -1485,12 +1480,9 @@ namespace CycloidalPractice
                 // through the second half. Example: 4·40·39.48/4.386 ≈ 1440.
                 double num6 = (((((4.0 * this._finalValue) * num4) * num4) * 180.0) * 180.0) / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Linear. Maximum Velocity = ";
-                RichTextBox box3 = this.richTextBox2;
-                box3.Text = box3.Text + Convert.ToString(num5);
-                box3 = this.richTextBox2;
-                box3.Text = box3.Text + "\nAcceleration during first half. Decceleration during second half. Maximum acceleration = ";
-                box3 = this.richTextBox2;
-                box3.Text = box3.Text + Convert.ToString(num6);
+                this.richTextBox2.Text += Convert.ToString(num5);
+                this.richTextBox2.Text += "\nAcceleration during first half. Decceleration during second half. Maximum acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num6);
                 if ( this.radioButton9.Checked && (Convert.ToDouble(this.txtOffset.Text) == 0))
                 {
                     profile5.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -2134,12 +2126,9 @@ namespace CycloidalPractice
                 // Example: 2·pi·40·39.48/4.386 ≈ 2262.
                 double num9 = ((((2.0 * this._finalValue) * num7) * num7) * 180.0) * 180.0 * Math.PI / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nMaximum Velocity = ";
-                RichTextBox box4 = this.richTextBox2;
-                box4.Text = box4.Text + Convert.ToString(num8);
-                box4 = this.richTextBox2;
-                box4.Text = box4.Text + "\nMaximum acceleration = ";
-                box4 = this.richTextBox2;
-                box4.Text = box4.Text + Convert.ToString(num9);
+                this.richTextBox2.Text += Convert.ToString(num8);
+                this.richTextBox2.Text += "\nMaximum acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num9);
                 if(this.radioButton9.Checked && Convert.ToDouble(this.txtOffset.Text) == 0)
                 {
                     profile7.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -2685,14 +2674,11 @@ namespace CycloidalPractice
                 // _descentAngle in place of the rise angle. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ 120.
                 double num11 = ((this._finalValue * num10) * 180.0) / (this._descentAngle * Math.PI);
-                RichTextBox box5 = this.richTextBox2;
                 // Appended, not assigned, so the ascent summary written earlier stays above this
                 // one.
-                box5.Text = box5.Text + "\n\nFor Descent :\nVelocity is Constant. Velocity = ";
-                box5 = this.richTextBox2;
-                box5.Text = box5.Text + Convert.ToString(num11);
-                box5 = this.richTextBox2;
-                box5.Text = box5.Text + "\nAcceleration is zero during the fall of follower, and is infinite at the beginning and end of motion.";
+                this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is Constant. Velocity = ";
+                this.richTextBox2.Text += Convert.ToString(num11);
+                this.richTextBox2.Text += "\nAcceleration is zero during the fall of follower, and is infinite at the beginning and end of motion.";
                 // This test uses the _offset field, while the ascent chain parses txtOffset again.
                 // Both hold the same value, because _offset was just read from that text box.
                 if (this.radioButton9.Checked && (this._offset == 0.0))
@@ -2936,17 +2922,13 @@ namespace CycloidalPractice
                 // −(pi/2)·lift·omega / fall angle in radians. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ −188.5.
                 double num13 = ((((-0.5 * this._finalValue) * num12) * 180.0) * Math.PI) / (this._descentAngle * Math.PI);
-                RichTextBox box6 = this.richTextBox2;
-                box6.Text = box6.Text + "\n\nFor Descent :\nVelocity is minimum when the follower is at the midway of descent. Minimum Velocity = ";
-                box6 = this.richTextBox2;
-                box6.Text = box6.Text + Convert.ToString(num13);
+                this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is minimum when the follower is at the midway of descent. Minimum Velocity = ";
+                this.richTextBox2.Text += Convert.ToString(num13);
                 // The peak SHM fall acceleration is 0.5·lift·(omega·180/fall)². This is the same
                 // form as the rise, with the fall angle in its place.
                 double num14 = (0.5 * this._finalValue) * Math.Pow((num12 * 180.0) / this._descentAngle, 2.0);
-                box6 = this.richTextBox2;
-                box6.Text = box6.Text + "\nMaximum Acceleration = ";
-                box6 = this.richTextBox2;
-                box6.Text = box6.Text + Convert.ToString(num14);
+                this.richTextBox2.Text += "\nMaximum Acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num14);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile11.PopulateCamProfileKnifeEdgeZeroOffset2();
@@ -3187,14 +3169,10 @@ namespace CycloidalPractice
                 // The fall acceleration magnitude is 4·lift·omega² / (fall angle in radians)². It
                 // is reported as negative. Example: ≈ −1440.
                 double num17 = (((((-4.0 * this._finalValue) * num15) * num15) * 180.0) * 180.0) / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
-                RichTextBox box7 = this.richTextBox2;
-                box7.Text = box7.Text + "\n\nFor Descent :\nVelocity is Linear. Minimum Velocity = ";
-                box7 = this.richTextBox2;
-                box7.Text = box7.Text + Convert.ToString(num16);
-                box7 = this.richTextBox2;
-                box7.Text = box7.Text + "\nDecceleration during first half. Acceleration during second half. Minimum acceleration = ";
-                box7 = this.richTextBox2;
-                box7.Text = box7.Text + Convert.ToString(num17);
+                this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is Linear. Minimum Velocity = ";
+                this.richTextBox2.Text += Convert.ToString(num16);
+                this.richTextBox2.Text += "\nDecceleration during first half. Acceleration during second half. Minimum acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num17);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile13.PopulateCamProfileKnifeEdgeZeroOffset2();
@@ -3432,14 +3410,10 @@ namespace CycloidalPractice
                 // The peak cycloidal fall acceleration is 2·pi·lift·omega² / (fall angle in
                 // radians)². Example: ≈ 2262.
                 double num20 = (((((2.0 * this._finalValue) * num18) * num18) * 180.0) * 180.0) * Math.PI / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
-                RichTextBox box8 = this.richTextBox2;
-                box8.Text = box8.Text + "\n\nFor Descent :\nMinimum Velocity = ";
-                box8 = this.richTextBox2;
-                box8.Text = box8.Text + Convert.ToString(num19);
-                box8 = this.richTextBox2;
-                box8.Text = box8.Text + "\nMaximum acceleration = ";
-                box8 = this.richTextBox2;
-                box8.Text = box8.Text + Convert.ToString(num20);
+                this.richTextBox2.Text += "\n\nFor Descent :\nMinimum Velocity = ";
+                this.richTextBox2.Text += Convert.ToString(num19);
+                this.richTextBox2.Text += "\nMaximum acceleration = ";
+                this.richTextBox2.Text += Convert.ToString(num20);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile15.PopulateCamProfileKnifeEdgeZeroOffset2();

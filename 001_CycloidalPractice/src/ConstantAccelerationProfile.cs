@@ -288,7 +288,7 @@ namespace CycloidalPractice
             double stepHeight = heightOfRise / noOfDivisions;
             // presV is the polar angle of the base-circle point at x = offset. For an offset of 20
             // and a base radius of 40, Acos(0.5) gives 60 degrees.
-            double presV = Math.Acos((double)offset / baseRadius) * 180 / Math.PI;
+            double presV = Math.Acos(offset / baseRadius) * 180 / Math.PI;
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
             // The rise is swept starting from presV, so the displacement uses angle - presV.
@@ -397,7 +397,7 @@ namespace CycloidalPractice
             double stepHeight = heightOfRise / noOfDivisions;
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
-            double presV = Math.Acos((double)offset / baseRadius) * 180 / Math.PI;
+            double presV = Math.Acos(offset / baseRadius) * 180 / Math.PI;
             for (double angle = presV + finalAngle + dwellAngle; angle <= presV + finalAngle + dwellAngle + descentAngle + step / 2; angle += step)
             {
                 double time, output;    // Time = Angle / Angular velocity.
@@ -587,7 +587,7 @@ namespace CycloidalPractice
             double stepHeight = heightOfRise / noOfDivisions;
             // With a roller, the follower axis meets the circle of radius baseRadius +
             // rollerRadius, so presV is taken from that radius.
-            double presV = Math.Acos((double)offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
+            double presV = Math.Acos(offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
             for (double angle = presV; angle <= presV + finalAngle + step / 2; angle += step)
@@ -704,7 +704,7 @@ namespace CycloidalPractice
             double stepHeight = heightOfRise / noOfDivisions;
             double angVelocity = 2 * Math.PI * rpm / 60;        // Angular velocity.
             double heightOfSegments = 4 * heightOfRise * angVelocity * angVelocity / (totalDegrees * totalDegrees); // Calculation of follower rise/fall in one of the segments.
-            double presV = Math.Acos((double)offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
+            double presV = Math.Acos(offset / (baseRadius+rollerRadius)) * 180 / Math.PI;
             // count is incremented each step but not read.
             int count = 0;
             for (double angle = finalAngle + dwellAngle + presV; angle <= finalAngle + dwellAngle + presV+ descentAngle + step / 2; angle += step)

@@ -57,7 +57,7 @@ namespace CycloidalPractice
                             // Every item in Trajectory must be an MAPoint2D, or this cast throws
                             // InvalidCastException.
                             MAPoint2D current = (MAPoint2D)enumerator.Current;
-                            list.Add((double)current.X, (double)current.Y);
+                            list.Add(current.X, current.Y);
                         }
                     }
                     finally
@@ -75,7 +75,7 @@ namespace CycloidalPractice
                         while (enumerator.MoveNext())
                         {
                             MAPoint2D pd = (MAPoint2D)enumerator.Current;
-                            list2.Add((double)pd.X, (double)pd.Y);
+                            list2.Add(pd.X, pd.Y);
                         }
                     }
                     finally
@@ -125,7 +125,7 @@ namespace CycloidalPractice
                         while (enumerator2.MoveNext())
                         {
                             MAPoint2D pe = (MAPoint2D)enumerator2.Current;
-                            list3.Add((double)pe.X, (double)pe.Y);
+                            list3.Add(pe.X, pe.Y);
                         }
                     }
                     finally
@@ -143,7 +143,7 @@ namespace CycloidalPractice
                         while (enumerator2.MoveNext())
                         {
                             MAPoint2D pf = (MAPoint2D)enumerator2.Current;
-                            list4.Add((double)pf.X, (double)pf.Y);
+                            list4.Add(pf.X, pf.Y);
                         }
                     }
                     finally
@@ -183,7 +183,7 @@ namespace CycloidalPractice
                         while (enumerator3.MoveNext())
                         {
                             MAPoint2D pg = (MAPoint2D)enumerator3.Current;
-                            list5.Add((double)pg.X, (double)pg.Y);
+                            list5.Add(pg.X, pg.Y);
                         }
                     }
                     finally
@@ -200,7 +200,7 @@ namespace CycloidalPractice
                         while (enumerator3.MoveNext())
                         {
                             MAPoint2D ph = (MAPoint2D)enumerator3.Current;
-                            list6.Add((double)ph.X, (double)ph.Y);
+                            list6.Add(ph.X, ph.Y);
                         }
                     }
                     finally
@@ -296,7 +296,7 @@ namespace CycloidalPractice
                         while (enumerator6.MoveNext())
                         {
                             MAPoint2D pk = (MAPoint2D)enumerator6.Current;
-                            list9.Add((double)pk.X, (double)pk.Y);
+                            list9.Add(pk.X, pk.Y);
                         }
                     }
                     finally
@@ -376,7 +376,7 @@ namespace CycloidalPractice
                         while (enumerator9.MoveNext())
                         {
                             MAPoint2D pn = (MAPoint2D)enumerator9.Current;
-                            list13.Add((double)pn.X, (double)pn.Y);
+                            list13.Add(pn.X, pn.Y);
                         }
                     }
                     finally
@@ -400,7 +400,7 @@ namespace CycloidalPractice
                         while (enumerator10.MoveNext())
                         {
                             MAPoint2D po = (MAPoint2D)enumerator10.Current;
-                            list14.Add((double)po.X, (double)po.Y);
+                            list14.Add(po.X, po.Y);
                         }
                     }
                     finally
@@ -499,7 +499,7 @@ namespace CycloidalPractice
                         while (enumerator11.MoveNext())
                         {
                             MAPoint2D pp = (MAPoint2D)enumerator11.Current;
-                            list15.Add((double)pp.X, (double)pp.Y);
+                            list15.Add(pp.X, pp.Y);
                         }
                     }
                     finally
@@ -523,7 +523,7 @@ namespace CycloidalPractice
                         while (enumerator11.MoveNext())
                         {
                             MAPoint2D pq = (MAPoint2D)enumerator11.Current;
-                            list15.Add((double)pq.X, (double)pq.Y);
+                            list15.Add(pq.X, pq.Y);
                         }
                     }
                     finally
@@ -545,7 +545,7 @@ namespace CycloidalPractice
                         while (enumerator11.MoveNext())
                         {
                             MAPoint2D pr = (MAPoint2D)enumerator11.Current;
-                            list15.Add((double)pr.X, (double)pr.Y);
+                            list15.Add(pr.X, pr.Y);
                         }
                     }
                     finally
@@ -563,7 +563,7 @@ namespace CycloidalPractice
                         while (enumerator11.MoveNext())
                         {
                             MAPoint2D ps = (MAPoint2D)enumerator11.Current;
-                            list15.Add((double)ps.X, (double)ps.Y);
+                            list15.Add(ps.X, ps.Y);
                         }
                     }
                     finally
@@ -582,7 +582,7 @@ namespace CycloidalPractice
                         while (enumerator11.MoveNext())
                         {
                             MAPoint2D pt = (MAPoint2D)enumerator11.Current;
-                            list16.Add((double)pt.X, (double)pt.Y);
+                            list16.Add(pt.X, pt.Y);
                         }
                     }
                     finally
@@ -607,7 +607,7 @@ namespace CycloidalPractice
                             // A fresh list is made for each segment. Reusing one list would join
                             // all the segments into a single polyline.
                             list17 = new PointPairList();
-                            list17.Add((double)pu.X, (double)pu.Y);
+                            list17.Add(pu.X, pu.Y);
                             list17.Add(profile.Trajectory.ElementAt(index).X, profile.Trajectory.ElementAt(index).Y);
                             LineItem item19 = pane5.AddCurve("", list17, Color.Black, SymbolType.None);
                             index++;
@@ -629,7 +629,7 @@ namespace CycloidalPractice
                         while (enumerator12.MoveNext())
                         {
                             MAPoint2D pv = (MAPoint2D)enumerator12.Current;
-                            list18.Add((double)pv.X, (double)pv.Y);
+                            list18.Add(pv.X, pv.Y);
                         }
                     }
                     finally
@@ -673,7 +673,7 @@ namespace CycloidalPractice
                         while (enumerator13.MoveNext())
                         {
                             MAPoint2D pw = (MAPoint2D)enumerator13.Current;
-                            list20.Add((double)pw.X, (double)pw.Y);
+                            list20.Add(pw.X, pw.Y);
                         }
                     }
                     finally
@@ -691,7 +691,7 @@ namespace CycloidalPractice
                         while (enumerator13.MoveNext())
                         {
                             MAPoint2D px = (MAPoint2D)enumerator13.Current;
-                            list21.Add((double)px.X, (double)px.Y);
+                            list21.Add(px.X, px.Y);
                         }
                     }
                     finally
@@ -734,7 +734,7 @@ namespace CycloidalPractice
                         while (enumerator14.MoveNext())
                         {
                             MAPoint2D py = (MAPoint2D)enumerator14.Current;
-                            list22.Add((double)py.X, (double)py.Y);
+                            list22.Add(py.X, py.Y);
                         }
                     }
                     finally
@@ -752,7 +752,7 @@ namespace CycloidalPractice
                         while (enumerator14.MoveNext())
                         {
                             MAPoint2D pz = (MAPoint2D)enumerator14.Current;
-                            list23.Add((double)pz.X, (double)pz.Y);
+                            list23.Add(pz.X, pz.Y);
                         }
                     }
                     finally
@@ -794,7 +794,7 @@ namespace CycloidalPractice
                         while (enumerator15.MoveNext())
                         {
                             MAPoint2D qa = (MAPoint2D)enumerator15.Current;
-                            list24.Add((double)qa.X, (double)qa.Y);
+                            list24.Add(qa.X, qa.Y);
                         }
                     }
                     finally
@@ -812,7 +812,7 @@ namespace CycloidalPractice
                         while (enumerator15.MoveNext())
                         {
                             MAPoint2D qb = (MAPoint2D)enumerator15.Current;
-                            list25.Add((double)qb.X, (double)qb.Y);
+                            list25.Add(qb.X, qb.Y);
                         }
                     }
                     finally
@@ -892,7 +892,7 @@ namespace CycloidalPractice
                         while (enumerator16.MoveNext())
                         {
                             MAPoint2D qd = (MAPoint2D)enumerator16.Current;
-                            list27.Add((double)qd.X, (double)qd.Y);
+                            list27.Add(qd.X, qd.Y);
                         }
                     }
                     finally
@@ -912,7 +912,7 @@ namespace CycloidalPractice
                         while (enumerator16.MoveNext())
                         {
                             MAPoint2D qe = (MAPoint2D)enumerator16.Current;
-                            list28.Add((double)qe.X, (double)qe.Y);
+                            list28.Add(qe.X, qe.Y);
                         }
                     }
                     finally
@@ -968,7 +968,7 @@ namespace CycloidalPractice
                         while (enumerator17.MoveNext())
                         {
                             MAPoint2D qh = (MAPoint2D)enumerator17.Current;
-                            dwellList.Add((double)qh.X, (double)qh.Y);
+                            dwellList.Add(qh.X, qh.Y);
                         }
                     }
                     finally
@@ -989,7 +989,7 @@ namespace CycloidalPractice
                         while (enumerator18.MoveNext())
                         {
                             MAPoint2D qi = (MAPoint2D)enumerator18.Current;
-                            list30.Add((double)qi.X, (double)qi.Y);
+                            list30.Add(qi.X, qi.Y);
                         }
                     }
                     finally
@@ -1010,7 +1010,7 @@ namespace CycloidalPractice
                         while (enumerator19.MoveNext())
                         {
                             MAPoint2D qj = (MAPoint2D)enumerator19.Current;
-                            list31.Add((double)qj.X, (double)qj.Y);
+                            list31.Add(qj.X, qj.Y);
                         }
                     }
                     finally
@@ -1046,7 +1046,7 @@ namespace CycloidalPractice
                         while (enumerator20.MoveNext())
                         {
                             MAPoint2D qk = (MAPoint2D)enumerator20.Current;
-                            list33.Add((double)qk.X, (double)qk.Y);
+                            list33.Add(qk.X, qk.Y);
                         }
                     }
                     finally
@@ -1064,7 +1064,7 @@ namespace CycloidalPractice
                         while (enumerator20.MoveNext())
                         {
                             MAPoint2D ql = (MAPoint2D)enumerator20.Current;
-                            list34.Add((double)ql.X, (double)ql.Y);
+                            list34.Add(ql.X, ql.Y);
                         }
                     }
                     finally
@@ -1084,7 +1084,7 @@ namespace CycloidalPractice
                         while (enumerator21.MoveNext())
                         {
                             MAPoint2D qm = (MAPoint2D)enumerator21.Current;
-                            list35.Add((double)qm.X, (double)qm.Y);
+                            list35.Add(qm.X, qm.Y);
                         }
                     }
                     finally
@@ -1140,7 +1140,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qn = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qn.X, (double)qn.Y);
+                            list36.Add(qn.X, qn.Y);
                         }
                     }
                     finally
@@ -1163,7 +1163,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qo = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qo.X, (double)qo.Y);
+                            list36.Add(qo.X, qo.Y);
                         }
                     }
                     finally
@@ -1184,7 +1184,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qp = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qp.X, (double)qp.Y);
+                            list36.Add(qp.X, qp.Y);
                         }
                     }
                     finally
@@ -1201,7 +1201,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qq = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qq.X, (double)qq.Y);
+                            list36.Add(qq.X, qq.Y);
                         }
                     }
                     finally
@@ -1220,7 +1220,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qr = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qr.X, (double)qr.Y);
+                            list36.Add(qr.X, qr.Y);
                         }
                     }
                     finally
@@ -1243,7 +1243,7 @@ namespace CycloidalPractice
                             MAPoint2D qs = (MAPoint2D)enumerator22.Current;
                             // A new list for each segment keeps each connecting line separate.
                             list36 = new PointPairList();
-                            list36.Add((double)qs.X, (double)qs.Y);
+                            list36.Add(qs.X, qs.Y);
                             list36.Add(profile3.Trajectory.ElementAt(d).X, profile3.Trajectory.ElementAt(d).Y);
                             LineItem item46 = pane12.AddCurve("", list36, Color.Black, SymbolType.None);
                             d++;
@@ -1266,7 +1266,7 @@ namespace CycloidalPractice
                         while (enumerator22.MoveNext())
                         {
                             MAPoint2D qt = (MAPoint2D)enumerator22.Current;
-                            list36.Add((double)qt.X, (double)qt.Y);
+                            list36.Add(qt.X, qt.Y);
                         }
                     }
                     finally
@@ -1309,7 +1309,7 @@ namespace CycloidalPractice
                         while (enumerator23.MoveNext())
                         {
                             MAPoint2D qu = (MAPoint2D)enumerator23.Current;
-                            list38.Add((double)qu.X, (double)qu.Y);
+                            list38.Add(qu.X, qu.Y);
                         }
                     }
                     finally
@@ -1327,7 +1327,7 @@ namespace CycloidalPractice
                         while (enumerator23.MoveNext())
                         {
                             MAPoint2D qv = (MAPoint2D)enumerator23.Current;
-                            list39.Add((double)qv.X, (double)qv.Y);
+                            list39.Add(qv.X, qv.Y);
                         }
                     }
                     finally
@@ -1366,7 +1366,7 @@ namespace CycloidalPractice
                         while (enumerator24.MoveNext())
                         {
                             MAPoint2D qw = (MAPoint2D)enumerator24.Current;
-                            list40.Add((double)qw.X, (double)qw.Y);
+                            list40.Add(qw.X, qw.Y);
                         }
                     }
                     finally
@@ -1384,7 +1384,7 @@ namespace CycloidalPractice
                         while (enumerator24.MoveNext())
                         {
                             MAPoint2D qx = (MAPoint2D)enumerator24.Current;
-                            list41.Add((double)qx.X, (double)qx.Y);
+                            list41.Add(qx.X, qx.Y);
                         }
                     }
                     finally
@@ -1424,7 +1424,7 @@ namespace CycloidalPractice
                         while (enumerator25.MoveNext())
                         {
                             MAPoint2D qy = (MAPoint2D)enumerator25.Current;
-                            list42.Add((double)qy.X, (double)qy.Y);
+                            list42.Add(qy.X, qy.Y);
                         }
                     }
                     finally
@@ -1442,7 +1442,7 @@ namespace CycloidalPractice
                         while (enumerator25.MoveNext())
                         {
                             MAPoint2D qz = (MAPoint2D)enumerator25.Current;
-                            list43.Add((double)qz.X, (double)qz.Y);
+                            list43.Add(qz.X, qz.Y);
                         }
                     }
                     finally
@@ -1517,7 +1517,7 @@ namespace CycloidalPractice
                         while (enumerator26.MoveNext())
                         {
                             MAPoint2D ri = (MAPoint2D)enumerator26.Current;
-                            list45.Add((double)ri.X, (double)ri.Y);
+                            list45.Add(ri.X, ri.Y);
                         }
                     }
                     finally
@@ -1537,7 +1537,7 @@ namespace CycloidalPractice
                         while (enumerator26.MoveNext())
                         {
                             MAPoint2D rj = (MAPoint2D)enumerator26.Current;
-                            list46.Add((double)rj.X, (double)rj.Y);
+                            list46.Add(rj.X, rj.Y);
                         }
                     }
                     finally
@@ -1571,7 +1571,7 @@ namespace CycloidalPractice
 
                     foreach (MAPoint2D rk in profile5.Trajectory)
                     {
-                        list47.Add((double)rk.X, (double)rk.Y);
+                        list47.Add(rk.X, rk.Y);
                     }
                     // The rays are paired by index with Trajectory, so the lengths of Trajectory3
                     // and Trajectory must agree.
@@ -1592,7 +1592,7 @@ namespace CycloidalPractice
                         while (enumerator27.MoveNext())
                         {
                             MAPoint2D rm = (MAPoint2D)enumerator27.Current;
-                            dwellList.Add((double)rm.X, (double)rm.Y);
+                            dwellList.Add(rm.X, rm.Y);
                         }
                     }
                     finally
@@ -1613,7 +1613,7 @@ namespace CycloidalPractice
                         while (enumerator28.MoveNext())
                         {
                             MAPoint2D rn = (MAPoint2D)enumerator28.Current;
-                            list49.Add((double)rn.X, (double)rn.Y);
+                            list49.Add(rn.X, rn.Y);
                         }
                     }
                     finally
@@ -1634,7 +1634,7 @@ namespace CycloidalPractice
                         while (enumerator29.MoveNext())
                         {
                             MAPoint2D ro = (MAPoint2D)enumerator29.Current;
-                            list50.Add((double)ro.X, (double)ro.Y);
+                            list50.Add(ro.X, ro.Y);
                         }
                     }
                     finally
@@ -1669,7 +1669,7 @@ namespace CycloidalPractice
                         while (enumerator30.MoveNext())
                         {
                             MAPoint2D rp = (MAPoint2D)enumerator30.Current;
-                            list51.Add((double)rp.X, (double)rp.Y);
+                            list51.Add(rp.X, rp.Y);
                         }
                     }
                     finally
@@ -1687,7 +1687,7 @@ namespace CycloidalPractice
                         while (enumerator30.MoveNext())
                         {
                             MAPoint2D rq = (MAPoint2D)enumerator30.Current;
-                            list52.Add((double)rq.X, (double)rq.Y);
+                            list52.Add(rq.X, rq.Y);
                         }
                     }
                     finally
@@ -1710,7 +1710,7 @@ namespace CycloidalPractice
                         while (enumerator31.MoveNext())
                         {
                             MAPoint2D rr = (MAPoint2D)enumerator31.Current;
-                            list53.Add((double)rr.X, (double)rr.Y);
+                            list53.Add(rr.X, rr.Y);
                         }
                     }
                     finally
@@ -1730,7 +1730,7 @@ namespace CycloidalPractice
                         while (enumerator31.MoveNext())
                         {
                             MAPoint2D rs = (MAPoint2D)enumerator31.Current;
-                            list54.Add((double)rs.X, (double)rs.Y);
+                            list54.Add(rs.X, rs.Y);
 
                             PointPairList list55 = new PointPairList();
                             list55.Add(0, 0);
@@ -1754,7 +1754,7 @@ namespace CycloidalPractice
                         while (enumerator31.MoveNext())
                         {
                             MAPoint2D rt = (MAPoint2D)enumerator31.Current;
-                            list54.Add((double)rt.X, (double)rt.Y);
+                            list54.Add(rt.X, rt.Y);
                         }
                     }
                     finally
@@ -1795,7 +1795,7 @@ namespace CycloidalPractice
                         while (enumerator32.MoveNext())
                         {
                             MAPoint2D ru = (MAPoint2D)enumerator32.Current;
-                            list55.Add((double)ru.X, (double)ru.Y);
+                            list55.Add(ru.X, ru.Y);
                         }
                     }
                     finally
@@ -1816,7 +1816,7 @@ namespace CycloidalPractice
                         while (enumerator32.MoveNext())
                         {
                             MAPoint2D rv = (MAPoint2D)enumerator32.Current;
-                            list55.Add((double)rv.X, (double)rv.Y);
+                            list55.Add(rv.X, rv.Y);
                         }
                     }
                     finally
@@ -1836,7 +1836,7 @@ namespace CycloidalPractice
                         while (enumerator32.MoveNext())
                         {
                             MAPoint2D rw = (MAPoint2D)enumerator32.Current;
-                            list55.Add((double)rw.X, (double)rw.Y);
+                            list55.Add(rw.X, rw.Y);
                         }
                     }
                     finally
@@ -1853,7 +1853,7 @@ namespace CycloidalPractice
                         while (enumerator32.MoveNext())
                         {
                             MAPoint2D rx = (MAPoint2D)enumerator32.Current;
-                            list55.Add((double)rx.X, (double)rx.Y);
+                            list55.Add(rx.X, rx.Y);
                         }
                     }
                     finally
@@ -1872,7 +1872,7 @@ namespace CycloidalPractice
                         while (enumerator32.MoveNext())
                         {
                             MAPoint2D ry = (MAPoint2D)enumerator32.Current;
-                            list56.Add((double)ry.X, (double)ry.Y);
+                            list56.Add(ry.X, ry.Y);
                         }
                     }
                     finally
@@ -1893,8 +1893,8 @@ namespace CycloidalPractice
                         {
                             MAPoint2D rz = (MAPoint2D)enumerator33.Current;
                             list57 = new PointPairList();
-                            list57.Add((double)rz.X, (double)rz.Y);
-                            list57.Add((double)profile5.Trajectory.ElementAt(index).X, (double)profile5.Trajectory.ElementAt(index).Y);
+                            list57.Add(rz.X, rz.Y);
+                            list57.Add(profile5.Trajectory.ElementAt(index).X, profile5.Trajectory.ElementAt(index).Y);
                             LineItem item72 = pane19.AddCurve("", list57, Color.Black, SymbolType.None);
                             index++;
                         }
@@ -1914,7 +1914,7 @@ namespace CycloidalPractice
                         while (enumerator33.MoveNext())
                         {
                             MAPoint2D sa = (MAPoint2D)enumerator33.Current;
-                            list57.Add((double)sa.X, (double)sa.Y);
+                            list57.Add(sa.X, sa.Y);
                         }
                     }
                     finally
@@ -1956,7 +1956,7 @@ namespace CycloidalPractice
                         while (enumerator34.MoveNext())
                         {
                             MAPoint2D sb = (MAPoint2D)enumerator34.Current;
-                            list58.Add((double)sb.X, (double)sb.Y);
+                            list58.Add(sb.X, sb.Y);
                         }
                     }
                     finally
@@ -1974,7 +1974,7 @@ namespace CycloidalPractice
                         while (enumerator34.MoveNext())
                         {
                             MAPoint2D sc = (MAPoint2D)enumerator34.Current;
-                            list59.Add((double)sc.X, (double)sc.Y);
+                            list59.Add(sc.X, sc.Y);
                         }
                     }
                     finally
@@ -2014,7 +2014,7 @@ namespace CycloidalPractice
                         while (enumerator35.MoveNext())
                         {
                             MAPoint2D sd = (MAPoint2D)enumerator35.Current;
-                            list60.Add((double)sd.X, (double)sd.Y);
+                            list60.Add(sd.X, sd.Y);
                         }
                     }
                     finally
@@ -2032,7 +2032,7 @@ namespace CycloidalPractice
                         while (enumerator35.MoveNext())
                         {
                             MAPoint2D se = (MAPoint2D)enumerator35.Current;
-                            list61.Add((double)se.X, (double)se.Y);
+                            list61.Add(se.X, se.Y);
                         }
                     }
                     finally
@@ -2072,7 +2072,7 @@ namespace CycloidalPractice
                         while (enumerator36.MoveNext())
                         {
                             MAPoint2D sf = (MAPoint2D)enumerator36.Current;
-                            list62.Add((double)sf.X, (double)sf.Y);
+                            list62.Add(sf.X, sf.Y);
                         }
                     }
                     finally
@@ -2090,7 +2090,7 @@ namespace CycloidalPractice
                         while (enumerator36.MoveNext())
                         {
                             MAPoint2D sg = (MAPoint2D)enumerator36.Current;
-                            list63.Add((double)sg.X, (double)sg.Y);
+                            list63.Add(sg.X, sg.Y);
                         }
                     }
                     finally
@@ -2163,7 +2163,7 @@ namespace CycloidalPractice
                         while (enumerator37.MoveNext())
                         {
                             MAPoint2D si = (MAPoint2D)enumerator37.Current;
-                            list65.Add((double)si.X, (double)si.Y);
+                            list65.Add(si.X, si.Y);
                         }
                     }
                     finally
@@ -2183,7 +2183,7 @@ namespace CycloidalPractice
                         while (enumerator37.MoveNext())
                         {
                             MAPoint2D sj = (MAPoint2D)enumerator37.Current;
-                            list66.Add((double)sj.X, (double)sj.Y);
+                            list66.Add(sj.X, sj.Y);
                         }
                     }
                     finally
@@ -2217,7 +2217,7 @@ namespace CycloidalPractice
 
                     foreach (MAPoint2D sk in profile7.Trajectory)
                     {
-                        list67.Add((double)sk.X, (double)sk.Y);
+                        list67.Add(sk.X, sk.Y);
                     }
                     // Index pairing between Trajectory3 and Trajectory, as in the other offset
                     // knife-edge branches.
@@ -2239,7 +2239,7 @@ namespace CycloidalPractice
                         while (enumerator38.MoveNext())
                         {
                             MAPoint2D sn = (MAPoint2D)enumerator38.Current;
-                            dwellList.Add((double)sn.X, (double)sn.Y);
+                            dwellList.Add(sn.X, sn.Y);
                         }
                     }
                     finally
@@ -2260,7 +2260,7 @@ namespace CycloidalPractice
                         while (enumerator39.MoveNext())
                         {
                             MAPoint2D so = (MAPoint2D)enumerator39.Current;
-                            list69.Add((double)so.X, (double)so.Y);
+                            list69.Add(so.X, so.Y);
                         }
                     }
                     finally
@@ -2281,7 +2281,7 @@ namespace CycloidalPractice
                         while (enumerator40.MoveNext())
                         {
                             MAPoint2D sp = (MAPoint2D)enumerator40.Current;
-                            list70.Add((double)sp.X, (double)sp.Y);
+                            list70.Add(sp.X, sp.Y);
                         }
                     }
                     finally
@@ -2316,7 +2316,7 @@ namespace CycloidalPractice
                         while (enumerator41.MoveNext())
                         {
                             MAPoint2D sq = (MAPoint2D)enumerator41.Current;
-                            list71.Add((double)sq.X, (double)sq.Y);
+                            list71.Add(sq.X, sq.Y);
                         }
                     }
                     finally
@@ -2334,7 +2334,7 @@ namespace CycloidalPractice
                         while (enumerator41.MoveNext())
                         {
                             MAPoint2D sr = (MAPoint2D)enumerator41.Current;
-                            list72.Add((double)sr.X, (double)sr.Y);
+                            list72.Add(sr.X, sr.Y);
                         }
                     }
                     finally
@@ -2354,7 +2354,7 @@ namespace CycloidalPractice
                         while (enumerator42.MoveNext())
                         {
                             MAPoint2D ss = (MAPoint2D)enumerator42.Current;
-                            list73.Add((double)ss.X, (double)ss.Y);
+                            list73.Add(ss.X, ss.Y);
                         }
                     }
                     finally
@@ -2373,7 +2373,7 @@ namespace CycloidalPractice
                         while (enumerator42.MoveNext())
                         {
                             MAPoint2D st = (MAPoint2D)enumerator42.Current;
-                            list74.Add((double)st.X, (double)st.Y);
+                            list74.Add(st.X, st.Y);
 
                             PointPairList list75 = new PointPairList();
                             list75.Add(0, 0);
@@ -2395,7 +2395,7 @@ namespace CycloidalPractice
                         while (enumerator42.MoveNext())
                         {
                             MAPoint2D su = (MAPoint2D)enumerator42.Current;
-                            list74.Add((double)su.X, (double)su.Y);
+                            list74.Add(su.X, su.Y);
                         }
                     }
                     finally
@@ -2433,7 +2433,7 @@ namespace CycloidalPractice
                         while (enumerator43.MoveNext())
                         {
                             MAPoint2D sv = (MAPoint2D)enumerator43.Current;
-                            list76.Add((double)sv.X, (double)sv.Y);
+                            list76.Add(sv.X, sv.Y);
                         }
                     }
                     finally
@@ -2454,7 +2454,7 @@ namespace CycloidalPractice
                         while (enumerator43.MoveNext())
                         {
                             MAPoint2D sw = (MAPoint2D)enumerator43.Current;
-                            list76.Add((double)sw.X, (double)sw.Y);
+                            list76.Add(sw.X, sw.Y);
                         }
                     }
                     finally
@@ -2475,7 +2475,7 @@ namespace CycloidalPractice
                         while (enumerator43.MoveNext())
                         {
                             MAPoint2D sx = (MAPoint2D)enumerator43.Current;
-                            list76.Add((double)sx.X, (double)sx.Y);
+                            list76.Add(sx.X, sx.Y);
                         }
                     }
                     finally
@@ -2492,7 +2492,7 @@ namespace CycloidalPractice
                         while (enumerator43.MoveNext())
                         {
                             MAPoint2D sy = (MAPoint2D)enumerator43.Current;
-                            list76.Add((double)sy.X, (double)sy.Y);
+                            list76.Add(sy.X, sy.Y);
                         }
                     }
                     finally
@@ -2511,7 +2511,7 @@ namespace CycloidalPractice
                         while (enumerator43.MoveNext())
                         {
                             MAPoint2D sz = (MAPoint2D)enumerator43.Current;
-                            list77.Add((double)sz.X, (double)sz.Y);
+                            list77.Add(sz.X, sz.Y);
                         }
                     }
                     finally
@@ -2533,8 +2533,8 @@ namespace CycloidalPractice
                             MAPoint2D ta = (MAPoint2D)enumerator44.Current;
                             // A new list for each connecting segment.
                             list78 = new PointPairList();
-                            list78.Add((double)ta.X, (double)ta.Y);
-                            list78.Add((double)profile7.Trajectory.ElementAt(index).X, (double)profile7.Trajectory.ElementAt(index).Y);
+                            list78.Add(ta.X, ta.Y);
+                            list78.Add(profile7.Trajectory.ElementAt(index).X, profile7.Trajectory.ElementAt(index).Y);
                             LineItem item98 = pane26.AddCurve("", list78, Color.Black, SymbolType.None);
                             index++;
                         }
@@ -2556,7 +2556,7 @@ namespace CycloidalPractice
                         while (enumerator44.MoveNext())
                         {
                             MAPoint2D tb = (MAPoint2D)enumerator44.Current;
-                            list78.Add((double)tb.X, (double)tb.Y);
+                            list78.Add(tb.X, tb.Y);
                         }
                     }
                     finally

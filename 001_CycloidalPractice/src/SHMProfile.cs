@@ -222,7 +222,7 @@ namespace CycloidalPractice
 
             // The start angle is where the base circle meets the line x = offset; offset must not
             // exceed baseRadius, or Acos gives NaN and the loop adds nothing.
-            double theta_dwell = Math.Acos(offset / (double)(baseRadius)) * 180/Math.PI;
+            double theta_dwell = Math.Acos(offset / baseRadius) * 180/Math.PI;
             int counter = 0;
             for (double angle = theta_dwell; angle <= theta_dwell + finalAngle + incr / 2; angle += incr)
             {                
@@ -313,7 +313,7 @@ namespace CycloidalPractice
             double angleOfMotion = descentAngle;
             double incr = angleOfMotion / noOfDivisions;
             double incr1 = totalShift / noOfDivisions;
-            double theta_dwell = Math.Acos(offset / (double)(baseRadius)) * 180 / Math.PI;
+            double theta_dwell = Math.Acos(offset / baseRadius) * 180 / Math.PI;
 
 
             int counter = 0;
@@ -454,7 +454,7 @@ namespace CycloidalPractice
             double angleOfMotion = finalAngle;
             double incr = angleOfMotion / noOfDivisions;
             double incr1 = totalShift / noOfDivisions;
-            double theta_dwell = Math.Acos(offset / (double)(baseRadius + rollerRadius)) * 180 / Math.PI;
+            double theta_dwell = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;
 
             int counter = 0;
             for (double angle = theta_dwell; angle <= theta_dwell + finalAngle + incr / 2; angle += incr)
@@ -543,7 +543,7 @@ namespace CycloidalPractice
             double angleOfMotion = descentAngle;
             double incr = angleOfMotion / noOfDivisions;
             double incr1 = totalShift / noOfDivisions;
-            double theta_dwell = Math.Acos(offset / (double)(baseRadius + rollerRadius)) * 180 / Math.PI;
+            double theta_dwell = Math.Acos(offset / (baseRadius + rollerRadius)) * 180 / Math.PI;
 
 
             int counter = 0;

@@ -229,15 +229,15 @@ namespace CycloidalPractice
 
                 // Angular speed of the cam in rad/s: omega = 2·pi·rpm/60. Example: 60 rpm gives
                 // about 6.283 rad/s.
-                double num = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The constant rise velocity is lift·omega divided by the rise angle in radians.
                 // The factor 180/pi converts the degree angle. Example: lift 40, 60 rpm, rise 120°
                 // (2.094 rad) gives 40·6.283/2.094 ≈ 120.
-                double num2 = ((this._finalValue * num) * 180.0) / (this._finalAngle * Math.PI);
+                double velocity = ((this._finalValue * omega) * 180.0) / (this._finalAngle * Math.PI);
                 // This assignment replaces the whole summary text. Every ascent branch starts the
                 // text afresh, and the descent chain later appends to it.
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Constant. Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num2);
+                this.richTextBox2.Text += Convert.ToString(velocity);
                 this.richTextBox2.Text += "\nAcceleration is zero during the rise of follower, and is infinite at the beginning and end of motion.";
                 // radioButton9 selects the knife-edge follower and radioButton10 the roller
                 // follower. The zero-offset case is tested first, so the offset branch below only
@@ -840,20 +840,20 @@ namespace CycloidalPractice
                     this.zedGraphControl3.Refresh();
                 }
                 // omega in rad/s, for example about 6.283 at 60 rpm.
-                double num = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak SHM rise velocity is (pi/2)·lift·omega / rise angle in radians. The pi
                 // in the numerator and the pi in the denominator cancel, leaving
                 // 0.5·lift·omega·180/rise. Example: lift 40, 60 rpm, rise 120° gives
                 // 0.5·40·6.283·1.5 ≈ 188.5.
-                double num2 = (((0.5 * this._finalValue) * num) * 180.0) * Math.PI / (this._finalAngle * Math.PI);
+                double maxVelocity = (((0.5 * this._finalValue) * omega) * 180.0) * Math.PI / (this._finalAngle * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is maximum when the follower is at the midway of ascent. Maximum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num2);
+                this.richTextBox2.Text += Convert.ToString(maxVelocity);
                 // The peak SHM acceleration is 0.5·lift·(pi·omega/rise in radians)², which is
                 // written here as 0.5·lift·(omega·180/rise)². Example: (6.283·1.5)² ≈ 88.8, times
                 // 20 ≈ 1776.
-                double num3 = (0.5 * this._finalValue) * Math.Pow((num * 180.0) / this._finalAngle, 2.0);
+                double maxAcceleration = (0.5 * this._finalValue) * Math.Pow((omega * 180.0) / this._finalAngle, 2.0);
                 this.richTextBox2.Text += "\nMaximum Acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num3);
+                this.richTextBox2.Text += Convert.ToString(maxAcceleration);
                 if(this.radioButton9.Checked && Convert.ToDouble(this.txtOffset.Text) == 0)
                 {
                     profile3.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -1470,19 +1470,19 @@ namespace CycloidalPractice
 
 
                 // omega in rad/s.
-                double num4 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak velocity under constant acceleration is 2·lift·omega / rise angle in
                 // radians. This peak is reached at mid-rise. Example: lift 40, 60 rpm, rise 120°
                 // (2.094 rad) gives 2·40·6.283/2.094 ≈ 240.
-                double num5 = (((2.0 * this._finalValue) * num4) * 180.0) / (this._finalAngle * Math.PI);
+                double maxVelocity = (((2.0 * this._finalValue) * omega) * 180.0) / (this._finalAngle * Math.PI);
                 // The acceleration magnitude under constant acceleration is 4·lift·omega² / (rise
                 // angle in radians)². It is held through the first half of the rise and reversed
                 // through the second half. Example: 4·40·39.48/4.386 ≈ 1440.
-                double num6 = (((((4.0 * this._finalValue) * num4) * num4) * 180.0) * 180.0) / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
+                double maxAcceleration = (((((4.0 * this._finalValue) * omega) * omega) * 180.0) * 180.0) / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nVelocity is Linear. Maximum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num5);
+                this.richTextBox2.Text += Convert.ToString(maxVelocity);
                 this.richTextBox2.Text += "\nAcceleration during first half. Decceleration during second half. Maximum acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num6);
+                this.richTextBox2.Text += Convert.ToString(maxAcceleration);
                 if ( this.radioButton9.Checked && (Convert.ToDouble(this.txtOffset.Text) == 0))
                 {
                     profile5.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -2118,17 +2118,17 @@ namespace CycloidalPractice
                     this.zedGraphControl3.Refresh();
                 }
 
-                double num7 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The peak cycloidal velocity is 2·lift·omega / rise angle in radians, reached at
                 // mid-rise. Example: lift 40, 60 rpm, rise 120° gives ≈ 240.
-                double num8 = (((2.0 * this._finalValue) * num7) * 180.0) / (this._finalAngle * Math.PI);
+                double maxVelocity = (((2.0 * this._finalValue) * omega) * 180.0) / (this._finalAngle * Math.PI);
                 // The peak cycloidal acceleration is 2·pi·lift·omega² / (rise angle in radians)².
                 // Example: 2·pi·40·39.48/4.386 ≈ 2262.
-                double num9 = ((((2.0 * this._finalValue) * num7) * num7) * 180.0) * 180.0 * Math.PI / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
+                double maxAcceleration = ((((2.0 * this._finalValue) * omega) * omega) * 180.0) * 180.0 * Math.PI / ((this._finalAngle * this._finalAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text = "For Ascent :\nMaximum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num8);
+                this.richTextBox2.Text += Convert.ToString(maxVelocity);
                 this.richTextBox2.Text += "\nMaximum acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num9);
+                this.richTextBox2.Text += Convert.ToString(maxAcceleration);
                 if(this.radioButton9.Checked && Convert.ToDouble(this.txtOffset.Text) == 0)
                 {
                     profile7.PopulateCamProfileKnifeEdgeZeroOffset();
@@ -2669,15 +2669,15 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num10 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The constant fall velocity is lift·omega / fall angle in radians. It uses
                 // _descentAngle in place of the rise angle. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ 120.
-                double num11 = ((this._finalValue * num10) * 180.0) / (this._descentAngle * Math.PI);
+                double velocity = ((this._finalValue * omega) * 180.0) / (this._descentAngle * Math.PI);
                 // Appended, not assigned, so the ascent summary written earlier stays above this
                 // one.
                 this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is Constant. Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num11);
+                this.richTextBox2.Text += Convert.ToString(velocity);
                 this.richTextBox2.Text += "\nAcceleration is zero during the fall of follower, and is infinite at the beginning and end of motion.";
                 // This test uses the _offset field, while the ascent chain parses txtOffset again.
                 // Both hold the same value, because _offset was just read from that text box.
@@ -2917,18 +2917,18 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num12 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The SHM fall velocity reaches its most negative value at mid-fall:
                 // −(pi/2)·lift·omega / fall angle in radians. Example: lift 40, 60 rpm, fall 120°
                 // gives ≈ −188.5.
-                double num13 = ((((-0.5 * this._finalValue) * num12) * 180.0) * Math.PI) / (this._descentAngle * Math.PI);
+                double minVelocity = ((((-0.5 * this._finalValue) * omega) * 180.0) * Math.PI) / (this._descentAngle * Math.PI);
                 this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is minimum when the follower is at the midway of descent. Minimum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num13);
+                this.richTextBox2.Text += Convert.ToString(minVelocity);
                 // The peak SHM fall acceleration is 0.5·lift·(omega·180/fall)². This is the same
                 // form as the rise, with the fall angle in its place.
-                double num14 = (0.5 * this._finalValue) * Math.Pow((num12 * 180.0) / this._descentAngle, 2.0);
+                double maxAcceleration = (0.5 * this._finalValue) * Math.Pow((omega * 180.0) / this._descentAngle, 2.0);
                 this.richTextBox2.Text += "\nMaximum Acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num14);
+                this.richTextBox2.Text += Convert.ToString(maxAcceleration);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile11.PopulateCamProfileKnifeEdgeZeroOffset2();
@@ -3162,17 +3162,17 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num15 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The most negative constant-acceleration fall velocity is −2·lift·omega / fall
                 // angle in radians. Example: lift 40, 60 rpm, fall 120° gives ≈ −240.
-                double num16 = (((-2.0 * this._finalValue) * num15) * 180.0) / (this._descentAngle * Math.PI);
+                double minVelocity = (((-2.0 * this._finalValue) * omega) * 180.0) / (this._descentAngle * Math.PI);
                 // The fall acceleration magnitude is 4·lift·omega² / (fall angle in radians)². It
                 // is reported as negative. Example: ≈ −1440.
-                double num17 = (((((-4.0 * this._finalValue) * num15) * num15) * 180.0) * 180.0) / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
+                double minAcceleration = (((((-4.0 * this._finalValue) * omega) * omega) * 180.0) * 180.0) / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text += "\n\nFor Descent :\nVelocity is Linear. Minimum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num16);
+                this.richTextBox2.Text += Convert.ToString(minVelocity);
                 this.richTextBox2.Text += "\nDecceleration during first half. Acceleration during second half. Minimum acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num17);
+                this.richTextBox2.Text += Convert.ToString(minAcceleration);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile13.PopulateCamProfileKnifeEdgeZeroOffset2();
@@ -3403,17 +3403,17 @@ namespace CycloidalPractice
                     pane.YAxis.ResetAutoScale(pane, g);
                     this.zedGraphControl3.Refresh();
                 }
-                double num18 = ((2.0 * Math.PI) * this._rpm) / 60.0;
+                double omega = ((2.0 * Math.PI) * this._rpm) / 60.0;
                 // The most negative cycloidal fall velocity is −2·lift·omega / fall angle in
                 // radians. Example: ≈ −240 for lift 40, 60 rpm, fall 120°.
-                double num19 = (((-2.0 * this._finalValue) * num18) * 180.0) / (this._descentAngle * Math.PI);
+                double minVelocity = (((-2.0 * this._finalValue) * omega) * 180.0) / (this._descentAngle * Math.PI);
                 // The peak cycloidal fall acceleration is 2·pi·lift·omega² / (fall angle in
                 // radians)². Example: ≈ 2262.
-                double num20 = (((((2.0 * this._finalValue) * num18) * num18) * 180.0) * 180.0) * Math.PI / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
+                double maxAcceleration = (((((2.0 * this._finalValue) * omega) * omega) * 180.0) * 180.0) * Math.PI / ((this._descentAngle * this._descentAngle) * Math.PI * Math.PI);
                 this.richTextBox2.Text += "\n\nFor Descent :\nMinimum Velocity = ";
-                this.richTextBox2.Text += Convert.ToString(num19);
+                this.richTextBox2.Text += Convert.ToString(minVelocity);
                 this.richTextBox2.Text += "\nMaximum acceleration = ";
-                this.richTextBox2.Text += Convert.ToString(num20);
+                this.richTextBox2.Text += Convert.ToString(maxAcceleration);
                 if (this.radioButton9.Checked && (this._offset == 0.0))
                 {
                     profile15.PopulateCamProfileKnifeEdgeZeroOffset2();

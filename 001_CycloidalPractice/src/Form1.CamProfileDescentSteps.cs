@@ -14,7 +14,7 @@ namespace CycloidalPractice
         /// follower's position at each division. On each tick it adds the segment from the previous
         /// division to the current one, so the curve builds up gradually.
         /// </summary>
-        private void AnimateCamDescentStep2(object seder, EventArgs e)
+        private void AnimateCamDescentStep2(object sender, EventArgs e)
         {
             try
             {

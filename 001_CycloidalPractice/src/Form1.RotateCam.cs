@@ -14,7 +14,7 @@ namespace CycloidalPractice
         /// and angle window below is written in θ. The profile curves are rotated by
         /// CamRotationAngle; the follower is only moved up by translateDistance.
         /// </summary>
-        private void RotateCam(object sendr, EventArgs e)
+        private void RotateCam(object sender, EventArgs e)
         {
             try
             {

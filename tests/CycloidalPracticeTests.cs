@@ -12,7 +12,7 @@ namespace Tests
     // Form1 as the start opens it with no word, its controls used by name as a user would.
     public class CycloidalPracticeTests
     {
-        // J1: a cycloidal rise of 40 over 120° peaks at 40 at 120° and its peak velocity
+        // A cycloidal rise of 40 over 120° peaks at 40 at 120° and its peak velocity
         // 2·h·ω/β = 2·40·2π/(2π/3) = 240 is shown; the cam profile is drawn.
         [Fact]
         public void DisplayGraphsPlotsTheLawAndItsPeaks()
@@ -32,7 +32,7 @@ namespace Tests
             }
         }
 
-        // J2: rise 0→40 over 120°, dwell to 180°, return to 0 by 300°, dwell to 360°.
+        // Rise 0→40 over 120°, dwell to 180°, return to 0 by 300°, dwell to 360°.
         [Fact]
         public void DisplacementDiagramRisesDwellsAndReturns()
         {
@@ -47,7 +47,7 @@ namespace Tests
             }
         }
 
-        // J3: Animate Cam starts timer5, each tick turns the cam one degree; the second press
+        // Animate Cam starts timer5, each tick turns the cam one degree; the second press
         // pauses it.
         [Fact]
         public void AnimateCamTurnsTheCamOnEachTick()
@@ -70,7 +70,7 @@ namespace Tests
             }
         }
 
-        // J4: Draw Cam Profile draws step 1, then Next Cam Step until the construction ends;
+        // Draw Cam Profile draws step 1, then Next Cam Step until the construction ends;
         // each follower kind adds its own steps.
         [Theory]
         [InlineData("radioButton9", "0", 6)]
@@ -172,7 +172,7 @@ namespace Tests
         }
 
         // A rise that runs straight into the return (dwell 0) still draws every graph and the
-        // cam, for each follower; the dwell's step of 0 never ended its loop.
+        // cam, for each follower.
         [Theory]
         [InlineData("radioButton9", "0")]
         [InlineData("radioButton9", "10")]

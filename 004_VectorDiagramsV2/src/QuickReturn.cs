@@ -40,7 +40,7 @@ namespace VectorDiagramsV2
         /// <summary>
         /// Public and mutable; most angle formulas here read this field rather than Math.PI.
         /// </summary>
-        public double pi = 3.141592653589793;
+        public double pi = Math.PI;
         private double lengthAD;
         private double _lengthAD;
         /// <summary>

@@ -33,7 +33,7 @@ namespace ValreNex
 
         private double[] x1, y1, x2, y2;
         
-        private const double pi = 3.141592653589793;
+        private const double pi = Math.PI;
 
         public MAInternalSpurGear(double diametrical_pitch, double no_of_teeth, double pressure_angle, double thickness)
         {

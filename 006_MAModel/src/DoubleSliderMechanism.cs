@@ -10,7 +10,7 @@ namespace MAModel
     /// </summary>
     public class DoubleSliderMechanism: MAAssembly
     {
-        protected const double pi = 3.141592653589793;
+        protected const double pi = Math.PI;
 
         protected double length1;
         public double Length1

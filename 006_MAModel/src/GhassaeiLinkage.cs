@@ -7,7 +7,7 @@ namespace MAModel
 {
     public class GhassaeiLinkage : MAAssembly
     {
-        private const double pi = 3.141592653589793238462643383;
+        private const double pi = Math.PI;
         private const double enlargement_factor = 0.002;
         /// <summary>
         /// Each instance holds its own link lengths, joint states, angles and traces. Setting

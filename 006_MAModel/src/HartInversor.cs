@@ -16,7 +16,7 @@ namespace MAModel
         /// <summary>
         /// Definition of Pi
         /// </summary>
-        private const double pi = 3.14159265358979323846;
+        private const double pi = Math.PI;
 
         ///<summary>
         /// Number of joints

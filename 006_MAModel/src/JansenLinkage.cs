@@ -7,7 +7,7 @@ namespace MAModel
     public class JansenLinkage: MAAssembly
     {
         //Constants
-        const double pi = 3.141592653589793;
+        const double pi = System.Math.PI;
         /// <summary>
         /// Scale applied to the first link length, giving l[0] = 0.004 * sqrt(1504.84), about
         /// 0.155.

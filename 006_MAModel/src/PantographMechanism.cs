@@ -7,7 +7,7 @@ namespace MAModel
     public class PantographMechanism: MAAssembly
     {
         //Constants
-        protected const double pi = 3.141592653589793;
+        protected const double pi = System.Math.PI;
 
         //Variables
         protected double length1, length2, length3, length4,

@@ -10,7 +10,7 @@ namespace MAModel
     {
 
         #region Properties/Fields
-        private const double pi = 3.141592653589793;
+        private const double pi = Math.PI;
         public double[] length;
         protected MAPart[] link;
         protected MAJoint[] joint;

@@ -185,10 +185,7 @@ namespace VectorDiagramsV2
         /// </summary>
         public double DegreeToPi(double _degree)
         {
-            double num2;
-            double num = 3.1415926535897931 * _degree;
-            num2 = num / 180.0;
-            return num2;
+            return Math.PI * _degree / 180.0;
         }
 
         /// <summary>
@@ -196,10 +193,7 @@ namespace VectorDiagramsV2
         /// </summary>
         public double PiToDegree(double _pi)
         {
-            double num2;
-            double num = _pi * 180.0;
-            num2 = num / 3.1415926535897931;
-            return num2;
+            return _pi * 180.0 / Math.PI;
         }
 
         private void draw_Click(object sender, EventArgs e)

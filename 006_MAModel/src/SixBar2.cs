@@ -487,9 +487,9 @@ namespace MAModel
                     // These variants convert the input joint's lists to radians in place, not in
                     // local copies. The lists stay in radians after this method, and a second pass
                     // over the same lists would scale them again.
-                    inputJoint.JointValueList[i] *= 0.017453292519943295;
-                    inputJoint.JointVelocityList[i] *= 0.017453292519943295;
-                    inputJoint.JointAccelerationList[i] *= 0.017453292519943295;
+                    inputJoint.JointValueList[i] *= pi / 180;
+                    inputJoint.JointVelocityList[i] *= pi / 180;
+                    inputJoint.JointAccelerationList[i] *= pi / 180;
 
                     double theta1 = inputJoint.JointValueList[i];
                     double omga1 = inputJoint.JointVelocityList[i];
@@ -577,9 +577,9 @@ namespace MAModel
 
                 for (int i = 0; i < inputJoint.JointValueList.Count; i++)
                 {
-                    inputJoint.JointValueList[i] *= 0.017453292519943295;
-                    inputJoint.JointVelocityList[i] *= 0.017453292519943295;
-                    inputJoint.JointAccelerationList[i] *= 0.017453292519943295;
+                    inputJoint.JointValueList[i] *= pi / 180;
+                    inputJoint.JointVelocityList[i] *= pi / 180;
+                    inputJoint.JointAccelerationList[i] *= pi / 180;
 
                     double theta1 = inputJoint.JointValueList[i];
                     double omga1 = inputJoint.JointVelocityList[i];

@@ -719,13 +719,12 @@ namespace MAModel
                 link9.LinkAngVelocityList.Add(0);
             }
 
-            // 57.29577951308232 is 180/π. An Acos argument outside [-1, 1] gives NaN, and
-            // Math.Round keeps NaN. The checks below use that NaN to tell which limit angle does
-            // not exist.
-            double crank1_out = Math.Round(57.29577951308232 * Math.Acos((length1 * length1 + length2 * length2 - (length3 - length3) * (length4 - length3)) / (2.0 * length1 * length2)));
-            double crank2_outt = Math.Round(57.29577951308232 * Math.Acos((length1 * length1 + length2 * length2 - (length3 + length3) * (length4 + length3)) / (2.0 * length1 * length2)));
-            double crank1_in = Math.Round(57.29577951308232 * Math.Acos((l1 * l1 + s1 * s1 - (s + s2) * (s + s2)) / (2.0 * l1 * s1)));
-            double crank2_in = Math.Round(57.29577951308232 * Math.Acos((l1 * l1 + s1 * s1 - (s - s2) * (s - s2)) / (2.0 * l1 * s1)));
+            // An Acos argument outside [-1, 1] gives NaN, and Math.Round keeps NaN. The checks
+            // below use that NaN to tell which limit angle does not exist.
+            double crank1_out = Math.Round(180.0 / pi * Math.Acos((length1 * length1 + length2 * length2 - (length3 - length3) * (length4 - length3)) / (2.0 * length1 * length2)));
+            double crank2_outt = Math.Round(180.0 / pi * Math.Acos((length1 * length1 + length2 * length2 - (length3 + length3) * (length4 + length3)) / (2.0 * length1 * length2)));
+            double crank1_in = Math.Round(180.0 / pi * Math.Acos((l1 * l1 + s1 * s1 - (s + s2) * (s + s2)) / (2.0 * l1 * s1)));
+            double crank2_in = Math.Round(180.0 / pi * Math.Acos((l1 * l1 + s1 * s1 - (s - s2) * (s - s2)) / (2.0 * l1 * s1)));
 
 
             // After the loop, s1, s, s2 and l1 hold the second loop's lengths (length6, length8,

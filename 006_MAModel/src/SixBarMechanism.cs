@@ -416,7 +416,7 @@ namespace MAModel
                 l2 = ((s1 * s1) + (s * s) + (l1 * l1) - (s2 * s2)) / (2 * s1 * s);
                 // Input angles are in degrees. The angles stored below for joints 2–7 and for the
                 // links are in radians.
-                phi = (double)inputJoint.JointValueList[i];
+                phi = inputJoint.JointValueList[i];
                 phi = phi * pi / 180.0;
                 theta = 0;
                 theta1 = 0;
@@ -792,9 +792,9 @@ namespace MAModel
 
             for (int i = 0; i < inputJoint.JointValueList.Count; i++)
             {
-                double ang1 = ((double)joint1.JointValueList[i]) * Math.PI / 180.0;
-                double ang2 = ((double)joint2.JointValueList[i]) + ang1;
-                double ang3 = ((double)joint4.JointValueList[i]);
+                double ang1 = joint1.JointValueList[i] * Math.PI / 180.0;
+                double ang2 = joint2.JointValueList[i] + ang1;
+                double ang3 = joint4.JointValueList[i];
 
                 // The z values of 10 and 20 stack the links at different depths.
                 Vector3d crank1Pos = new Vector3d(0, 0, 10);

@@ -21,8 +21,8 @@ namespace ValreNex
             // Base points are precomputed once; 16 segments means a step of 22.5 degrees.
             basePoints = new Vector3[segments];
             for (int i = 0; i < basePoints.Length; i++)
-                basePoints[i] = new Vector3((float)(_radius * Math.Cos(i * 2 * Math.PI / (double)segments)),
-                                            (float)(_radius * Math.Sin(i * 2 * Math.PI / (double)segments)),
+                basePoints[i] = new Vector3((float)(_radius * Math.Cos(i * 2 * Math.PI / segments)),
+                                            (float)(_radius * Math.Sin(i * 2 * Math.PI / segments)),
                                             0);
         }
 

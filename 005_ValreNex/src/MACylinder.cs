@@ -52,9 +52,9 @@ namespace ValreNex
 
             // Each slice is 360/32 = 11.25 degrees; top and bottom rings share angles, so index i
             // on one matches index i on the other.
-            for (double i = 0; i < (double)MACylinder.slices; i++)
+            for (double i = 0; i < MACylinder.slices; i++)
             {
-                double angle = 360 * i / (double)MACylinder.slices;
+                double angle = 360 * i / MACylinder.slices;
                 top_vertices.Add(new Vector3() { X = (float)(outerRadius * System.Math.Cos(angle * System.Math.PI / 180.0)),
                                                  Y = (float)(outerRadius * System.Math.Sin(angle * System.Math.PI / 180.0)),
                                                  Z = (float) d });
@@ -143,7 +143,7 @@ namespace ValreNex
             // Compute the vertices over the cylinder to draw it with OpenGL
             vertices = new List<Vector3>();
 
-            for (double i = 0; i < (double)MACylinder.slices; i++)
+            for (double i = 0; i < MACylinder.slices; i++)
             {
                 // Dividing by slices - 1 makes the last slice land on 2π, repeating the first
                 // position so the ring closes without wrapping; e.g. slice 31 gives angle 31/31 ·

@@ -33,7 +33,7 @@ namespace ValreNex
             // Compute the vertices over the disk to draw it with OpenGL
             vertices = new List<Vector3>();
 
-            for (double i = 0; i < (double)MADisk.segments; i++)
+            for (double i = 0; i < MADisk.segments; i++)
             {
                 // As in the shell, dividing by segments - 1 makes the last point repeat the first,
                 // closing the ring.

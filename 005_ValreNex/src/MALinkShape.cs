@@ -160,7 +160,7 @@ namespace ValreNex
                     // The whole circle is drawn with 360 one-degree steps; 3.1416 only
                     // approximates π, so the last point falls close to the start but not exactly
                     // on it.
-                    double angle = ((double)i) * 3.1416 / 180.0;
+                    double angle = i * 3.1416 / 180.0;
                     GL.Vertex3(Math.Cos(angle) * 8,  -Math.Sin(angle) * 8,  0);
                 }
             GL.End();
@@ -169,7 +169,7 @@ namespace ValreNex
 
             GL.Begin(PrimitiveType.TriangleFan);
                 for (int i = 0; i < 360; i++) {
-                    double angle = ((double)i) * 3.1416 / 180.0;
+                    double angle = i * 3.1416 / 180.0;
                     GL.Vertex3(Math.Cos(angle) * 8,  -Math.Sin(angle) * 8,  0);
                 }
             GL.End();
@@ -180,7 +180,7 @@ namespace ValreNex
 
             GL.Begin(PrimitiveType.TriangleFan);
                 for (int i = 0; i < 360; i++) {
-                    double angle = ((double)i) * 3.1416 / 180.0;
+                    double angle = i * 3.1416 / 180.0;
                     GL.Vertex3(Math.Cos(angle) * 8,  -Math.Sin(angle) * 8,  0);
                 }
             GL.End();
@@ -189,7 +189,7 @@ namespace ValreNex
 
             GL.Begin(PrimitiveType.TriangleFan);
                 for (int i = 0; i < 360; i++) {
-                    double angle = ((double)i) * 3.1416 / 180.0;
+                    double angle = i * 3.1416 / 180.0;
                     GL.Vertex3(Math.Cos(angle) * 8,  -Math.Sin(angle) * 8,  0);
                 }
             GL.End();

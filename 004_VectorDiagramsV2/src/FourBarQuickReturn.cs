@@ -933,18 +933,18 @@ namespace VectorDiagramsV2
 
             string[] _strVectorNames = new string[] { "E", "F", "G", "H", "C" };
             //hard-coded color-numbers to match the sequence in the SolutionTable. this is independent of the zgSFA color-num count
-            List<LineSegment> area81 = new List<LineSegment>();
-            area81.Add(s3);
-            area81.Add(s4);
-            area81.Add(s6);
-            area81.Add(s7);
-            area81.Add(s8);
-            for (i = 0; i < area81.Count; i++)
+            List<LineSegment> forceSegments = new List<LineSegment>();
+            forceSegments.Add(s3);
+            forceSegments.Add(s4);
+            forceSegments.Add(s6);
+            forceSegments.Add(s7);
+            forceSegments.Add(s8);
+            for (i = 0; i < forceSegments.Count; i++)
             {
                 // This sets the global ZedGraph default font size, which affects every TextObj
                 // created afterwards, not only these.
                 TextObj.Default.FontSize = 10;
-                txtForce[i] = new TextObj(_strVectorNames[i], area81[i].Point2.X, area81[i].Point2.Y);
+                txtForce[i] = new TextObj(_strVectorNames[i], forceSegments[i].Point2.X, forceSegments[i].Point2.Y);
             }
             List<Arrow> arrows = new List<Arrow>();
 
@@ -955,8 +955,8 @@ namespace VectorDiagramsV2
             arrows.Add(new Arrow(VectorC, VectorI, s8.length, pi * 0.5 + fth5));
 
             //start checking for FBD of Links
-            SFAGraph link05 = new SFAGraph(area81, zgSFA, txtForce, false);
-            SFAGraph arrow05 = new SFAGraph(arrows, zgSFA);
+            SFAGraph forceGraph = new SFAGraph(forceSegments, zgSFA, txtForce, false);
+            SFAGraph forceArrows = new SFAGraph(arrows, zgSFA);
             #region FBD of the Link 2
             List<Vector> listForceVectors = new List<Vector>();
             listForceVectors.Add(VectorO1);
@@ -1084,54 +1084,54 @@ namespace VectorDiagramsV2
         {
             SetColors();
 
-            List<StaticForceVectors> area51 = new List<StaticForceVectors>();
-            area51.Add(Triangle2);
-            area51.Add(Triangle3);
-            area51.Add(Triangle4);
-            area51.Add(Triangle5);
+            List<StaticForceVectors> triangles = new List<StaticForceVectors>();
+            triangles.Add(Triangle2);
+            triangles.Add(Triangle3);
+            triangles.Add(Triangle4);
+            triangles.Add(Triangle5);
 
-            List<StaticForceVectors> subarea51 = new List<StaticForceVectors>();
-            subarea51.Add(SubTriangle1);
-            subarea51.Add(SubTriangle2);
+            List<StaticForceVectors> subTriangles = new List<StaticForceVectors>();
+            subTriangles.Add(SubTriangle1);
+            subTriangles.Add(SubTriangle2);
 
-            // Three labels per triangle, taken in order from area51. SFAtxtPosition needs 3
+            // Three labels per triangle, taken in order from triangles. SFAtxtPosition needs 3
             // entries per triangle, so 12 for the four used here.
             string[] _strVectorNames = new string[] { "F2", "F12", "F32", "F3", "F43", "F23", "F4", "F(23)5", "F65", "F5", "F16", "F56" };
 
-            int indvn = 0;
+            int labelIndex = 0;
 
 
-            for (i = 0; i < area51.Count; i++)
+            for (i = 0; i < triangles.Count; i++)
             {
                 TextObj.Default.FontSize = 10;
-                SFAtxtPosition[indvn] = new TextObj(_strVectorNames[indvn], 0.5 * (area51[i].Point1.X + area51[i].Point2.X), 0.5 * (area51[i].Point1.Y + area51[i].Point2.Y));
-                SFAtxtPosition[indvn + 1] = new TextObj(_strVectorNames[indvn + 1], 0.5 * (area51[i].Point2.X + area51[i].Point3.X), 0.5 * (area51[i].Point2.Y + area51[i].Point3.Y));
-                SFAtxtPosition[indvn + 2] = new TextObj(_strVectorNames[indvn + 2], 0.5 * (area51[i].Point3.X + area51[i].Point1.X), 0.5 * (area51[i].Point3.Y + area51[i].Point1.Y));
-                indvn += 3;
+                SFAtxtPosition[labelIndex] = new TextObj(_strVectorNames[labelIndex], 0.5 * (triangles[i].Point1.X + triangles[i].Point2.X), 0.5 * (triangles[i].Point1.Y + triangles[i].Point2.Y));
+                SFAtxtPosition[labelIndex + 1] = new TextObj(_strVectorNames[labelIndex + 1], 0.5 * (triangles[i].Point2.X + triangles[i].Point3.X), 0.5 * (triangles[i].Point2.Y + triangles[i].Point3.Y));
+                SFAtxtPosition[labelIndex + 2] = new TextObj(_strVectorNames[labelIndex + 2], 0.5 * (triangles[i].Point3.X + triangles[i].Point1.X), 0.5 * (triangles[i].Point3.Y + triangles[i].Point1.Y));
+                labelIndex += 3;
             }
 
-            SFAGraph link06 = new SFAGraph(zgSFA, area51, SFAtxtPosition);
+            SFAGraph triangleGraph = new SFAGraph(zgSFA, triangles, SFAtxtPosition);
 
-            for (i = 0; i < area51.Count; i++)
+            for (i = 0; i < triangles.Count; i++)
             {
-                SFAGraph arrow777 = new SFAGraph(area51[i].FBDArrows, zgSFA, color[i + 1]);
+                SFAGraph triangleArrows = new SFAGraph(triangles[i].FBDArrows, zgSFA, color[i + 1]);
             }
 
             string[] _strVectorYona = new string[] { "F5(23)", "F25", "F35", "F5", "F16", "F56" };
-            indvn = 0;
-            for (i = 0; i < subarea51.Count; i++)
+            labelIndex = 0;
+            for (i = 0; i < subTriangles.Count; i++)
             {
-                SubSFAtxtPosition[0] = new TextObj(_strVectorYona[indvn], 0.5 * (subarea51[i].Point1.X + subarea51[i].Point2.X), 0.5 * (subarea51[i].Point1.Y + subarea51[i].Point2.Y));
-                SubSFAtxtPosition[1] = new TextObj(_strVectorYona[indvn + 1], 0.5 * (subarea51[i].Point2.X + subarea51[i].Point3.X), 0.5 * (subarea51[i].Point2.Y + subarea51[i].Point3.Y));
-                SubSFAtxtPosition[2] = new TextObj(_strVectorYona[indvn + 2], 0.5 * (subarea51[i].Point3.X + subarea51[i].Point1.X), 0.5 * (subarea51[i].Point3.Y + subarea51[i].Point1.Y));
+                SubSFAtxtPosition[0] = new TextObj(_strVectorYona[labelIndex], 0.5 * (subTriangles[i].Point1.X + subTriangles[i].Point2.X), 0.5 * (subTriangles[i].Point1.Y + subTriangles[i].Point2.Y));
+                SubSFAtxtPosition[1] = new TextObj(_strVectorYona[labelIndex + 1], 0.5 * (subTriangles[i].Point2.X + subTriangles[i].Point3.X), 0.5 * (subTriangles[i].Point2.Y + subTriangles[i].Point3.Y));
+                SubSFAtxtPosition[2] = new TextObj(_strVectorYona[labelIndex + 2], 0.5 * (subTriangles[i].Point3.X + subTriangles[i].Point1.X), 0.5 * (subTriangles[i].Point3.Y + subTriangles[i].Point1.Y));
                 FormatAnnotations(SubSFAtxtPosition[0], 10.0f);
                 FormatAnnotations(SubSFAtxtPosition[1], 10.0f);
                 FormatAnnotations(SubSFAtxtPosition[2], 10.0f);
                 // Sub-triangles use colors 3 and 4 so they line up with the solution-table colors,
                 // independent of the loop above.
-                SFAGraph Linksub05 = new SFAGraph(zgSFA, subarea51[i], color[i + 3], SubSFAtxtPosition);
-                SFAGraph arrows18 = new SFAGraph(subarea51[i].FBDArrows, zgSFA, color[i + 3]);
-                indvn += 3;
+                SFAGraph subTriangleGraph = new SFAGraph(zgSFA, subTriangles[i], color[i + 3], SubSFAtxtPosition);
+                SFAGraph subTriangleArrows = new SFAGraph(subTriangles[i].FBDArrows, zgSFA, color[i + 3]);
+                labelIndex += 3;
             }
 
 

@@ -149,7 +149,7 @@ namespace Tests
             Assert.Empty(cam.GraphPlotCouplerCurve.PointPairList);
         }
 
-        // Issue 9: the Linear profile's velocity is the angle step over the time step, whatever
+        // The Linear profile's velocity is the angle step over the time step, whatever
         // NoOfSteps and TimeSpan are.
         [Fact]
         public void LinearProfileVelocityIsStepOverTimeStep()
@@ -216,7 +216,7 @@ namespace Tests
             }
         }
 
-        // Issue 14: the knife edge rests on the 0.06 base circle and at 180° (frame 50) touches
+        // The knife edge rests on the 0.06 base circle and at 180° (frame 50) touches
         // the nose top, 0.06 + 0.03 from the axis.
         [Fact]
         public void KnifeEdgeFollowerLiftsFromBaseCircleToNose()
@@ -235,7 +235,7 @@ namespace Tests
             Assert.True(cam.JointsList[2].JointValueList.Min() >= 0);
         }
 
-        // Issue 17: with Radius2 0.02 set as the property grid sets it, the dwell ends at 131.8°
+        // With Radius2 0.02 set as the property grid sets it, the dwell ends at 131.8°
         // (frame 37 is 133.2°), the lift rises from there to 0.02 at 180°, and joint 2 turns
         // against the cam.
         [Fact]

@@ -159,7 +159,7 @@ namespace VectorDiagramsV2
             this.num3.Value = (decimal)this.slidercrank.Offset;
             this.num4.Value = (decimal)this.slidercrank.Length4;
             // Th2 is held in radians and shown in degrees, so π/2 shows as 90.00.
-            this.theta2.Value = (decimal)this.PiToDegree(this.slidercrank.Th2);
+            this.theta2.Value = (decimal)this.RadianToDegree(this.slidercrank.Th2);
             this.omega.Value = (decimal)this.slidercrank.Omega2;
             // "N2" uses the current culture, giving two decimals and group separators, so 1234.567
             // shows as "1,234.57" in English cultures.
@@ -176,24 +176,24 @@ namespace VectorDiagramsV2
             this.slidercrank.Offset = Convert.ToDouble(this.num3.Value);
             this.slidercrank.Length4 = Convert.ToDouble(this.num4.Value);
             // Degrees go back to radians here, so 60 becomes about 1.0472.
-            this.slidercrank.Th2 = this.DegreeToPi(Convert.ToDouble(this.theta2.Value));
+            this.slidercrank.Th2 = this.DegreeToRadian(Convert.ToDouble(this.theta2.Value));
             this.slidercrank.Omega2 = Convert.ToDouble(this.omega.Value);
         }
 
         /// <summary>
         /// For example, 180 gives π and 90 gives about 1.5708.
         /// </summary>
-        public double DegreeToPi(double _degree)
+        public double DegreeToRadian(double _degree)
         {
             return Math.PI * _degree / 180.0;
         }
 
         /// <summary>
-        /// This is the inverse of DegreeToPi, so π gives 180.
+        /// This is the inverse of DegreeToRadian, so π gives 180.
         /// </summary>
-        public double PiToDegree(double _pi)
+        public double RadianToDegree(double _radian)
         {
-            return _pi * 180.0 / Math.PI;
+            return _radian * 180.0 / Math.PI;
         }
 
         private void draw_Click(object sender, EventArgs e)

@@ -111,8 +111,8 @@ namespace CycloidalPractice
                 // call replaces the data.
                 profile.PopulateVelocityTrajectory();
                 // The dwell is rebuilt with _initialValue rather than _finalValue for velocity.
-                // The follower is at rest during a dwell, so this level is the one used on the
-                // velocity and acceleration plots.
+                // The follower is at rest during a dwell, so its velocity and acceleration plots
+                // are zero at any level.
                 profile2 = new DwellProfile(this._finalAngle, this._dwellAngle, this._initialValue, this._baseRadius, this._offset, this._rollerRadius);
                 profile2.PopulateVelocityTrajectory();
                 if (profile.Trajectory.Count > 0)

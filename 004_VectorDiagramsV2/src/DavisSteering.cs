@@ -486,12 +486,12 @@ namespace VectorDiagramsV2
             LineSegment lineFF = new LineSegment(VectorF, VectorF);
             LineSegment lineBB = new LineSegment(VectorB, VectorB);
 
-            // Alpha3 divides the full |o→a| by length3, not only the tangential part from a1 to a.
-            Alpha3 = lineO1A.length / length3;
+            // Angular acceleration is the tangential part, from a1 to a, over the link length.
+            Alpha3 = lineA1A.length / length3;
             AccelEA = lineEA.length;
             AccelA = lineO1A.length;
 
-            Alpha4 = lineO1B.length / length4;
+            Alpha4 = lineB1B.length / length4;
             AccelFB = lineFB.length;
             AccelB = lineO1B.length;
 

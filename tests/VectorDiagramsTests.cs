@@ -155,6 +155,27 @@ namespace Tests
             }
         }
 
+        // Whitworth at 30°: the crank's reactions at C point along about 256°, past th2 + 180°,
+        // so they turn the crank clockwise. A slider force at 90° has its arrow drawn up to E
+        // from below.
+        [Fact]
+        public void WhitWorthStaticForceFromTypedInputs()
+        {
+            using (var form = Open("WhitWorth"))
+            {
+                var m = (WhitWorth)form.mechanism;
+                m.Th2 = Math.PI / 6;
+                form.StaticForce.PerformClick();
+                Assert.True(m.torque2 < 0);
+                Assert.True(m.torque4 < 0);
+
+                m.fth4 = Math.PI / 2;
+                form.StaticForce.PerformClick();
+                Assert.Equal(m.vectorE.X, m.vectorK.X, 9);
+                Assert.Equal(m.vectorE.Y - 0.3 * m.Length2, m.vectorK.Y, 9);
+            }
+        }
+
         // 10/10/10/100 cannot close: the last diagram stays, and Grashof reports these lengths
         // (10 + 100 > 10 + 10), not the ones before.
         [Fact]
@@ -175,7 +196,8 @@ namespace Tests
         }
 
         // Davis steering, defaults: th3 = atan(7/47) and ω3 = VelE·cos²θ3/47 = 10·47/2258, the
-        // same however often the diagrams are redrawn.
+        // same however often the diagrams are redrawn. The tangential parts a1→a and b1→b give
+        // α3 = AccelE·cos²θ3/47 = 5·47/2258 and α4 = 5·47/2938 (θ4 = atan(27/47)).
         [Fact]
         public void DavisSteeringAnglesSurviveRedraws()
         {
@@ -187,6 +209,8 @@ namespace Tests
                 steering.UpdateDiagrams();
                 Assert.Equal(Math.Atan(7.0 / 47), steering.Th3, 9);
                 Assert.Equal(470.0 / 2258, steering.Omega3, 9);
+                Assert.Equal(235.0 / 2258, steering.Alpha3, 9);
+                Assert.Equal(235.0 / 2938, steering.Alpha4, 9);
             }
         }
 

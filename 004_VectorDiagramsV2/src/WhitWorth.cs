@@ -511,7 +511,7 @@ namespace VectorDiagramsV2
             vector_G = new Vector(vectorG.X + length2 * 0.3 * Math.Cos(pi + fth1), vectorG.Y + length2 * 0.3 * Math.Sin(pi + fth1));
             vector_H = new Vector(vectorH.X + length3 * 0.3 * Math.Cos(pi + fth2), vectorH.Y + length3 * 0.3 * Math.Sin(pi + fth2));
             vector_I = new Vector(vectorI.X + length4 * 0.3 * Math.Cos(pi + fth3), vectorI.Y + length4 * 0.3 * Math.Sin(pi + fth3));
-            vectorK = new Vector(vectorE.X + length2 * 0.3 * Math.Cos(pi + fth4), vectorE.Y + length2 * 0.3 * Math.Sin(pi + fth5));
+            vectorK = new Vector(vectorE.X + length2 * 0.3 * Math.Cos(pi + fth4), vectorE.Y + length2 * 0.3 * Math.Sin(pi + fth4));
             string[] txt2 = { "G", "H", "I", "K" };
             List<LineSegment> lsP2 = new List<LineSegment>();
             lsP2.Add(new LineSegment(vector_G, vectorG));
@@ -725,11 +725,12 @@ namespace VectorDiagramsV2
             torque2 = Math.Abs((length2) * ForcebyLink3 * Math.Cos(th3 - th2));
             torque3 = Math.Abs((length2) * ForcebyLink4 * Math.Cos(th3 - th2));
             torque4 = Math.Abs((length2) * ForcebySlider * Math.Cos(th3 - th2));
-            // A force direction in (th2 − π, th2) gives a negative r × F about A, so that term
-            // counts as clockwise and negative.
-            if (beta_C[0] < th2 && beta_C[0] > th2 - pi) torque2 = -torque2;
-            if (beta_C[1] < th2 && beta_C[1] > th2 - pi) torque3 = -torque3;
-            if (beta_C[2] < th2 && beta_C[2] > th2 - pi) torque4 = -torque4;
+            // A force direction in (th2 − π, th2), taken round the circle (so also past th2 + π
+            // when th2 is below π), gives a negative r × F about A, so that term counts as
+            // clockwise and negative.
+            if ((beta_C[0] < th2 && beta_C[0] > th2 - pi) || beta_C[0] > th2 + pi) torque2 = -torque2;
+            if ((beta_C[1] < th2 && beta_C[1] > th2 - pi) || beta_C[1] > th2 + pi) torque3 = -torque3;
+            if ((beta_C[2] < th2 && beta_C[2] > th2 - pi) || beta_C[2] > th2 + pi) torque4 = -torque4;
             torque = torque1 + torque2 + torque3 + torque4;
         }
 

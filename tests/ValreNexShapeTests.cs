@@ -38,6 +38,28 @@ namespace Tests
             }
         }
 
+        // Seen from outside, each pixel of a closed cone's outline is covered once by a face
+        // turned to the eye and once by a face turned away, so culling either kind leaves the
+        // same pixels when all faces wind one way.
+        [Fact]
+        public void ConeFacesAllWindOneWay()
+        {
+            using (var form = new Form { ClientSize = new System.Drawing.Size(200, 200) })
+            using (var gl = new GLControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(gl);
+                form.Show();
+                Application.DoEvents();
+                gl.MakeCurrent();
+                var cone = new MACone(40, 80);
+                GL.Enable(EnableCap.CullFace);
+                GL.CullFace(CullFaceMode.Front);
+                int front = DrawnPixels(gl, cone);
+                GL.CullFace(CullFaceMode.Back);
+                Assert.Equal(front, DrawnPixels(gl, cone));
+            }
+        }
+
         static int DrawnPixels(GLControl gl, MAShape shape)
         {
             GL.Viewport(0, 0, gl.Width, gl.Height);

@@ -44,14 +44,14 @@ namespace ValreNex
                 GL.Vertex3(basePoints[i]);
             }
 
-            GL.Vertex3(basePoints[0]);
+            GL.Vertex3(basePoints[15]);
             GL.Vertex3(0.0f, 0.0f, height);
             // Index 15 is segments - 1; it must change if segments does.
-            GL.Vertex3(basePoints[15]);
-
-            GL.Vertex3(basePoints[15]);
-            GL.Vertex3(0, 0, 0);
             GL.Vertex3(basePoints[0]);
+
+            GL.Vertex3(basePoints[0]);
+            GL.Vertex3(0, 0, 0);
+            GL.Vertex3(basePoints[15]);
 
             GL.End();
         }

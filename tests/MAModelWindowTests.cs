@@ -138,6 +138,21 @@ namespace Tests
             Assert.Equal(51, pane.CurveList.Single().Points.Count);
         }
 
+        // Turned 90° both ways, the scene's z axis points down the screen (the turn about y, then
+        // the one about x, takes it to x, which the scene's quarter turn sends down), so the
+        // indicator in the lower left corner draws below its origin (30, 30) and not above it.
+        [Fact]
+        public void IndicatorTurnsAsTheSceneDoes()
+        {
+            MAWorld world = MAGlobalClass.World;
+            world.Rotationx = 90;
+            world.Rotationy = 90;
+            byte[] pixels = Render();
+            Func<int, int, bool> drawn = (x, y) => pixels.Skip((y * gl.Width + x) * 4).Take(3).Any(b => b != 255);
+            Assert.True(drawn(29, 12));
+            Assert.False(drawn(29, 48));
+        }
+
         // A crank shortened in the property grid is drawn at its new length (mm) and gives the
         // in-line slider crank a stroke of twice the new crank.
         [Fact]

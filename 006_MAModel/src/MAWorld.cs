@@ -364,8 +364,8 @@ namespace MAModel
             GL.Translate(-panY + (_h / 2) - 30, panX - (_w / 2) + 30, 0);
 
             GL.PushMatrix();
-            GL.Rotate(rotationx, Vector3d.UnitY);
             GL.Rotate(-rotationy, Vector3d.UnitX);
+            GL.Rotate(rotationx, Vector3d.UnitY);
 
             GL.Color3(Color.Green);
             GL.LineWidth(5.0f);
@@ -383,8 +383,8 @@ namespace MAModel
 
             // Show Orientation Indicator for Y axis
             GL.PushMatrix();
-            GL.Rotate(rotationx, Vector3d.UnitY);
             GL.Rotate(-rotationy, Vector3d.UnitX);
+            GL.Rotate(rotationx, Vector3d.UnitY);
 
             GL.Color3(Color.Red);
             GL.LineWidth(5.0f);
@@ -400,8 +400,8 @@ namespace MAModel
 
             // Show Orientation Indicator for Z axis
             GL.PushMatrix();
-            GL.Rotate(rotationx, Vector3d.UnitY);
             GL.Rotate(-rotationy, Vector3d.UnitX);
+            GL.Rotate(rotationx, Vector3d.UnitY);
 
             GL.Color3(Color.Blue);
             GL.LineWidth(5.0f);

@@ -201,6 +201,65 @@ namespace Tests
             }
         }
 
+        // Crank 0.2, rod 0.14, offset 0.02: the rod reaches the slider line from -asin(0.12 / 0.2)
+        // = -37° up to asin(0.16 / 0.2) = 53°, less the 1° margins. With offset 0.08 it reaches
+        // above the crank at any angle, so the crank passes over the top to 180° + 17°.
+        [Fact]
+        public void OffsetSliderRunsOnlyWhereItAssembles()
+        {
+            var slider = new SliderMechanism { Length2 = 0.2, Length3 = 0.14, Offset = 0.02 };
+            slider.UpdateMechanism();
+            var input = slider.InputJoint.JointValueList;
+            Assert.Equal(-36, input.Min(), 9);
+            Assert.Equal(52, input.Max(), 9);
+
+            slider.Offset = 0.08;
+            slider.UpdateMechanism();
+            input = slider.InputJoint.JointValueList;
+            Assert.Equal(-16, input.Min(), 9);
+            Assert.Equal(196, input.Max(), 9);
+            Assert.DoesNotContain(slider.JointsList[3].JointValueList, double.IsNaN);
+        }
+
+        // In the third inversion link 4 turns with link 3, and link 3's point moves as its
+        // position does; in the fourth the frame and crank slide opposite the slider's travel.
+        [Fact]
+        public void SliderInversionRatesAreDifferencesOfPositions()
+        {
+            var third = new SliderMechanism { Inversion = Inversion.Third, NoOfSteps = 2000 };
+            third.UpdateMechanism();
+            MAPart link3 = third.PartsList[2], link4 = third.PartsList[3];
+            RateIsDifferenceOf(third, i => link4.LinkAngPositonList[i], i => link4.LinkAngVelocityList[i]);
+            RateIsDifferenceOf(third, i => link3.LinkLinearPosList[i].X, i => link3.LinkLinearVelocityList[i].X);
+            RateIsDifferenceOf(third, i => link3.LinkLinearPosList[i].Y, i => link3.LinkLinearVelocityList[i].Y);
+
+            var fourth = new SliderMechanism { Inversion = Inversion.Fourth, NoOfSteps = 2000 };
+            fourth.UpdateMechanism();
+            MAPart crank = fourth.PartsList[1];
+            RateIsDifferenceOf(fourth, i => crank.LinkLinearPosList[i].X, i => crank.LinkLinearVelocityList[i].X);
+            RateIsDifferenceOf(fourth, i => crank.LinkLinearVelocityList[i].X, i => crank.LinkLinearAcclList[i].X);
+        }
+
+        // Joint 6 joins the second loop's coupler and output, so its angle changes at the
+        // difference of their rates.
+        [Fact]
+        public void SixBarJoint6TurnsAtItsRate()
+        {
+            var sixBar = new SixBarMechanism { NoOfSteps = 2000 };
+            sixBar.ComputeSimData();
+            MAJoint joint6 = sixBar.JointsList[5];
+            RateIsDifferenceOf(sixBar, i => joint6.JointValueList[i], i => joint6.JointVelocityList[i]);
+        }
+
+        // Built before any tooth counts are given, the gear train still turns every gear.
+        [Fact]
+        public void GearTrainBuiltWithoutCountsTurnsEveryGear()
+        {
+            var gears = new GearMechanism();
+            foreach (MAJoint joint in gears.JointsList)
+                Assert.DoesNotContain(joint.JointValueList, v => double.IsNaN(v) || double.IsInfinity(v));
+        }
+
         [Fact]
         public void WiperListsAllSevenJoints()
         {
@@ -269,6 +328,13 @@ namespace Tests
         {
             var slot = new GenevaMechanism().JointsList[1].JointValueList;
             Assert.Equal(slot[0], slot[slot.Count - 1], 9);
+        }
+
+        // Central time differences of a position at a few frames match its rate.
+        static void RateIsDifferenceOf(MAAssembly m, Func<int, double> position, Func<int, double> rate)
+        {
+            for (int i = 100; i < m.NoOfSteps; i += 300)
+                Assert.Equal((position(i + 1) - position(i - 1)) / (m.timeList[i + 1] - m.timeList[i - 1]), rate(i), 1e-3);
         }
 
         static double Distance(double x1, double y1, double x2, double y2)

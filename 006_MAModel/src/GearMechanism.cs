@@ -18,11 +18,11 @@ namespace MAModel
         protected const double thickness = 200.0;
         protected const double pressure_angle = 20.0;
 
-        // The number of teeth of each gear
-        protected int teeth1;
-        protected int teeth2;
-        protected int teeth3;
-        protected int teeth4;
+        // The number of teeth of each gear, starting at the counts both variants use
+        protected int teeth1 = 10;
+        protected int teeth2 = 20;
+        protected int teeth3 = 15;
+        protected int teeth4 = 8;
 
         protected MAPart link1;
         protected MAPart link2;

@@ -617,7 +617,8 @@ namespace MAModel
                             theta = (2 * pi) + theta;
                     }
                     // A theta in [0, π) is lifted by 2π, so thetaPrev lies in [π, 3π). joint5 and
-                    // joint6 store this lifted angle, while link7 keeps the unlifted theta.
+                    // joint6 are measured from this lifted angle, while link7 keeps the unlifted
+                    // theta.
                     if (theta >= 0 && theta < pi)
                     {
                         thetaPrev = 2 * pi + theta;
@@ -630,7 +631,7 @@ namespace MAModel
                 }
 
                 joint5.JointValueList.Add(thetaPrev - phi);
-                joint6.JointValueList.Add(thetaPrev);
+                joint6.JointValueList.Add(theta1 - thetaPrev);
                 joint7.JointValueList.Add(theta1);
                 link7.LinkAngPositonList.Add(theta);
                 link8.LinkAngPositonList.Add(theta1);

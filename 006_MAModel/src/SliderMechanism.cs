@@ -417,23 +417,24 @@ namespace MAModel
                         couplerlink.LinkLinearVelocityList.Add(joint5vel);
                         couplerlink.LinkLinearAcclList.Add(joint5acc);
                     }
-                    // Crank angle at which the connecting rod reaches full reach. If length3 >
-                    // length2 + |offset|, the Asin argument exceeds 1 and gives NaN, meaning the
-                    // crank turns fully. Example: length2 = 0.2, length3 = 0.1, offset 0 gives
-                    // asin(0.5) = 30°, so the range becomes -29° to 29°, keeping 1° clear of the
-                    // limit.
+                    // Crank angles at which the connecting rod reaches full reach, -ang1 below the
+                    // slider line and ang2 above it. If length3 > length2 + |offset|, both Asin
+                    // arguments exceed 1 and give NaN, meaning the crank turns fully; where only
+                    // one does, the crank passes that side to 180° beyond the other limit.
+                    // Example: length2 = 0.2, length3 = 0.1, offset 0 gives asin(0.5) = 30°, so
+                    // the range becomes -29° to 29°, keeping 1° clear of the limit.
                     var ang1 = Math.Round(180 / pi * Math.Asin((length3-offset) / length2));
                     var ang2 = Math.Round(180 / pi * Math.Asin((length3+offset) / length2));
                     Console.WriteLine(ang1.ToString() + " " + ang2.ToString());
-                    if (Double.IsNaN(ang1))
+                    if (Double.IsNaN(ang1) && Double.IsNaN(ang2))
                     {
                         InputJoint.JointValueMin = 0.0;
                         InputJoint.JointValueMax = 360.0;
                     }
                     else
                     {
-                        InputJoint.JointValueMin = -1 * ang1 + 1.0;
-                        InputJoint.JointValueMax = 1 * ang1 - 1.0;
+                        InputJoint.JointValueMin = -1 * (Double.IsNaN(ang1) ? 180 + ang2 : ang1) + 1.0;
+                        InputJoint.JointValueMax = (Double.IsNaN(ang2) ? 180 + ang1 : ang2) - 1.0;
                     }
                     break;
 
@@ -552,7 +553,7 @@ namespace MAModel
                         link1.LinkAngVelocityList.Add(0);
                         link2.LinkAngVelocityList.Add(w2);
                         link3.LinkAngVelocityList.Add(w4);
-                        link4.LinkAngVelocityList.Add(-w4);
+                        link4.LinkAngVelocityList.Add(w4);
                         joint2.JointVelocityList.Add(w4 - w2);
                         joint3.JointVelocityList.Add(wd);
                         joint4.JointVelocityList.Add(w4);
@@ -579,8 +580,8 @@ namespace MAModel
 
                         MAVector shape1LinVel = new MAVector(0, 0);
                         MAVector shape2LinVel = new MAVector(-length2 * w2 * Math.Sin(theta2), length2 * w2 * Math.Cos(theta2));
-                        MAVector shape3LinVel = new MAVector(wd * Math.Cos(theta4) + (J5Len - length3) * w4 * Math.Sin(theta4),
-                                                              wd * Math.Sin(theta4) - (J5Len - length3) * w4 * Math.Cos(theta4));
+                        MAVector shape3LinVel = new MAVector(wd * Math.Cos(theta4) + (J5Len - length) * w4 * Math.Sin(theta4),
+                                                              wd * Math.Sin(theta4) - (J5Len - length) * w4 * Math.Cos(theta4));
                         MAVector shape4LinVel = new MAVector(0, 0);
 
                         link1.LinkLinearVelocityList.Add(shape1LinVel);
@@ -647,8 +648,8 @@ namespace MAModel
                         link3.LinkLinearPosList.Add(shape3LinPos);
                         link4.LinkLinearPosList.Add(shape4LinPos);
 
-                        MAVector shape1LinVel = new MAVector(w4, 0);
-                        MAVector shape2LinVel = new MAVector(w4, 0);
+                        MAVector shape1LinVel = new MAVector(-w4, 0);
+                        MAVector shape2LinVel = new MAVector(-w4, 0);
                         MAVector shape3LinVel = new MAVector(length3 * w3 * Math.Sin(theta3), -length3 * w3 * Math.Cos(theta3));
                         MAVector shape4LinVel = new MAVector(0, 0);
 
@@ -657,8 +658,8 @@ namespace MAModel
                         link3.LinkLinearVelocityList.Add(shape3LinVel);
                         link4.LinkLinearVelocityList.Add(shape4LinVel);
 
-                        MAVector shape1LinAcc = new MAVector(alpha4, 0);
-                        MAVector shape2LinAcc = new MAVector(alpha4, 0);
+                        MAVector shape1LinAcc = new MAVector(-alpha4, 0);
+                        MAVector shape2LinAcc = new MAVector(-alpha4, 0);
                         MAVector shape3LinAcc = new MAVector(length3 * alpha3 * Math.Sin(theta3) + length3 * w3 * w3 * Math.Cos(theta3),
                                                               -length3 * alpha3 * Math.Cos(theta3) + length3 * w3 * w3 * Math.Sin(theta3));
                         MAVector shape4LinAcc = new MAVector(0, 0);

@@ -203,7 +203,8 @@ namespace Tests
 
         // Crank 0.2, rod 0.14, offset 0.02: the rod reaches the slider line from -asin(0.12 / 0.2)
         // = -37° up to asin(0.16 / 0.2) = 53°, less the 1° margins. With offset 0.08 it reaches
-        // above the crank at any angle, so the crank passes over the top to 180° + 17°.
+        // the line however high the crank is, so the crank passes over the top to 180° +
+        // asin(0.06 / 0.2) = 197°.
         [Fact]
         public void OffsetSliderRunsOnlyWhereItAssembles()
         {
